@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class glassSphereDestroy : MonoBehaviour {
+	
+	void Start () {
+	
+	}
+	
+	
+	public void destroyMe () {
+	// Waits 7 seconds, then fires the fireworks and destroys the sphere.
+	Invoke ("destroyNow",7);
+	}
+	
+	private void destroyNow(){
+		transform.Find("Fireworks").GetComponent<EllipsoidParticleEmitter>().emit=true;
+		Destroy(gameObject);
+		}
+}
