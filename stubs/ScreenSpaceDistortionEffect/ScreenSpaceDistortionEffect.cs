@@ -1,0 +1,7 @@
+// Stand-in for the ScreenSpaceDistortionEffect camera effect (plain: BlitToScreen draws nothing here).
+using UnityEngine;
+
+public class ScreenSpaceDistortionEffect : MonoBehaviour
+{
+    public void BlitToScreen() { }
+}
