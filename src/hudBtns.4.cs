@@ -540,7 +540,7 @@ public partial class hudBtns : MonoBehaviour
                     }
                 }
             }
-            closeToDad.GetComponent<Collider>().enabled = false;
+            GameObject.Find("closeToDad").GetComponent<Collider>().enabled = false;
         }
         // Both carry pop-ups are hidden on every press, including when no pickup happened.
         GameObject.Find("poupCarry").GetComponent<RectTransform>().localScale = new Vector3(0f, 0f, 0f);

@@ -82,6 +82,7 @@ namespace com.bravelin.projects.multi_track
                 track.source = holder.AddComponent<AudioSource>();
                 track.source.clip = track.audioClip;
                 track.source.loop = true;
+                track.source.playOnAwake = false;
             }
             return track.source;
         }

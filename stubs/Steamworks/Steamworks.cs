@@ -15,6 +15,8 @@ namespace Steamworks
         public static Callback<T> Create(DispatchDelegate func)
         {
             var cb = new Callback<T>(func);
+            // A new registration of the same handler replaces the one its owner's field dropped.
+            SteamClientStandIn.callbacks.RemoveAll(o => o is Callback<T> old && Equals(old.func, func));
             SteamClientStandIn.callbacks.Add(cb);
             return cb;
         }

@@ -13,6 +13,7 @@ namespace UnityEngine
         Transform trans;
         public string tag = "Untagged";
         public int layer;
+        public bool isStatic;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }

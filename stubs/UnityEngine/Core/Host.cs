@@ -163,7 +163,9 @@ namespace UnityEngine
             objects.Clear(); timers.Clear(); coroutines.Clear(); pendingDestroy.Clear();
             Exceptions.Clear(); Logs.Clear(); fixedAccum = 0f;
             Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset();
-            UnityEngine.SceneManagement.SceneManager.Reset();
+            UnityEngine.SceneManagement.SceneManager.Reset(); Physics.Reset();
+            AudioListener.Reset(); RenderSettings.Reset(); QualitySettings.Reset(); Shader.Reset();
+            InControl.InputManager.ActiveDevice.Reset(); CnControls.CnInputManager.Reset();
         }
 
         // Input device

@@ -44,7 +44,7 @@ namespace UnityEngine
         public void Play() { PlayDelayed(0f); }
         public void PlayDelayed(float delay)
         {
-            if (clip == null) return;
+            if (clip == null || !Playable()) return;
             if (paused) paused = false;
             else if (playing) pos = 0f;
             playing = true;
@@ -54,6 +54,7 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
             if (clip == null) { Debug.LogError("PlayOneShot was called with a null AudioClip."); return; }
+            if (!Playable()) return;
             lastOneShotClip = clip;
             oneShotCount++;
             float d = pit != 0f ? clip.length / Math.Abs(pit) : clip.length;
@@ -63,6 +64,12 @@ namespace UnityEngine
         public void UnPause() { paused = false; }
         public void Stop() { playing = paused = false; pos = delay = oneShotLeft = 0f; }
 
+        bool Playable()
+        {
+            if (isActiveAndEnabled) return true;
+            Debug.LogWarning("Can not play a disabled audio source");
+            return false;
+        }
         internal override void Enabled() { if (playOnAwake) Play(); }
         internal override void Disabled() { Stop(); }
         protected internal override void EngineDestroyed() { Stop(); }
