@@ -146,6 +146,7 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool any = false;
+            if (!activeInHierarchy) return;
             foreach (var c in components.ToArray())
                 if (c is MonoBehaviour mb && !mb.destroyed) any |= Messages.Call(mb, methodName, value, true);
             if (!any && options == SendMessageOptions.RequireReceiver)
@@ -168,7 +169,7 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             if (name == null) return null;
-            string[] parts = name.TrimStart('/').Split('/');
+            string[] parts = name.Trim('/').Split('/');
             foreach (var go in Host.Live())
             {
                 if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;

@@ -123,7 +123,6 @@ namespace UnityEngine
                 }
             }
             if (from is Behaviour b) ((Behaviour)to).enabledValue = b.enabledValue;
-            to.name = from.name;
         }
         static object Remap(object v, Dictionary<Object, Object> map)
         {
