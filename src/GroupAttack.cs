@@ -355,7 +355,7 @@ public class GroupAttack : MonoBehaviour {
 
     public void stopAttack()
     {
-        CancelInvoke("groupAttackNew");
+        CancelInvoke("groupAttackNew2");
         CancelInvoke("stopAttacktimed");
         attacking = false;
         // Turns off pack mode for every member before the per-member reset, so no member keeps
@@ -393,7 +393,7 @@ public class GroupAttack : MonoBehaviour {
     /// </summary>
     public void stopAttackDied()
     {
-        CancelInvoke("groupAttackNew");
+        CancelInvoke("groupAttackNew2");
         CancelInvoke("stopAttacktimed");
         attacking = false;
         foreach (GameObject predators in preds)
@@ -424,7 +424,7 @@ public class GroupAttack : MonoBehaviour {
         // the check repeats 5 seconds later.
         if (dist > 60)
         {
-            CancelInvoke("groupAttackNew");
+            CancelInvoke("groupAttackNew2");
             CancelInvoke("stopAttacktimed");
             attacking = false;
             foreach (GameObject predators in preds)

@@ -160,7 +160,7 @@ public class StandonButtonRotEnd : MonoBehaviour {
 								source.PlayDelayed (delayAudio);
 							}
 						}
-						iTween.RotateTo (movingObject, iTween.Hash ("x", 0, "y", 78, "z", 0, "islocal", localmove, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1, "time", outTime, "oncomplete", "TuronOffIsOn")); 
+						iTween.RotateTo (movingObject, iTween.Hash ("x", 0, "y", 78, "z", 0, "islocal", localmove, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1, "time", outTime, "oncomplete", "TuronOffIsOn", "oncompletetarget", gameObject)); 
 
 
 						// Resetting to zero keeps stray extra exits from driving the count below
@@ -205,7 +205,7 @@ public class StandonButtonRotEnd : MonoBehaviour {
 							}
 						}
 						Debug.Log ("adasdsa");
-						iTween.RotateTo (movingObject, iTween.Hash ("x", 0, "y", 78, "z", 0, "islocal", localmove, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1, "time", outTime, "oncomplete", "TuronOffIsOn")); 
+						iTween.RotateTo (movingObject, iTween.Hash ("x", 0, "y", 78, "z", 0, "islocal", localmove, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1, "time", outTime, "oncomplete", "TuronOffIsOn", "oncompletetarget", gameObject)); 
 						insideTrig = 0;
 					}
 				}

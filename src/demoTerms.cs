@@ -13,8 +13,8 @@ public class demoTerms : UnityEngine.MonoBehaviour {
 		if(j==0 || r>3){
 			UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(null);
         	UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(UnityEngine.GameObject.Find("InputField"), null);
-			this.swidth = UnityEngine.PlayerPrefs.GetInt("screenWidth",this.swidth);
-			this.sheight = UnityEngine.PlayerPrefs.GetInt("screenHeight",this.sheight);
+			this.swidth = UnityEngine.PlayerPrefs.GetInt("screenWidth",UnityEngine.Screen.width);
+			this.sheight = UnityEngine.PlayerPrefs.GetInt("screenHeight",UnityEngine.Screen.height);
 			UnityEngine.Screen.SetResolution(this.swidth, this.sheight, false);
 		} else{
 			this.OFF.SetActive(false);

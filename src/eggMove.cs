@@ -383,7 +383,7 @@ public class eggMove : MonoBehaviour {
 				GameObject.Find("Canvas").GetComponent<Canvas>().enabled = false;
 				
 				SetupObj.GetComponent<qualitySetup>().deathCanvas.SetActive(true);
-				GameObject.Find("Button").GetComponent<hudBtns>().dead = false;
+				GameObject.Find("Button").GetComponent<hudBtns>().dead = true;
 				GameObject.Find("AudioObj").GetComponent<AudioSource>().PlayOneShot( GameObject.Find("deathOverlay").GetComponent<deathCanvas>().deathSFX);
 				GameObject.Find("deathCanvas").GetComponent<Canvas>().enabled = true;
 				GameObject.Find("deathOverlay").GetComponent<Image>().CrossFadeAlpha(1f,3.0f,false);

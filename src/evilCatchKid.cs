@@ -220,7 +220,7 @@ public class evilCatchKid : MonoBehaviour {
 		GameObject.Find ("BoyWalk3").GetComponent<CharacterMotor> ().enabled = true;
 		GameObject.Find ("BoyWalk3").GetComponent<ThidPersonExampleController> ().deactivated = false;
 
-		GetComponent<navFollowEnd> ().target = GameObject.Find ("BoyWalk3").transform;
+		if (GetComponent<navFollowEnd> ()) GetComponent<navFollowEnd> ().target = GameObject.Find ("BoyWalk3").transform;
 		holdingKid = false;
 
 		GetComponent<BoxCollider> ().enabled = false;

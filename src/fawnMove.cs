@@ -780,7 +780,7 @@ public class fawnMove : MonoBehaviour {
 			predator1 = col.GetComponent<bigcatMove>().dead;
 		} //so now predator1 is true if dead
 		
-		if (!predator1) { //so only do below if predator 1 is false (not dead)
+		if (!predator1 && col.GetComponent<predatorMove>()) { //so only do below if predator 1 is false (not dead)
 			bool pRedEating= col.GetComponent<predatorMove>().eating;
 			if (!pRedEating) {
 			col.GetComponent<predatorMove>().target = transform;

@@ -69,7 +69,7 @@ public class granadeCannon : MonoBehaviour {
 									{
 										GameObject.Find ("Canvas").GetComponent <Canvas>().enabled = false;
 										SetupObj.GetComponent <qualitySetup>().deathCanvas.SetActive (true);
-										GameObject.Find ("Button").GetComponent <hudBtns>().dead = false;
+										GameObject.Find ("Button").GetComponent <hudBtns>().dead = true;
 										GameObject.Find ("AudioObj").GetComponent <AudioSource>().PlayOneShot (GameObject.Find ("deathOverlay").GetComponent<deathCanvas>().deathSFX, 1);
 										GameObject.Find ("deathCanvas").GetComponent <Canvas>().enabled = true;
 										GameObject.Find ("deathOverlay").GetComponent<UnityEngine.UI.Image>().CrossFadeAlpha (1, 3, false);

@@ -50,10 +50,10 @@ public partial class hudBtns : MonoBehaviour
                     if (zommVar)
                     {
                         GameObject.Find("BoyWalk3").GetComponent<ignorecollison>().zoomvar = false;
-                        GameObject.Find("MainCam").GetComponent<smoothfollow>().height = zidist;
+                        GameObject.Find("MainCam").GetComponent<smoothfollow>().height = zoHeight;
                         GameObject.Find("MainCam").GetComponent<smoothfollow>().distance = zodist;
                         GameObject.Find("MainCam").GetComponent<smoothfollow>().DistanceDamping = 1;
-                        GameObject.Find("BoyWalk3").GetComponent<ignorecollison>().InitialcameraHeight = zidist;
+                        GameObject.Find("BoyWalk3").GetComponent<ignorecollison>().InitialcameraHeight = zoHeight;
                         GameObject.Find("BoyWalk3").GetComponent<ignorecollison>().InitialcameraDist = zodist;
                         GameObject.Find("BoyWalk3").GetComponent<ignorecollison>().fogDensity = fogdensity;
                     }

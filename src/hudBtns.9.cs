@@ -255,6 +255,7 @@ public partial class hudBtns : MonoBehaviour {
 
         characterActions.ListenOptions.IncludeModifiersAsFirstClassKeys = true;
 		mouse = true;
+		gamePad = false;
 		
 		}
 

@@ -71,8 +71,8 @@ public class introTriggerRewind : MonoBehaviour {
 
 
         // The "Bindings" pref is loaded only when gamepad is 1 and "Bindings-cont" only when it is
-        // 0. If the matching key is absent, fresh defaults are built instead, replacing the
-        // inspector-assigned instance.
+        // 0. If the matching key is absent, defaults are bound instead.
+        characterActions = new MyCharacterActions();
         if (PlayerPrefs.HasKey("Bindings") && PlayerPrefs.GetInt("gamepad", 0) == 1)
         {
 
@@ -94,7 +94,6 @@ public class introTriggerRewind : MonoBehaviour {
         else
         {
             // Default bindings: Rewind on the left trigger or key 1, ActionBtn on Action1 or E.
-            characterActions = new MyCharacterActions();
             characterActions.Rewind.AddDefaultBinding(InputControlType.LeftTrigger);
             characterActions.Rewind.AddDefaultBinding(Key.Key1);
 

@@ -211,7 +211,7 @@ public class lionMove : MonoBehaviour
                         GameObject.Find("deathOverlay").GetComponent<Image>().CrossFadeAlpha(1, 3, false);
                         GameObject.Find("deathOverlay").GetComponent<deathCanvas>().col = GameObject.Find("BoyWalk3");
                         GameObject.Find("deathOverlay").GetComponent<deathCanvas>().Invoke("resurrect", 3);
-                        GameObject.Find("DadWalk3").GetComponent<ThidPersonExampleController>().deactivated = true;
+                        GameObject.Find("BoyWalk3").GetComponent<ThidPersonExampleController>().deactivated = true;
                         followDAd = false;
                         roaming = true;
                         attack = false;

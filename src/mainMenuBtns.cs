@@ -512,9 +512,9 @@ class mainMenuBtns : UnityEngine.MonoBehaviour
 			UnityEngine.GameObject.Find("qualityLabel2").GetComponent<UnityEngine.UI.Text>().text = LocalizationText.GetText("qualityLabel");
 		}
 		float sfxVolume = UnityEngine.PlayerPrefs.GetFloat("sfxSlider", 1f);
-		UnityEngine.GameObject.Find("sfxSlider").GetComponent<UnityEngine.UI.Slider>().value = sfxVolume;
+		UnityEngine.GameObject.Find("sfxSlider2").GetComponent<UnityEngine.UI.Slider>().value = sfxVolume;
 		float musicVolume = UnityEngine.PlayerPrefs.GetFloat("musicSlider", 3f);
-		UnityEngine.GameObject.Find("musicSlider").GetComponent<UnityEngine.UI.Slider>().value = musicVolume;
+		UnityEngine.GameObject.Find("musicSlider2").GetComponent<UnityEngine.UI.Slider>().value = musicVolume;
 		int antialiasing = UnityEngine.PlayerPrefs.GetInt("aa", 1);
 		if (antialiasing == 0)
 		{
@@ -1072,9 +1072,9 @@ class mainMenuBtns : UnityEngine.MonoBehaviour
 		UnityEngine.GameObject.Find("sfxObj").GetComponent<UnityEngine.AudioSource>().volume = UnityEngine.GameObject.Find("sfxSlider2").GetComponent<UnityEngine.UI.Slider>().value;
 		UnityEngine.GameObject.Find("sfxObj").GetComponent<com.bravelin.projects.testing_multi_track.MultiTrackComponentControl>().volumeSetting();
 		UnityEngine.PlayerPrefs.SetFloat("sfxSlider", UnityEngine.GameObject.Find("sfxSlider2").GetComponent<UnityEngine.UI.Slider>().value);
-		// The zero test reads "sfxSlider", not "sfxSlider2". When that slider is at 0 the stored
-		// volume becomes 0.01 instead of 0, which overwrites the value saved just above.
-		if (UnityEngine.GameObject.Find("sfxSlider").GetComponent<UnityEngine.UI.Slider>().value == 0f)
+		// A slider at 0 is stored as 0.01 instead of 0, which overwrites the value saved just
+		// above, so the saved volume is never exactly zero.
+		if (UnityEngine.GameObject.Find("sfxSlider2").GetComponent<UnityEngine.UI.Slider>().value == 0f)
 		{
 			UnityEngine.PlayerPrefs.SetFloat("sfxSlider", 0.01f);
 		}
@@ -1090,7 +1090,7 @@ class mainMenuBtns : UnityEngine.MonoBehaviour
 		UnityEngine.PlayerPrefs.SetFloat("musicSlider", UnityEngine.GameObject.Find("musicSlider2").GetComponent<UnityEngine.UI.Slider>().value);
 		// As with sound effects, a music slider at 0 is stored as 0.01, so the saved volume is
 		// never exactly zero.
-		if (UnityEngine.GameObject.Find("musicSlider").GetComponent<UnityEngine.UI.Slider>().value == 0f)
+		if (UnityEngine.GameObject.Find("musicSlider2").GetComponent<UnityEngine.UI.Slider>().value == 0f)
 		{
 			UnityEngine.PlayerPrefs.SetFloat("musicSlider", 0.01f);
 		}

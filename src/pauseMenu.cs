@@ -48,6 +48,7 @@ public class pauseMenu : MonoBehaviour
 	public GameObject CanvasGO;
 	public GameObject pauseCanvas;
 	public GameObject screenshotCanvas;
+	private GameObject hiddenHorse;
 
 
 	public MyCharacterActions characterActions;
@@ -709,7 +710,8 @@ public class pauseMenu : MonoBehaviour
 		CanvasGO.GetComponent<Canvas>().enabled = false;		
 		pauseCanvas.GetComponent<Canvas>().enabled = false;
 		if(GameObject.Find("petHorse")){
-			GameObject.Find("petHorse").gameObject.SetActive(false);
+			hiddenHorse = GameObject.Find("petHorse");
+			hiddenHorse.SetActive(false);
 		}
 		if(GameObject.Find("VOCanvas")){
 			GameObject.Find("VOCanvas").GetComponent<Canvas>().enabled = false;
@@ -752,8 +754,9 @@ public class pauseMenu : MonoBehaviour
 	void screenShot2(){
 		CanvasGO.GetComponent<Canvas>().enabled = false;
 		pauseCanvas.GetComponent<Canvas>().enabled = true;
-		if(GameObject.Find("petHorse")){
-			GameObject.Find("petHorse").gameObject.SetActive(false);
+		if(hiddenHorse){
+			hiddenHorse.SetActive(true);
+			hiddenHorse = null;
 		}
 		if(GameObject.Find("VOCanvas")){
 			GameObject.Find("VOCanvas").GetComponent<Canvas>().enabled = true;

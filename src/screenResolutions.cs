@@ -52,12 +52,13 @@ public class screenResolutions : MonoBehaviour {
 
 		for(int i = 0; i < availResolutions.Length; i++) {
 			// This writes to options[i] before the matching Add, so the dropdown must start with
-			// at least one option. Each pass appends a copy, and value ends up on the largest
-			// resolution.
+			// at least one option. Each pass appends a copy for the next pass to overwrite; the
+			// leftovers are removed after the loop. value ends up on the largest resolution.
 			dropdownMenu.options[i].text = ResToString(availResolutions[i]);
 			dropdownMenu.value = i;
 			dropdownMenu.options.Add(new Dropdown.OptionData(dropdownMenu.options[i].text));
 		}
+		dropdownMenu.options.RemoveRange(availResolutions.Length, dropdownMenu.options.Count - availResolutions.Length);
 
 		// waitToActivate keeps changeResolution inert for a second, so setting the dropdown here
 		// does not change the resolution at startup.

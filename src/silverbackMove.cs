@@ -178,7 +178,7 @@ public class silverbackMove : MonoBehaviour
                     GameObject.Find("deathOverlay").GetComponent<Image>().CrossFadeAlpha(1f, 3f, false);
                     GameObject.Find("deathOverlay").GetComponent<deathCanvas>().col = GameObject.Find("BoyWalk3");
                     GameObject.Find("deathOverlay").GetComponent<deathCanvas>().Invoke("resurrect", 3f);
-                    GameObject.Find("DadWalk3").GetComponent<ThidPersonExampleController>().deactivated = true;
+                    GameObject.Find("BoyWalk3").GetComponent<ThidPersonExampleController>().deactivated = true;
                     bool precheckSlo = GameObject.Find("Button").GetComponent<hudBtns>().isInSloMo;
                     if (precheckSlo)
                     {

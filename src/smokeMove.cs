@@ -186,7 +186,7 @@ public class smokeMove : MonoBehaviour
                             GameObject.Find("deathOverlay").GetComponent<Image>().CrossFadeAlpha(1f, 3f, false);
                             GameObject.Find("deathOverlay").GetComponent<deathCanvas>().col = GameObject.Find("BoyWalk3");
                             GameObject.Find("deathOverlay").GetComponent<deathCanvas>().Invoke("resurrect", 3f);
-                            GameObject.Find("DadWalk3").GetComponent<ThidPersonExampleController>().deactivated = true;
+                            GameObject.Find("BoyWalk3").GetComponent<ThidPersonExampleController>().deactivated = true;
                             SetupObj.GetComponent<qualitySetup>().pauseCanvas.SetActive(true);
                             bool inSloMoF = GameObject.Find("pauseCanvas").GetComponent<pauseMenu>().inSloMo;
                             SetupObj.GetComponent<qualitySetup>().pauseCanvas.SetActive(false);

@@ -194,7 +194,7 @@ public class spiderMove : MonoBehaviour
                         GameObject.Find("deathOverlay").GetComponent<UnityEngine.UI.Image>().CrossFadeAlpha(1, 3f, false);
                         GameObject.Find("deathOverlay").GetComponent<deathCanvas>().col = GameObject.Find("BoyWalk3");
                         GameObject.Find("deathOverlay").GetComponent<deathCanvas>().Invoke("resurrect", 3f);
-                        GameObject.Find("DadWalk3").GetComponent<ThidPersonExampleController>().deactivated = true;
+                        GameObject.Find("BoyWalk3").GetComponent<ThidPersonExampleController>().deactivated = true;
                         bool isInSloMo = GameObject.Find("Button").GetComponent<hudBtns>().isInSloMo;
                         if (isInSloMo)
                         {

@@ -76,6 +76,18 @@ namespace InControl
     public static class InputManager
     {
         static readonly InputDevice device = new InputDevice("Gamepad");
+        static readonly List<PlayerActionSet> listening = new List<PlayerActionSet>();
         public static InputDevice ActiveDevice { get { return device; } }
+
+        // Each frame, before the scripts' Update, every set that listens for a binding looks at the input,
+        // whether or not a script reads its actions (as InControl's manager updates all sets).
+        internal static void Listen(PlayerActionSet set) { if (!listening.Contains(set)) listening.Add(set); }
+        internal static void Update()
+        {
+            listening.RemoveAll(s => !s.IsListeningForBinding);
+            foreach (var s in listening.ToArray())
+                try { s.Poll(); } catch (Exception e) { Host.LogException(e); }
+        }
+        internal static void Reset() { device.Reset(); listening.Clear(); }
     }
 }

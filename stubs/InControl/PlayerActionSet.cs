@@ -93,9 +93,10 @@ namespace InControl
         {
             listening = action;
             held = new HashSet<(int, int)>(HeldInputs());
+            InputManager.Listen(this);
         }
 
-        // Once per frame, on the first read of any of the set's actions: while an action listens, the first
+        // Once per frame, from InputManager.Update or the first read of any of the set's actions: while an action listens, the first
         // input pressed since the last look becomes its candidate binding.
         internal void Poll()
         {

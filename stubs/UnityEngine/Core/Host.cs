@@ -30,6 +30,7 @@ namespace UnityEngine
         {
             Time.BeginFrame(FrameTime);
             Input.BeginFrame();
+            InControl.InputManager.Update();
             foreach (var mb in Behaviours()) if (!mb.started && mb.enabledValue && Ready(mb)) { mb.started = true; Messages.Lifecycle(mb, "Start"); }
             if (Time.fixedDeltaTime > 0f && Time.timeScale > 0f)
             {
@@ -165,7 +166,7 @@ namespace UnityEngine
             Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset();
             UnityEngine.SceneManagement.SceneManager.Reset(); Physics.Reset();
             AudioListener.Reset(); RenderSettings.Reset(); QualitySettings.Reset(); Shader.Reset();
-            InControl.InputManager.ActiveDevice.Reset(); CnControls.CnInputManager.Reset();
+            InControl.InputManager.Reset(); CnControls.CnInputManager.Reset();
         }
 
         // Input device

@@ -1,0 +1,104 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.PostProcessing;
+using com.bravelin.projects.testing_multi_track;
+using Xunit;
+
+public class J18DeathTests : GameTest
+{
+    GameObject dad, cam;
+    static void Enter(GameObject zone, GameObject who) { zone.SendMessage("OnTriggerEnter", who.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver); }
+    static GameObject Zone<T>(string name, Vector3 at, System.Action<T> set = null) where T : Component
+    {
+        var z = Make(name, typeof(BoxCollider)); z.transform.position = at; Place(z, set); return z;
+    }
+    void Hud()
+    {
+        cam = Make("MainCam", typeof(Camera), typeof(FxPro));
+        Place<hudBtns>(Make("Button"), h => h.enabled = false);
+        dad = Make("DadWalk3", typeof(BoxCollider), typeof(respawnScript), typeof(Animation));
+        Make("BoyWalk3", typeof(BoxCollider));
+    }
+
+    // The level: the death screen (inactive), the pause canvas (inactive), the HUD popups, and SetupObj's qualitySetup
+    // with the settings objects it reads, since activating the death screen runs its additionalSetup.
+    void Level()
+    {
+        Hud();
+        Place<ThidPersonExampleController>(dad, t => t.enabled = false);
+        Place<PostProcessingBehaviour>(cam, p => p.profile = new PostProcessingProfile());
+        Place<CameraJoystick>(cam, c => c.enabled = false);
+        Place<CameraJoystickFirstPerson>(cam, c => c.enabled = false);
+        foreach (var n in new[] { "fovSlider", "sensitivitySlider", "sfxSlider", "musicSlider" }) Make(n, typeof(Slider));
+        foreach (var n in new[] { "dofToggle", "fpsToggle", "hdToggle", "aaToggle", "aoToggle", "stylizedToggle" }) Make(n, typeof(Toggle));
+        foreach (var n in new[] { "sfxObj", "AudioObj" }) { var a = Make(n, typeof(AudioSource)); Place<MultiTrackComponentControl>(a, m => m.emptyAudioGO = a); }
+        foreach (var n in new[] { "dadAudio", "footStepsObj", "boyAudio", "dogAudio" }) Make(n, typeof(AudioSource));
+        foreach (var n in new[] { "poupCarryFawn", "poupLadder", "poupCarry", "poupPush", "ladderBtn", "pushBtn" }) Make(n, typeof(RectTransform));
+        Make("directionalSun", typeof(Light)); Make("Canvas", typeof(Canvas));
+        var pause = Make("pauseCanvas"); pause.SetActive(false); Place<pauseMenu>(pause);
+        var death = Make("deathCanvas", typeof(Canvas)); death.SetActive(false);
+        var overlay = Make("deathOverlay", typeof(Image)); overlay.transform.SetParent(death.transform);
+        Place<deathCanvas>(overlay, d => d.deathSFX = AudioClip.Create("death", 44100, 1, 44100, false));
+        Place<qualitySetup>(Make("SetupObj"), q => { q.mainMenu = q.tutLVL = true; q.defaultBloom = 1; q.petHorseBtn = Make("petHorseBtn"); q.pauseCanvas = pause; q.deathCanvas = death; });
+    }
+    static bool HudOn => GameObject.Find("Canvas").GetComponent<Canvas>().enabled;
+    static bool Dead => GameObject.Find("Button").GetComponent<hudBtns>().dead;
+
+    [Fact]
+    public void FallShowsTheDeathScreenThenRespawnsAtTheLastCheckpoint()
+    {
+        Level();
+        var cp1 = Zone<CheckpointRespawn>("cp1", new Vector3(10, 2, 5));
+        cp1.transform.eulerAngles = new Vector3(0, 90, 0);
+        var cp2 = Zone<CheckpointRespawn>("cp2", new Vector3(-30, 0, 0));
+        GameObject zone = Zone<fallAreaTrigger>("fall", Vector3.zero), zone2 = Zone<fallAreaTrigger>("fall2", Vector3.zero);
+        Host.Step(1);
+        Enter(cp1, dad);
+        dad.transform.position = new Vector3(0, -20, 40);
+        float camY = cam.transform.position.y;
+
+        Enter(zone, dad);
+        var overlay = GameObject.Find("deathOverlay");
+        Assert.True(dad.GetComponent<ThidPersonExampleController>().deactivated && Dead && !HudOn);
+        Assert.True(GameObject.Find("deathCanvas").GetComponent<Canvas>().enabled);
+        Assert.Equal(1, GameObject.Find("AudioObj").GetComponent<AudioSource>().oneShotCount);
+        Host.Run(1.5f);
+        Assert.InRange(overlay.GetComponent<CanvasRenderer>().GetAlpha(), .3f, .7f);
+        // While dying: a checkpoint keeps the old one and another fall zone starts no second death.
+        Enter(cp2, dad);
+        Enter(zone2, dad);
+
+        Host.Run(1.6f);
+        Assert.False(dad.GetComponent<ThidPersonExampleController>().deactivated || Dead);
+        Assert.True(HudOn && !GameObject.Find("deathCanvas").GetComponent<Canvas>().enabled);
+        Assert.Equal(new Vector3(10, 2, 5), dad.transform.position);
+        Assert.Equal(90f, dad.transform.eulerAngles.y, 3);
+        Assert.Equal(Vector3.zero, GameObject.Find("pushBtn").GetComponent<RectTransform>().localScale);
+        Host.Run(3.1f);
+        Assert.Equal(camY + 50, cam.transform.position.y, 3);
+        Assert.Equal(0f, overlay.GetComponent<CanvasRenderer>().GetAlpha(), 3);
+    }
+
+    [Fact]
+    public void PadSendsTheFatherToItsPartnerWhichWaitsTwoSeconds()
+    {
+        Hud();
+        Place<ignorecollison>(dad, i => i.enabled = false);
+        GameObject padB = Zone<transport>("padB", new Vector3(50, 0, 0)), padA = Zone<transport>("padA", Vector3.zero, t => t.respawnAreaObject = padB);
+        padB.GetComponent<transport>().respawnAreaObject = padA;
+        Host.Step(1);
+        Enter(padA, dad);
+        Assert.Equal(new Vector3(50, 0, 0), dad.transform.position);
+        Assert.True(dad.GetComponent<ignorecollison>().transporting);
+
+        // Within a second the father is not moved again; the partner pad waits two seconds.
+        dad.transform.position = new Vector3(5, 0, 0);
+        Enter(padA, dad);
+        Host.Run(1.1f);
+        Enter(padB, dad);
+        Assert.Equal(new Vector3(5, 0, 0), dad.transform.position);
+        Host.Run(1f);
+        Enter(padB, dad);
+        Assert.Equal(Vector3.zero, dad.transform.position);
+    }
+}

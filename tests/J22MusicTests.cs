@@ -1,0 +1,86 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using com.bravelin.projects.testing_multi_track;
+using Xunit;
+
+public class J22MusicTests : GameTest
+{
+    static MultiTrackComponentControl Music(string name, params string[] clips)
+    {
+        var go = Make(name);
+        return Place<MultiTrackComponentControl>(go, m =>
+        {
+            m.emptyAudioGO = go; m.trackCrossFadeDuration = 2;
+            if (clips.Length > 0) { m.track1 = AudioClip.Create(clips[0], 800, 1, 8000, false); m.track1Start = 0; m.track1End = 50; }
+            if (clips.Length > 1) { m.track2 = AudioClip.Create(clips[1], 800, 1, 8000, false); m.track2Start = 60; m.track2End = 100; }
+        });
+    }
+    static AudioSource Layer(string clip) { return GameObject.Find("AudioObj").GetComponents<AudioSource>().Single(s => s.clip.name == clip); }
+
+    [Fact]
+    public void ZoneRaisesIntensityAndTheHeardLayerChanges()
+    {
+        PlayerPrefs.SetInt("audio", 1);
+        PlayerPrefs.SetFloat("musicSlider", 0.5f);
+        var music = Music("AudioObj", "calm", "tense");
+        var sfx = Music("sfxObj");
+        var zone = Place<audioIntensity>(Make("zone"), z => { z.intensityAudio = 70; z.intensitySFX = 10; });
+        var dad = Make("DadWalk3", typeof(BoxCollider));
+        Host.Run(1.5f);
+        Assert.True(Layer("calm").isPlaying);
+        Assert.Equal(0.5f, Layer("calm").volume);
+        Assert.Equal(0f, Layer("tense").volume);
+
+        zone.SendMessage("OnTriggerEnter", dad.GetComponent<Collider>());
+        Host.Run(1.1f);
+        Assert.Equal(70f, music.intensity);
+        Assert.Equal(10f, sfx.intensity);
+        Assert.InRange(Layer("calm").volume, 0.01f, 0.99f);
+        Host.Run(6f);
+        Assert.Equal(0f, Layer("calm").volume);
+        Assert.Equal(0.5f, Layer("tense").volume);
+        Assert.True(Layer("tense").isPlaying);
+    }
+
+    [Fact]
+    public void SubtitlesFollowTheTimestampsAndMutedOrLowerEntriesChangeNothing()
+    {
+        PlayerPrefs.SetString("language", "de");
+        var text = Make("VOtext", typeof(Text)).GetComponent<Text>();
+        var bg = Make("voBG", typeof(Image)).GetComponent<CanvasRenderer>();
+        var vo = Make("vo", typeof(Outline));
+        Place<VOScript>(vo, v => { v.timestamp = new[] { 0f, 2.5f }; v.creditlvl = 1; v.finalTimeStamp = 4; });
+        Host.Step(2);
+        Assert.False(vo.GetComponent<Outline>().enabled);
+        Assert.Equal(LocalizationText.GetText("lvl1line0"), text.text);
+        Host.Run(1.1f);
+        Assert.Equal(1f, bg.GetAlpha());
+        Host.Run(1.4f);
+        Assert.Equal(LocalizationText.GetText("lvl1line1"), text.text);
+        Host.Run(4.1f);
+        Assert.Equal("", text.text);
+        Host.Run(1.1f);
+        Assert.Equal(0f, bg.GetAlpha());
+
+        var dad = Make("DadWalk3", typeof(BoxCollider)).GetComponent<Collider>();
+        var sound = Make("sound", typeof(AudioSource)).GetComponent<AudioSource>();
+        sound.playOnAwake = false; sound.clip = AudioClip.Create("s", 800, 1, 8000, false);
+        Place<playOnTrigger>(sound.gameObject);
+        PlayerPrefs.SetInt("audio", 0);
+        sound.SendMessage("OnTriggerEnter", dad);
+        Assert.False(sound.isPlaying);
+        PlayerPrefs.SetInt("audio", 1);
+        sound.SendMessage("OnTriggerEnter", dad);
+        Assert.True(sound.isPlaying);
+
+        var music = Music("AudioObj"); Music("sfxObj");
+        music.intensity = 80;
+        var zone = Place<audioIntensity>(Make("zone"), z => { z.intensityAudio = 70; z.intensitySFX = 10; z.ReduceIntensity = false; });
+        Host.Step(1);
+        zone.SendMessage("OnTriggerEnter", dad);
+        Host.Run(0.5f);
+        Assert.Equal(80f, music.intensity);
+        Assert.Equal(10f, GameObject.Find("sfxObj").GetComponent<MultiTrackComponentControl>().intensity);
+    }
+}
