@@ -57,4 +57,19 @@ public class J01DemoTermsTests : GameTest
         terms.acceptDemo();
         Assert.Equal("WRONG CODE.", Wic);
     }
+
+    [Fact]
+    public void DemoEndZoneShowsItsNoticeAndFadesIt()
+    {
+        var text = Make("demoText", typeof(Text)).GetComponent<Text>();
+        text.enabled = false;
+        var zone = Place<gotoLevelDemo>(Make("end"));
+        var dad = Make("DadWalk3", typeof(BoxCollider));
+        Host.Step(1);
+        zone.gameObject.SendMessage("OnTriggerEnter", dad.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver);
+        Assert.True(text.enabled);
+        Assert.Equal(1f, text.canvasRenderer.GetAlpha());
+        Host.Run(8.1f);
+        Assert.Equal(0f, text.canvasRenderer.GetAlpha());
+    }
 }

@@ -9,11 +9,10 @@ public class J03LocalizationTests : GameTest
     [Fact]
     public void MenuTextsComeInTheChosenLanguage()
     {
+        foreach (var n in new[] { "LevelTitle", "newGameText", "continueText", "infoText", "exitText" }) Make(n, typeof(Text));
         foreach (var lang in new[] { "de", "fr" })
         {
-            Host.Reset();
             LocalizationText.SetLanguage(lang);
-            foreach (var n in new[] { "LevelTitle", "newGameText", "continueText", "infoText", "exitText" }) Make(n, typeof(Text));
             Place<qLocalization>(Make("menu"));
             Host.Step(1);
             Assert.Equal(lang == "de" ? "Die Reise" : "Le Voyage", Text("LevelTitle"));

@@ -118,6 +118,7 @@ public class J05LevelMapTests : GameTest
         Assert.Equal(0f, Alpha("poupPiggy"));
         Assert.False(PlayerPrefs.HasKey("levelProgress") || PlayerPrefs.HasKey("food"));
 
+        Assert.Empty(Host.Exceptions);
         Host.Reset();
         Level(true, 60f, 10f);
         var portal = Place<gotoLevel>(Make("lvl1"), g => { g.unlockedLevel = true; g.nextlevelname = "level1"; });

@@ -71,7 +71,8 @@ public class J08RebindingTests : GameTest
         Assert.Same(entry.gameObject, KeyBinding());
         Press(KeyCode.Alpha3);
         Assert.Equal(Binds(Key.Key3), Set.PiggyBack.Bindings);
-        Assert.Equal((White, "3", "3"), (text.color, text.text, PlayerPrefs.GetString("piggy-Bindings")));
+        string name = Binds(Key.Key3)[0].Name;
+        Assert.Equal((White, name, name), (text.color, text.text, PlayerPrefs.GetString("piggy-Bindings")));
         Assert.Equal(Set.Save(), PlayerPrefs.GetString("Bindings"));
         Assert.Equal(new[] { false, false, false }, CancelShown());
         Assert.Null(KeyBinding());
@@ -93,7 +94,7 @@ public class J08RebindingTests : GameTest
         Assert.Empty(Host.Exceptions);
         Host.Reset();
         entry = Keys();
-        Assert.Equal("3", entry.GetComponent<Text>().text);
+        Assert.Equal(name, entry.GetComponent<Text>().text);
         entry.defaultBindings();
         Assert.False(PlayerPrefs.HasKey("Bindings") || PlayerPrefs.HasKey("piggy-Bindings"));
         Host.Step(1);

@@ -65,7 +65,7 @@ public class J22MusicTests : GameTest
 
         var dad = Make("DadWalk3", typeof(BoxCollider)).GetComponent<Collider>();
         var sound = Make("sound", typeof(AudioSource)).GetComponent<AudioSource>();
-        sound.playOnAwake = false; sound.clip = AudioClip.Create("s", 800, 1, 8000, false);
+        sound.playOnAwake = false; sound.clip = AudioClip.Create("s", 80000, 1, 8000, false);
         Place<playOnTrigger>(sound.gameObject);
         PlayerPrefs.SetInt("audio", 0);
         sound.SendMessage("OnTriggerEnter", dad);
@@ -73,6 +73,11 @@ public class J22MusicTests : GameTest
         PlayerPrefs.SetInt("audio", 1);
         sound.SendMessage("OnTriggerEnter", dad);
         Assert.True(sound.isPlaying);
+        var fade = sound.gameObject.AddComponent<fadeAudio>();
+        Host.Run(.6f);
+        Assert.Equal((true, 0f), (sound.isPlaying, sound.volume));
+        Host.Run(.5f);
+        Assert.Equal((false, 1f, false), (sound.isPlaying, sound.volume, fade.enabled));
 
         var music = Music("AudioObj"); Music("sfxObj");
         music.intensity = 80;

@@ -11,6 +11,7 @@ public abstract class GameTest : System.IDisposable
         Host.Reset();
         PlayerPrefs.DeleteAll();
         FileBasedPrefs.DeleteAll();
+        LocalizationText.SetLanguage("en");
     }
     public void Dispose() { Assert.Empty(Host.Exceptions); }
 

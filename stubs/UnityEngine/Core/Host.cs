@@ -162,8 +162,8 @@ namespace UnityEngine
         {
             foreach (var go in objects.ToArray()) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
             objects.Clear(); timers.Clear(); coroutines.Clear(); pendingDestroy.Clear();
-            Exceptions.Clear(); Logs.Clear(); fixedAccum = 0f;
-            Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset();
+            Exceptions.Clear(); Logs.Clear(); fixedAccum = 0f; FrameTime = 1f / 60f;
+            Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset(); Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
             UnityEngine.SceneManagement.SceneManager.Reset(); Physics.Reset();
             AudioListener.Reset(); RenderSettings.Reset(); QualitySettings.Reset(); Shader.Reset();
             InControl.InputManager.Reset(); CnControls.CnInputManager.Reset();

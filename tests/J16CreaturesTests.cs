@@ -1,0 +1,158 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class J16CreaturesTests : GameTest
+{
+    GameObject dad;
+    static void Touch(Component who, GameObject by) { who.SendMessage("OnTriggerEnter", by.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver); }
+    static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+
+    // The death screen a kill turns on, the father, the dog and one predator at the origin facing +z.
+    predatorMove Scene(Vector3 dadAt)
+    {
+        Make("Canvas", typeof(Canvas)); Make("AudioObj", typeof(AudioSource));
+        var death = Make("deathCanvas", typeof(Canvas)); death.GetComponent<Canvas>().enabled = false;
+        var q = Make("SetupObj").AddComponent<qualitySetup>(); q.enabled = false; q.deathCanvas = death;
+        // Its Start (not run here) clears hasTerrain in a level without terrain; the death overlay's Awake reads it.
+        typeof(qualitySetup).GetField("hasTerrain", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(q, false);
+        Make("directionalSun", typeof(Light)); Make("MainCam", typeof(Camera));
+        Make("Button").AddComponent<hudBtns>().enabled = false;
+        dad = Make("DadWalk3", typeof(Animation), typeof(ThidPersonExampleController));
+        dad.GetComponent<ThidPersonExampleController>().enabled = false;
+        dad.transform.position = dadAt;
+        dad.GetComponent<Animation>().AddClip(new AnimationClip(), "death");
+        Make("deathOverlay", typeof(Image), typeof(deathCanvas));
+        Make("dog_01", typeof(BoxCollider));
+        var p = Make("pred", typeof(CharacterController), typeof(BoxCollider), typeof(Rigidbody), typeof(Animation));
+        return Place<predatorMove>(p, m => m.anim = p.GetComponent<Animation>());
+    }
+
+    [Fact]
+    public void PackMemberRunsDownAndKillsFatherThenAttackStops()
+    {
+        var pred = Scene(new Vector3(0, 0, 10));
+        var pack = Place<GroupAttack>(Make("groupAttack"), g => g.pred1 = pred.gameObject);
+        var zone = Place<groupTrigger>(Make("zone", typeof(BoxCollider)));
+        Host.Step(1);
+        Touch(zone, GameObject.Find("dog_01"));
+        Assert.False(pack.attacking);
+        Touch(zone, dad);
+        Assert.True(pack.attacking && pred.groupAttackThisObj);
+        Host.Run(0.6f);
+        Assert.True(pred.attack);
+        Assert.InRange(pred.transform.position.z, 7.5f, 8.5f);
+
+        Touch(pred, dad);
+        Assert.False(Get<Canvas>("Canvas").enabled);
+        Assert.True(Get<Canvas>("deathCanvas").enabled && Get<hudBtns>("Button").dead);
+        Assert.True(dad.GetComponent<ThidPersonExampleController>().deactivated && dad.GetComponent<Animation>().IsPlaying("death"));
+        Assert.False(pack.attacking || pred.groupAttack);
+        Assert.True(pred.dead);
+        Host.Run(3.1f);
+        Assert.Equal(1f, Get<CanvasRenderer>("deathOverlay").GetAlpha(), 2);
+        Host.Run(3f);
+        Assert.False(pred.groupAttackThisObj || pred.dead);
+    }
+
+    GameObject Arrow(bool live, bool fire)
+    {
+        var sparks = Make("sparks"); sparks.SetActive(false);
+        var a = Make("arrows", typeof(BoxCollider)); a.tag = "projectile";
+        Place<bowMove>(a, b => { b.triggerON = live; b.fireArrow = fire; b.sparks = sparks; });
+        return a;
+    }
+
+    [Fact]
+    public void ArrowProvokesThenFireArrowMakesItFleeButSpentArrowDoesNothing()
+    {
+        var pred = Scene(new Vector3(0, 0, 30));
+        var hips = Make("Hips").transform; hips.SetParent(Make("Root").transform); hips.parent.SetParent(pred.transform);
+        var bar = Place<childNoRotate>(Make("healthCanvas"), c => c.mainCam = Make("cam", typeof(Camera)).GetComponent<Camera>());
+        var img = Make("healthImage", typeof(Image)).GetComponent<Image>(); img.transform.SetParent(bar.transform);
+        bar.enabled = false;
+        Host.Run(1f);
+        var spent = Arrow(false, false);
+        Touch(pred, spent);
+        Assert.False(spent.GetComponent<bowMove>().sparks.activeSelf || bar.enabled);
+
+        var a1 = Arrow(true, false);
+        Touch(pred, a1);
+        Assert.True(a1.GetComponent<bowMove>().sparks.activeSelf && bar.enabled);
+        Assert.Same(hips, a1.transform.parent);
+        Assert.Same(pred.transform, bar.transform.parent);
+        Assert.Equal(1f, img.fillAmount);
+        var at = pred.transform.position;
+        Host.Run(1.5f);
+        Assert.True(pred.followDAd);
+        Assert.InRange(Vector3.Distance(at, pred.transform.position), 6f, 8f); // 15 u/s from 1 s on
+
+        Touch(pred, Arrow(true, true));
+        Assert.Equal(0.8f, img.fillAmount, 3);
+        Assert.True(pred.dead && pred.running && !pred.followDAd);
+        Assert.InRange(pred.targetPosition.x, -30f, 30f);
+        Host.Run(2.3f);
+        Assert.False(bar.enabled);
+        Assert.Equal(0f, img.canvasRenderer.GetAlpha(), 2);
+        Host.Run(17.8f);
+        Assert.False(pred.dead);
+    }
+
+    [Fact]
+    public void PredatorAndNavAgentPredatorKillFawns()
+    {
+        var pred = Scene(new Vector3(0, 0, 50));
+        var ag = Make("agent", typeof(CharacterController), typeof(UnityEngine.AI.NavMeshAgent), typeof(Rigidbody), typeof(Animation));
+        Place<predatorMoveAgent>(ag, m => m.anim = ag.GetComponent<Animation>());
+        Make("animalRespawn").transform.position = new Vector3(20, 0, 0);
+        var f = Make("fawn", typeof(CharacterController), typeof(BoxCollider), typeof(Rigidbody), typeof(Animation));
+        f.GetComponent<Animation>().AddClip(new AnimationClip(), "death");
+        Make("Fawn_2K", typeof(turnoffInvisible)).transform.SetParent(f.transform);
+        Place<fawnMove>(f, m => m.anim = f.GetComponent<Animation>());
+        Host.Step(1);
+        GameObject.Find("dog_01").SetActive(false); // away: a kill would call it to the carcass
+
+        Touch(f.transform, pred.gameObject);
+        Assert.True(f.GetComponent<Animation>().IsPlaying("death") && pred.followDeer);
+        Assert.Same(f.transform, pred.target);
+        Host.Step(1);
+        Assert.Null(f.GetComponent<fawnMove>());
+        var f2 = Object.FindObjectOfType<fawnMove>().gameObject;
+        Assert.Equal(20f, f2.transform.position.x, 3);
+        Touch(f2.transform, ag);
+        Assert.True(f2.GetComponent<Animation>().IsPlaying("death"));
+        Host.Step(1);
+        Assert.Null(f2.GetComponent<fawnMove>());
+    }
+
+    [Fact]
+    public void EvilDadGrabsBoyAndIsBeatenByFather()
+    {
+        Make("MainCam", typeof(Camera));
+        Make("Button").AddComponent<hudBtns>().enabled = false;
+        dad = Make("DadWalk3", typeof(CharacterController));
+        var boy = Make("BoyWalk3", typeof(CharacterMotor), typeof(ThidPersonExampleController));
+        var boyCtl = boy.GetComponent<ThidPersonExampleController>(); boyCtl.enabled = false;
+        var gauge = Make("evilDadGauge", typeof(Image)).GetComponent<CanvasRenderer>(); Make("evilDadGauge2", typeof(Image)); Make("evilDadBar", typeof(Image));
+        var evil = Make("evilDad", typeof(BoxCollider), typeof(UnityEngine.AI.NavMeshAgent), typeof(navFollowEnd), typeof(Animation));
+        var spot = Make("carrySpot").transform; spot.SetParent(evil.transform);
+        var fire = Make("fire");
+        Place<evilCatchKid>(evil, e => { e.carrySpot = spot.gameObject; e.deathCapsule = fire; e.boyObj = boy; e.evilGauge = gauge.gameObject; });
+        Host.Step(1);
+
+        Touch(evil.transform, boy);
+        Assert.Same(spot, boy.transform.parent);
+        Assert.True(boyCtl.deactivated);
+        Assert.Same(fire.transform, evil.GetComponent<navFollowEnd>().target);
+        Host.Run(2f);
+        Assert.Equal(1f, gauge.GetAlpha(), 2);
+
+        Get<hudBtns>("Button").attack = true;
+        Touch(evil.transform, dad);
+        Assert.Null(boy.transform.parent);
+        Assert.False(boyCtl.deactivated);
+        Host.Run(2.5f);
+        Assert.Null(evil.GetComponent<evilCatchKid>());
+        Assert.Equal(0f, gauge.GetAlpha(), 2);
+    }
+}
