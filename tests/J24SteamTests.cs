@@ -7,10 +7,8 @@ using com.bravelin.projects.testing_multi_track;
 using Steamworks;
 using Xunit;
 
-public class J24SteamTests : GameTest, System.IDisposable
+public class J24SteamTests : GameTest
 {
-    public J24SteamTests() { SteamClientStandIn.Stop(); }
-    public new void Dispose() { SteamClientStandIn.Stop(); base.Dispose(); }
     static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
     // The HUD with the level's pause menu and the settings objects that qualitySetup and pauseMenu read.

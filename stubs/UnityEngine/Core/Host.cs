@@ -166,7 +166,7 @@ namespace UnityEngine
             Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset(); Cursor.visible = true; Cursor.lockState = CursorLockMode.None;
             UnityEngine.SceneManagement.SceneManager.Reset(); Physics.Reset();
             AudioListener.Reset(); RenderSettings.Reset(); QualitySettings.Reset(); Shader.Reset();
-            InControl.InputManager.Reset(); CnControls.CnInputManager.Reset();
+            InControl.InputManager.Reset(); CnControls.CnInputManager.Reset(); Steamworks.SteamClientStandIn.Stop();
         }
 
         // Input device
