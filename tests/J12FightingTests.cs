@@ -67,18 +67,17 @@ public class J12FightingTests : GameTest
     }
 
     [Fact]
-    public void ScratchBowAndEmpty()
+    public void BowShotScoresOnTheTargetAndAnEmptyDashDoesNothing()
     {
         PlayerPrefs.SetInt("arrow8", 1);
         Scene();
-        var score = new GameObject("score", typeof(Text));
-        var board = new GameObject("board", typeof(AudioSource));
+        var score = Make("score", typeof(Text));
+        var board = Make("board", typeof(AudioSource));
         board.GetComponent<AudioSource>().clip = AudioClip.Create("t", 44100, 1, 44100, false);
         board.transform.position = new Vector3(0, 0, 30);
-        var target = new GameObject("target", typeof(BoxCollider));
+        var target = Make("target", typeof(BoxCollider));
         target.GetComponent<BoxCollider>().isTrigger = true;
-        var am = target.AddComponent<archeryManager>(); 
-        target.SetActive(false); am.movingObject = board; am.text = score; target.SetActive(true);
+        Place<archeryManager>(target, a => { a.movingObject = board; a.text = score; });
         Host.Step(1);
         Assert.Equal("0", score.GetComponent<Text>().text);
         s.H.bowedBtn();

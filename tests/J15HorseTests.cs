@@ -5,14 +5,14 @@ using Xunit;
 public class J15HorseTests : GameTest
 {
     GameObject horse, dad;
-    // The pet horse with its clips, 10 units behind the father, facing him.
-    pethorse Horse()
+    static AudioClip Clip() { return AudioClip.Create("c", 44100, 1, 44100, false); }
+    // The pet horse with its clips, facing +z.
+    pethorse Horse(Vector3 at, params System.Type[] more)
     {
-        dad = Make("DadWalk3", typeof(CharacterController)); dad.transform.position = new Vector3(0, 0, 10);
-        Make("BoyWalk3", typeof(CharacterController)).transform.position = new Vector3(30, 0, 0);
-        Make("MainCam", typeof(Camera)).tag = "MainCamera";
         Make("dogDadImg", typeof(Image));
         horse = Make("petHorse", typeof(CharacterController), typeof(BoxCollider), typeof(Rigidbody), typeof(Animation));
+        foreach (var t in more) horse.AddComponent(t);
+        horse.transform.position = at;
         var anim = horse.GetComponent<Animation>();
         foreach (var c in new[] { "Walk", "Run", "WalkBack", "Idle" }) anim.AddClip(new AnimationClip { length = 1, wrapMode = WrapMode.Loop }, c);
         return Place<pethorse>(horse, h => h.anim = anim);
@@ -21,7 +21,10 @@ public class J15HorseTests : GameTest
     [Fact]
     public void FreeHorseRunsToTheFatherAndWaitsAWhile()
     {
-        var h = Horse();
+        dad = Make("DadWalk3", typeof(CharacterController)); dad.transform.position = new Vector3(0, 0, 10);
+        Make("BoyWalk3", typeof(CharacterController)).transform.position = new Vector3(30, 0, 0);
+        Make("MainCam", typeof(Camera)).tag = "MainCamera";
+        var h = Horse(Vector3.zero);
         h.stayAwhile = true;
         Host.Step(1);
         Assert.True(h.running);
@@ -37,5 +40,59 @@ public class J15HorseTests : GameTest
         Host.Run(1);
         Assert.False(h.stay);
         Assert.True(horse.GetComponent<Animation>().IsPlaying("Walk"));
+    }
+
+    [Fact]
+    public void CalledHorseComesIsMountedRiddenAndLeft()
+    {
+        PlayerPrefs.SetInt("gamepad", 1); PlayerPrefs.SetInt("easteregg", 1);
+        var s = HudScene.Build(start: false);
+        dad = s.Dad;
+        s.Cam.GetComponent<CameraJoystick>().enabled = false;
+        Make("petHorseBtn", typeof(AudioSource)).GetComponent<AudioSource>().clip = Clip();
+        var h = Horse(new Vector3(0, 0, -10), typeof(CharacterMotor), typeof(AudioSource));
+        horse.GetComponent<AudioSource>().clip = Clip();
+        var seat = HudScene.Child(horse, "horsePetPlaceDad", new Vector3(0, 1, 0));
+        h.stay = true;
+        Host.Run(0.5f);
+        Host.Tap(KeyCode.F);
+        Assert.False(s.H.horsing);
+        Assert.False(h.stay);
+        Assert.True(h.followDAd);
+        Assert.True(h.stayAwhile);
+        Assert.True(GameObject.Find("petHorseBtn").GetComponent<AudioSource>().isPlaying);
+        Assert.True(h.IsInvoking("dadUnreachable"));
+        Host.Run(1.2f);
+        Assert.True(h.stay);
+        Assert.False(h.IsInvoking("dadUnreachable"));
+
+        Host.Tap(KeyCode.F);
+        Assert.True(s.H.horsing);
+        Assert.True(s.H.petHorsing);
+        Assert.False(s.DadCtl.selectedPlayer);
+        Assert.False(s.BoyCtl.selectedPlayer);
+        Assert.False(dad.GetComponent<CharacterController>().enabled);
+        Assert.Equal(seat.transform, dad.transform.parent);
+        Assert.True(dad.GetComponent<Animation>().IsPlaying("awake"));
+        Assert.True(h.reigned);
+        Assert.True(horse.GetComponent<Rigidbody>().isKinematic);
+        Assert.True(horse.GetComponent<CharacterMotor>().enabled);
+        Assert.True(horse.GetComponent<AudioSource>().isPlaying);
+        var z = horse.transform.position.z;
+        Host.KeyDown(KeyCode.W); Host.Run(1); Host.KeyUp(KeyCode.W);
+        Assert.InRange(horse.transform.position.z - z, 5.5f, 6.2f);
+        Assert.Equal(seat.transform.position, dad.transform.position);
+        Assert.InRange(Shader.GetGlobalFloat("_obsy"), horse.transform.position.z - 0.2f, horse.transform.position.z);
+
+        Host.Run(0.5f);
+        Host.Tap(KeyCode.F);
+        Assert.False(s.H.petHorsing);
+        Assert.True(s.DadCtl.selectedPlayer);
+        Assert.False(h.reigned);
+        Assert.True(dad.GetComponent<CharacterController>().enabled);
+        Assert.Null(dad.transform.parent);
+        Assert.False(horse.GetComponent<CharacterMotor>().enabled);
+        Assert.False(horse.GetComponent<Rigidbody>().isKinematic);
+        Assert.True(horse.GetComponent<Rigidbody>().useGravity);
     }
 }

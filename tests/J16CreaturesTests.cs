@@ -5,24 +5,31 @@ using Xunit;
 public class J16CreaturesTests : GameTest
 {
     GameObject dad;
-    static void Touch(Component who, GameObject by) { who.SendMessage("OnTriggerEnter", by.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver); }
-    static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
+    public static void Touch(Component who, GameObject by) { who.SendMessage("OnTriggerEnter", by.GetComponent<Collider>(), SendMessageOptions.DontRequireReceiver); }
+    public static T Get<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
-    // The death screen a kill turns on, the father, the dog and one predator at the origin facing +z.
-    predatorMove Scene(Vector3 dadAt)
+    // The death screen a kill turns on, and the father (also for J17).
+    public static GameObject DeathHud(Vector3 dadAt)
     {
         Make("Canvas", typeof(Canvas)); Make("AudioObj", typeof(AudioSource));
         var death = Make("deathCanvas", typeof(Canvas)); death.GetComponent<Canvas>().enabled = false;
         var q = Make("SetupObj").AddComponent<qualitySetup>(); q.enabled = false; q.deathCanvas = death;
-        // Its Start (not run here) clears hasTerrain in a level without terrain; the death overlay's Awake reads it.
+        // False, as its Start (not run here) leaves it with no terrain; the overlay's Awake reads it.
         typeof(qualitySetup).GetField("hasTerrain", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(q, false);
         Make("directionalSun", typeof(Light)); Make("MainCam", typeof(Camera));
         Make("Button").AddComponent<hudBtns>().enabled = false;
-        dad = Make("DadWalk3", typeof(Animation), typeof(ThidPersonExampleController));
+        var dad = Make("DadWalk3", typeof(Animation), typeof(ThidPersonExampleController));
         dad.GetComponent<ThidPersonExampleController>().enabled = false;
         dad.transform.position = dadAt;
         dad.GetComponent<Animation>().AddClip(new AnimationClip(), "death");
         Make("deathOverlay", typeof(Image), typeof(deathCanvas));
+        return dad;
+    }
+
+    // The dog and one predator at the origin facing +z.
+    predatorMove Scene(Vector3 dadAt)
+    {
+        dad = DeathHud(dadAt);
         Make("dog_01", typeof(BoxCollider));
         var p = Make("pred", typeof(CharacterController), typeof(BoxCollider), typeof(Rigidbody), typeof(Animation));
         return Place<predatorMove>(p, m => m.anim = p.GetComponent<Animation>());

@@ -52,4 +52,27 @@ public class J25BirdsTests : GameTest
         Host.Run(8);
         Assert.Null(Flock);
     }
+
+    [Fact]
+    public void TappedActionCallsNothingAndANewFlockSendsTheOldAway()
+    {
+        var s = Scene();
+        s.Dad.tag = "Player";
+        Host.Tap(KeyCode.E); Host.Run(2);
+        Assert.Null(Flock);
+        Host.KeyDown(KeyCode.E); Host.Run(1); Host.KeyUp(KeyCode.E); Host.Run(0.8f);
+        var first = Flock;
+        var spot = birds.GetComponent<birdSpotManager>().BirdSpot1;
+        spot.AddComponent<birdSpotTriggerDestroy>();
+        spot.SendMessage("OnTriggerEnter", s.Dad.GetComponent<Collider>());
+        Assert.Equal("(0.0, 300.0, 0.0)", At(spot));
+        Host.KeyDown(KeyCode.E); Host.Run(1); Host.KeyUp(KeyCode.E); Host.Run(0.8f);
+        Assert.Equal("(0.0, 300.0, 0.0)", At(first));
+        Assert.Null(first.transform.parent);
+        var second = System.Array.Find(Object.FindObjectsOfType<birdSpotManager>(), m => m.gameObject != first).gameObject;
+        Assert.Equal(s.Dad.transform, second.transform.parent);
+        Host.Run(8);
+        Assert.False(first);
+        Assert.Equal("(40.0, 0.0, 0.0)", At(second));
+    }
 }
