@@ -256,8 +256,10 @@ controller = GetComponent<CharacterController>();
         }
 
 
- // Both timers start in Awake with a zero delay, so the first heading and the first obstacle check
- // run before Start has set boyObject and _transform.
+ // Both timers start in Awake with a zero delay and run while the script is still disabled, so
+ // boyObject and _transform are set here too.
+ boyObject = GameObject.Find("DadWalk3");
+ _transform = GetComponent<Transform>();
  InvokeRepeating("NewHeadingRoutine",0f,directionChangeInterval);
 InvokeRepeating("checkForObstacle", 0f, 0.4f);
 

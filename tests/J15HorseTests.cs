@@ -95,4 +95,31 @@ public class J15HorseTests : GameTest
         Assert.False(horse.GetComponent<Rigidbody>().isKinematic);
         Assert.True(horse.GetComponent<Rigidbody>().useGravity);
     }
+
+    [Fact]
+    public void ReachingTheGateUnlocksThePetHorse()
+    {
+        var s = HudScene.Build(start: false);
+        dad = s.Dad;
+        foreach (var n in new[] { "tutHorseImage", "tutHorseImage2", "tutHorse", "petHorseBtn", "petHorseBtn2" }) Make(n, typeof(Image));
+        foreach (var n in new[] { "tutHorseText", "tutHorseText (1)" }) Make(n, typeof(Text));
+        var halo = Make("horseHalo"); var next = Make("nextLevel"); var fence = Make("Fence");
+        var h = Horse(new Vector3(0, 0, -10));
+        h.enabled = false;
+        var gate = Make("gate", typeof(BoxCollider), typeof(AudioSource));
+        gate.GetComponent<AudioSource>().clip = Clip();
+        gate.AddComponent<enableHorse>();
+        Host.Step(1);
+        Assert.False(halo.activeSelf);
+        Assert.True(horse.GetComponent<Animation>().IsPlaying("Idle"));
+        gate.SendMessage("OnTriggerEnter", dad.GetComponent<Collider>());
+        Assert.True(halo.activeSelf);
+        Assert.True(next.activeSelf);
+        Assert.True(h.enabled);
+        Assert.True(gate.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(LocalizationText.GetText("tutHorse"), GameObject.Find("tutHorseText").GetComponent<Text>().text);
+        Host.Run(6.2f);
+        Assert.InRange(fence.transform.position.z, -10.01f, -9.99f);
+        Assert.Equal(1f, GameObject.Find("tutHorse").GetComponent<CanvasRenderer>().GetAlpha());
+    }
 }
