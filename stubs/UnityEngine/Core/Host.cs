@@ -173,12 +173,9 @@ namespace UnityEngine
         public static Vector3 mousePosition { get { return Input.mousePositionValue; } set { Input.mousePositionValue = value; } }
         public static void KeyDown(KeyCode key) { Input.Press(key, true); }
         public static void KeyUp(KeyCode key) { Input.Press(key, false); }
-        public static bool IsKey(KeyCode key) { return Input.GetKey(key); }
         public static void MouseDown(int button) { Input.Press(KeyCode.Mouse0 + button, true); }
         public static void MouseUp(int button) { Input.Press(KeyCode.Mouse0 + button, false); }
         public static void SetAxis(string name, float value) { Input.axes[name] = value; }
-        public static void ButtonDown(string name) { Input.PressButton(name, true); }
-        public static void ButtonUp(string name) { Input.PressButton(name, false); }
         // Presses a key for one frame.
         public static void Tap(KeyCode key) { KeyDown(key); Step(1); KeyUp(key); Step(1); }
     }
