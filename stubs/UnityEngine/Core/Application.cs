@@ -1,20 +1,16 @@
-// Stand-in for UnityEngine.Application: Quit and URLs are recorded; paths point at a folder of this machine.
+// Stand-in for UnityEngine.Application: Quit and screenshots are recorded; paths point at a folder of this machine.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
     public static class Application
     {
         public static int targetFrameRate = -1;
-        public static bool runInBackground;
         public static bool isQuitting;
-        public static readonly List<string> OpenedURLs = new List<string>();
         public static readonly List<string> Screenshots = new List<string>();
         static string dataPath;
 
-        internal static void Reset() { targetFrameRate = -1; isQuitting = false; OpenedURLs.Clear(); Screenshots.Clear(); }
+        internal static void Reset() { targetFrameRate = -1; isQuitting = false; Screenshots.Clear(); }
         public static string persistentDataPath
         {
             get
@@ -28,18 +24,12 @@ namespace UnityEngine
                 return dataPath;
             }
         }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isEditor { get { return false; } }
-        public static string version { get { return "1.0"; } }
         public static void Quit() { isQuitting = true; }
-        public static void OpenURL(string url) { OpenedURLs.Add(url); }
-        public static void CaptureScreenshot(string filename) { Screenshots.Add(filename); }
+        public static void OpenURL(string url) { }
         public static void CaptureScreenshot(string filename, int superSize) { Screenshots.Add(filename); }
         public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
         public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
         public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
-        public static AsyncOperation LoadLevelAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name); }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine.SceneManagement
         internal string sceneName;
         public string name { get { return sceneName ?? ""; } }
         public int buildIndex { get { return SceneManager.IndexOf(name); } }
-        public bool isLoaded { get { return true; } }
     }
 
     public enum LoadSceneMode { Single = 0, Additive = 1 }
@@ -19,17 +18,14 @@ namespace UnityEngine.SceneManagement
         static string active = "";
         static readonly List<string> known = new List<string>();
         static readonly List<AsyncOperation> pending = new List<AsyncOperation>();
-        internal static float loadTime;
-        public static readonly List<string> LoadedScenes = new List<string>();
 
         internal static int IndexOf(string name)
         {
             if (!known.Contains(name)) known.Add(name);
             return known.IndexOf(name);
         }
-        internal static void Reset() { active = ""; pending.Clear(); LoadedScenes.Clear(); loadTime = 0f; }
+        internal static void Reset() { active = ""; pending.Clear(); }
         public static Scene GetActiveScene() { return new Scene { sceneName = active }; }
-        public static int sceneCountInBuildSettings { get { return known.Count; } }
 
         public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadSceneAsync(sceneName); }
@@ -43,8 +39,6 @@ namespace UnityEngine.SceneManagement
             {
                 Host.UnloadScene();
                 active = sceneName;
-                loadTime = Time.time;
-                LoadedScenes.Add(sceneName);
             };
             pending.Add(op);
             return op;

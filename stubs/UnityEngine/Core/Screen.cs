@@ -17,8 +17,6 @@ namespace UnityEngine
         static Screen() { Reset(); }
         public static int width { get { return w; } }
         public static int height { get { return h; } }
-        public static float dpi { get { return 96f; } }
-        public static Resolution currentResolution { get { return new Resolution { width = w, height = h, refreshRate = 60 }; } }
         public static Resolution[] resolutions
         {
             get

@@ -16,13 +16,9 @@ namespace UnityEngine
         internal static void Reset() { scale = 1f; dt = udt = t = ut = 0f; fixedDt = 0.02f; frames = 0; inFixedStep = false; }
 
         public static float deltaTime { get { return inFixedStep ? fixedDt : dt; } }
-        public static float smoothDeltaTime { get { return dt; } }
         public static float unscaledDeltaTime { get { return udt; } }
         public static float time { get { return t; } }
-        public static float timeSinceLevelLoad { get { return t - SceneManagement.SceneManager.loadTime; } }
-        public static float unscaledTime { get { return ut; } }
         public static float realtimeSinceStartup { get { return ut; } }
-        public static float fixedTime { get { return t; } }
         public static int frameCount { get { return frames; } }
         public static float fixedDeltaTime { get { return fixedDt; } set { fixedDt = value; } }
         public static float timeScale

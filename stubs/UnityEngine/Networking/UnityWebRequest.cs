@@ -5,46 +5,37 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Networking
 {
-    public class DownloadHandler { public string text { get; internal set; } public byte[] data { get { return text == null ? null : System.Text.Encoding.UTF8.GetBytes(text); } } }
+    public class DownloadHandler { public string text { get; internal set; } }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         // Stand-in servers by host name; each answers a request URL with a body.
-        public static readonly Dictionary<string, Func<Uri, string>> Servers = new Dictionary<string, Func<Uri, string>>
+        static readonly Dictionary<string, Func<Uri, string>> Servers = new Dictionary<string, Func<Uri, string>>
         {
             // The demo licence server's stand-in: it refuses every code.
             { "www.demo-server.example", uri => "false" },
         };
 
         public string url;
-        public string method = "GET";
         public DownloadHandler downloadHandler = new DownloadHandler();
         public string error { get; private set; }
         public bool isError { get { return error != null; } }
-        public bool isNetworkError { get { return isError; } }
-        public bool isHttpError { get { return false; } }
-        public bool isDone { get; private set; }
-        public long responseCode { get; private set; }
 
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest { url = uri }; }
 
-        public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
-        public UnityWebRequestAsyncOperation SendWebRequest()
+        public UnityWebRequestAsyncOperation Send()
         {
             var op = new UnityWebRequestAsyncOperation();
             Uri uri;
             if (Uri.TryCreate(url, UriKind.Absolute, out uri) && Servers.TryGetValue(uri.Host, out var server))
             {
                 downloadHandler.text = server(uri);
-                responseCode = 200;
             }
             else error = "Cannot resolve destination host";
-            isDone = true;
             op.doneValue = true;
             return op;
         }
-        public void Dispose() { }
     }
 }
