@@ -3,10 +3,12 @@ using UnityEngine;
 using UnityEngine.UI;
 
 // The HUD scene as a level holds it, shared by the job tests: hudBtns on "Button" and every object its
-// Awake/Start look up, the father "DadWalk3" (at the origin) and the son "BoyWalk3", and the follow camera "MainCam".
+// Awake/Start look up, the father "DadWalk3" (at the origin) with his four dash flames, the son "BoyWalk3",
+// the follow camera "MainCam" with its on-screen camera stick, the sounds, the bow and the UI camera.
 public sealed class Hud
 {
-    public GameObject Cam, Dad, Boy, Button, UI, Target, Setup, Pause, MiniMap;
+    public GameObject Cam, Dad, Boy, Button, UI, Target, Setup, Pause, MiniMap, Bow;
+    public GameObject[] Flames;
     public hudBtns H;
     public smoothfollow Follow;
     public ThidPersonExampleController DadCtl, BoyCtl;
@@ -46,6 +48,12 @@ public static class HudScene
         Child(s.Dad, "closeToDadCarry", new Vector3(0, 1, 0.5f), typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(1.5f, 3, 1.5f);
         var bone = s.Dad;
         foreach (var n in new[] { "Armature", "Armature|Bone", "Armature|Bone.001", "Armature|Bone.003" }) bone = Child(bone, n, Vector3.zero);
+        foreach (var n in new[] { "Armature|Bone.r", "Armature|shoulder.r", "Armature|upperarm.r", "Armature|upperarm.r.001" }) bone = Child(bone, n, Vector3.zero);
+        s.Flames = new GameObject[4];
+        for (int i = 0; i < 4; i++) s.Flames[i] = Child(s.Dad, "flame" + (i + 1), Vector3.zero, typeof(TrailRenderer));
+        s.DadCtl.flame1 = s.Flames[0]; s.DadCtl.flame2 = s.Flames[1];
+        s.DadCtl.terrainSmoke = Child(s.Dad, "terrainSmoke", Vector3.zero, typeof(EllipsoidParticleEmitter)).GetComponent<EllipsoidParticleEmitter>();
+        new GameObject("streamDust", typeof(ParticleSystem));
 
         s.Cam = Make("MainCam", go =>
         {
@@ -59,8 +67,9 @@ public static class HudScene
             go.AddComponent<FxPro>();
         });
         new GameObject("Cone.001D");
-        new GameObject("sfxObj", typeof(soundManager));
+        new GameObject("sfxObj", typeof(AudioSource)).AddComponent<soundManager>().temporalJump = Clip("temporalJump");
         new GameObject("AudioObj", typeof(AudioSource));
+        foreach (var n in new[] { "dogAudio", "dadFly" }) Sound(n);
         s.Target = new GameObject("Target", typeof(MeshRenderer), typeof(Light));
         s.MiniMap = new GameObject("miniMap", typeof(MiniMapController));
         s.Pause = Make("pauseCanvas", go =>
@@ -72,7 +81,8 @@ public static class HudScene
         s.Setup = Make("SetupObj", go =>
         {
             var q = go.AddComponent<qualitySetup>();
-            q.enabled = false; q.miniMap = s.MiniMap; q.pauseCanvas = s.Pause;
+            q.enabled = false; q.miniMap = s.MiniMap; q.pauseCanvas = s.Pause; q.uiCam = new GameObject("uiCam", typeof(Camera));
+            q.regDad = new Material((Shader)null) { name = "regDad" }; q.hyperDad = new Material((Shader)null) { name = "hyperDad" };
         });
 
         s.UI = new GameObject("UI", typeof(RectTransform), typeof(Canvas));
@@ -81,10 +91,16 @@ public static class HudScene
         foreach (var n in Texts) Child(s.UI, n, Vector3.zero, typeof(Text));
         foreach (var n in DogBtns) Child(s.UI, n, Vector3.zero, typeof(Image), typeof(Button));
         Child(s.UI, "Button 6", Vector3.zero, typeof(Image), typeof(Button));
-        Child(s.UI, "dogHolder", Vector3.zero, typeof(RectTransform), typeof(CanvasRenderer), typeof(CanvasGroup));
+        Child(s.UI, "dogHolder", Vector3.zero, typeof(Image), typeof(CanvasGroup));
+        // The camera stick (base and knob at rest), read by the camera scripts in keyboard mode.
+        GameObject joyBase = Child(s.UI, "camJoyBase", Vector3.zero, typeof(Image)), joy = Child(joyBase, "camJoy", Vector3.zero, typeof(Image));
+        var camJoy = s.Cam.GetComponent<CameraJoystick>(); camJoy.joybase = joyBase; camJoy.joystick = joy;
+        var aimJoy = s.Cam.GetComponent<CameraJoystickFirstPerson>(); aimJoy.joybase = joyBase; aimJoy.joystick = joy;
         new GameObject("dadAudio", typeof(AudioSource));
         new GameObject("boyAudio", typeof(AudioSource));
-        foreach (var n in new[] { "dadArrow", "boyArrow", "dadBow" }) new GameObject(n);
+        foreach (var n in new[] { "dadArrow", "boyArrow" }) new GameObject(n);
+        s.Bow = Sound("dadBow");
+        Child(s.Bow, "heldArrow", Vector3.zero);
 
         s.Button = Make("Button", go =>
         {
@@ -92,6 +108,7 @@ public static class HudScene
             s.H = go.AddComponent<hudBtns>();
             s.H.Action1 = new Sprite { name = "Action1" }; s.H.Action2 = new Sprite { name = "Action2" };
             s.H.Action3 = new Sprite { name = "Action3" }; s.H.Action4 = new Sprite { name = "Action4" };
+            s.H.flame1 = s.Flames[0]; s.H.flame2 = s.Flames[1]; s.H.flame3 = s.Flames[2]; s.H.flame4 = s.Flames[3];
             set?.Invoke(s.H);
         });
         if (start) Host.Step(1);
@@ -114,6 +131,15 @@ public static class HudScene
             go.AddComponent<ignorecollison>();
             go.AddComponent<reverseBehavior>();
         });
+    }
+
+    public static AudioClip Clip(string name) { return AudioClip.Create(name, 44100, 1, 44100, false); }
+    // An object with an AudioSource holding a one-second clip.
+    public static GameObject Sound(string name)
+    {
+        var go = new GameObject(name, typeof(AudioSource));
+        go.GetComponent<AudioSource>().clip = Clip(name);
+        return go;
     }
 
     // An object filled while inactive (no Awake before its fields are set), then activated.

@@ -22,8 +22,6 @@ public class J07PauseMenuTests : GameTest
         var pause = q.pauseCanvas;
         menu = pause.GetComponent<pauseMenu>();
         menu.buttonObj = hud.Button;
-        var joy = hud.Cam.GetComponent<CameraJoystick>();
-        joy.joybase = joy.joystick = Make("joy");
         J06InLevelSettingsTests.Child(pause, "sound", typeof(Toggle));
         J06InLevelSettingsTests.Child(pause, "widowPauseLogo", typeof(Image));
         J06InLevelSettingsTests.Child(pause, "WIDOWWORDS", typeof(Text));

@@ -82,8 +82,6 @@ public class J08RebindingTests : GameTest
         Assert.Empty(Host.Exceptions);
         Host.Reset();
         var s = HudScene.Build(start: false);
-        var joy = s.Cam.GetComponent<CameraJoystick>();
-        joy.joybase = joy.joystick = Make("joy");
         Host.Run(.5f);
         s.Boy.transform.position = new Vector3(0, 0, -2.5f);
         Hud.Tap(KeyCode.Q, .4f);

@@ -5,32 +5,16 @@ using Xunit;
 public class J12FightingTests : GameTest
 {
     Hud s;
-    GameObject[] flames = new GameObject[4];
-    Material reg, hyper;
     static float Alpha(string name) { return GameObject.Find(name).GetComponent<CanvasRenderer>().GetAlpha(); }
     static Vector2 Bar(string name) { return GameObject.Find(name).GetComponent<RectTransform>().sizeDelta; }
 
-    // The HUD with the dash's flame anchors and dust, and a bow holding its arrow (not the first child).
+    // The HUD with the dash's push and dust, and a bow holding its arrow (not the first child).
     void Scene()
     {
-        s = HudScene.Build(start: false, set: h =>
-        {
-            for (int i = 0; i < 4; i++) flames[i] = new GameObject("flame" + (i + 1), typeof(TrailRenderer));
-            h.flame1 = flames[0]; h.flame2 = flames[1]; h.flame3 = flames[2]; h.flame4 = flames[3];
-        });
-        foreach (var f in flames) f.transform.SetParent(s.Dad.transform, false);
+        s = HudScene.Build(start: false);
         s.Dad.AddComponent<CharacterPush>();
-        var q = s.Setup.GetComponent<qualitySetup>();
-        q.regDad = reg = new Material((Shader)null) { name = "reg" }; q.hyperDad = hyper = new Material((Shader)null) { name = "hyper" };
-        var sfx = GameObject.Find("sfxObj");
-        sfx.AddComponent<AudioSource>();
-        sfx.GetComponent<soundManager>().temporalJump = AudioClip.Create("jump", 44100, 1, 44100, false);
-        var dust = new GameObject("dadaDust", typeof(ParticleSystem));
-        dust.AddComponent<destroyParticleSys>().enabled = false;
-        var bow = GameObject.Find("dadBow");
-        bow.AddComponent<AudioSource>().clip = AudioClip.Create("twang", 44100, 1, 44100, false);
-        HudScene.Child(bow, "held", Vector3.zero);
-        var arrow = HudScene.Child(bow, "Arrow", new Vector3(0, 1, 0), typeof(BoxCollider));
+        new GameObject("dadaDust", typeof(ParticleSystem)).AddComponent<destroyParticleSys>().enabled = false;
+        var arrow = HudScene.Child(s.Bow, "Arrow", new Vector3(0, 1, 0), typeof(BoxCollider));
         arrow.tag = "projectile";
         arrow.GetComponent<BoxCollider>().enabled = false;
         arrow.AddComponent<bowMove>().enabled = false;
@@ -45,8 +29,8 @@ public class J12FightingTests : GameTest
         Assert.Equal(4, s.H.attack1);
         Assert.True(GameObject.Find("sfxObj").GetComponent<AudioSource>().isPlaying);
         Assert.True(s.Dad.GetComponent<Animation>().IsPlaying("Armatureattack"));
-        Assert.All(flames, f => Assert.Equal(reg, f.GetComponent<TrailRenderer>().sharedMaterial));
-        for (int i = 0; i < 4; i++) Assert.Equal("flamer" + (i + 1), flames[i].transform.GetChild(0).name);
+        Assert.All(s.Flames, f => Assert.Equal("regDad", f.GetComponent<TrailRenderer>().sharedMaterial.name));
+        for (int i = 0; i < 4; i++) Assert.Equal("flamer" + (i + 1), s.Flames[i].transform.GetChild(0).name);
         Assert.True(s.H.attack);
         Assert.Equal(10f, s.Dad.GetComponent<CharacterPush>().pushPower);
         Assert.True(GameObject.Find("dadaDust(Clone)").GetComponent<ParticleSystem>().isPlaying);
@@ -61,7 +45,7 @@ public class J12FightingTests : GameTest
         Host.Run(0.5f);
         Assert.Equal(5, s.H.attack1);
         Assert.Equal(new Vector2(25, 84), Bar("attackbar1"));
-        Assert.Equal(0, flames[0].transform.childCount);
+        Assert.Equal(0, s.Flames[0].transform.childCount);
         Host.Run(2);
         Assert.Equal(0f, Alpha("attackbar1"));
     }
@@ -72,8 +56,7 @@ public class J12FightingTests : GameTest
         PlayerPrefs.SetInt("arrow8", 1);
         Scene();
         var score = Make("score", typeof(Text));
-        var board = Make("board", typeof(AudioSource));
-        board.GetComponent<AudioSource>().clip = AudioClip.Create("t", 44100, 1, 44100, false);
+        var board = HudScene.Sound("board");
         board.transform.position = new Vector3(0, 0, 30);
         var target = Make("target", typeof(BoxCollider));
         target.GetComponent<BoxCollider>().isTrigger = true;
@@ -83,7 +66,7 @@ public class J12FightingTests : GameTest
         s.H.bowedBtn();
         Assert.True(s.H.bowed);
         Assert.True(GameObject.Find("dadBow").activeSelf);
-        Assert.True(GameObject.Find("held").activeSelf);
+        Assert.True(GameObject.Find("heldArrow").activeSelf);
         Assert.Equal("Action2", GameObject.Find("Button 6").GetComponent<Image>().sprite.name);
         Host.Tap(KeyCode.Space);
         var arrow = GameObject.Find("arrows");
@@ -118,5 +101,55 @@ public class J12FightingTests : GameTest
         Assert.Equal(0, s.H.attack1);
         Assert.False(s.Dad.GetComponent<Animation>().IsPlaying("Armatureattack"));
         Assert.False(GameObject.Find("sfxObj").GetComponent<AudioSource>().isPlaying);
+    }
+
+    [Fact]
+    public void SuperDadPickupPullsTheFatherInAndMakesTheDashFly()
+    {
+        Random.InitState(12);
+        Scene();
+        var orb = HudScene.Sound("superOrb");
+        orb.transform.position = new Vector3(0, 0, 10);
+        var flame = HudScene.Child(orb, "superFlame", Vector3.zero);
+        flame.SetActive(false);
+        Place<superDad>(orb, p => p.flame1 = flame);
+        Host.Step(1);
+        orb.SendMessage("OnTriggerEnter", s.Dad.GetComponent<Collider>());
+        Assert.True(s.H.superDad);
+        Assert.False(s.DadCtl.enabled);
+        Assert.True(orb.GetComponent<AudioSource>().isPlaying);
+        Host.Run(1);
+        Assert.InRange(s.Dad.transform.position.z, 5f, 9.9f);
+        Host.Run(3.1f);
+        Assert.Equal(10f, s.Dad.transform.position.z, 2);
+        Assert.True(s.DadCtl.enabled);
+        Assert.True(flame.activeSelf);
+        Assert.Null(flame.transform.parent);
+        Assert.False(orb);
+
+        // A dash while running lifts him off the ground; in the air the run clip's footstep event starts the glide.
+        Host.KeyDown(KeyCode.W);
+        Host.Run(0.5f);
+        Host.Tap(KeyCode.Space);
+        Assert.Equal("hyperDad", s.Setup.GetComponent<qualitySetup>().regDad.name);
+        Assert.All(s.Flames, f => Assert.Equal("hyperDad", f.GetComponent<TrailRenderer>().sharedMaterial.name));
+        Assert.True(s.Dad.GetComponent<Animation>().IsPlaying("fall"));
+        Assert.InRange(s.Dad.transform.position.y, 0.4f, 0.45f);
+        Assert.Equal(-1.5f, s.Dad.GetComponent<CharacterMotor>().gravityMulti);
+        Assert.True(GameObject.Find("dadFly").GetComponent<AudioSource>().isPlaying);
+        var body = s.Dad.GetComponent<CharacterController>();
+        body.isGrounded = false;
+        s.Dad.SendMessage("footStepSFx");
+        Assert.True(s.DadCtl.falling);
+        Assert.Equal(s.Flames[0].transform, GameObject.Find("flamerfly1").transform.parent);
+        Host.Run(1.5f);
+        body.isGrounded = true;
+        Host.Step(1);
+        Host.KeyUp(KeyCode.W);
+        Assert.False(s.DadCtl.falling);
+        Assert.True(s.Dad.GetComponent<Animation>().IsPlaying("roll"));
+        Assert.Equal(1f, s.Dad.GetComponent<CharacterMotor>().gravityMulti);
+        Assert.False(GameObject.Find("dadFly").GetComponent<AudioSource>().isPlaying);
+        Assert.Null(GameObject.Find("flamerfly1").transform.parent);
     }
 }

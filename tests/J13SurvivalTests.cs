@@ -6,7 +6,8 @@ public class J13SurvivalTests : GameTest
 {
     GameObject boy, uiCam;
     gauges foodBar, tentBar;
-    static AudioClip Clip() { return AudioClip.Create("c", 44100, 1, 44100, false); }
+    static AudioClip Clip() { return HudScene.Clip("c"); }
+    static void Enter(Component zone, GameObject who, string m = "OnTriggerEnter") { zone.SendMessage(m, who.GetComponent<Collider>()); }
     static Image Img(string name, bool on = true) { var i = Make(name, typeof(Image)).GetComponent<Image>(); i.enabled = on; return i; }
     static bool On(string name) { return GameObject.Find(name).GetComponent<Image>().enabled; }
 
@@ -85,5 +86,110 @@ public class J13SurvivalTests : GameTest
         Host.Run(2);
         Assert.Equal(0f, ate.canvasRenderer.GetAlpha());
         Assert.Equal(new Vector3(240, -40, 0).ToString(), ((RectTransform)ate.transform).anchoredPosition3D.ToString());
+    }
+
+    [Fact]
+    public void TiredBoyRestsInTheTentUntilTheGaugeIsFull()
+    {
+        Random.InitState(13);
+        Scene(75, 10);
+        Assert.True(On("tentPopup"));
+        HudScene.Sound("boyAudio");
+        var rested = Img("boyRest");
+        var zzz = Make("ZZZ", typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+        var tent = Place<boyrest>(Make("tent", typeof(BoxCollider)), r => r.ZZZ = zzz.gameObject);
+        Host.Step(1);
+        Enter(tent, boy);
+        Assert.True(zzz.isPlaying);
+        Host.Run(31);
+        Assert.InRange(tentBar.barWidth, 70.5f, 74.5f);
+        Assert.False(On("tentPopup") || tentBar.critical);
+        Host.Run(2.5f);
+        Assert.Equal((75f, 75f), (tentBar.barWidth, PlayerPrefs.GetFloat("tent")));
+        Assert.InRange(rested.canvasRenderer.GetAlpha(), 0.5f, 0.99f);
+        Assert.True(GameObject.Find("boyAudio").GetComponent<AudioSource>().isPlaying);
+
+        Enter(tent, boy, "OnTriggerExit");
+        Assert.False(zzz.isPlaying);
+        Host.Run(4.1f);
+        Assert.Equal(74f, tentBar.barWidth);
+    }
+
+    // The HUD scene with a campfire 5 units ahead of the father (lit or not) and its start-fire popup.
+    static (Hud, Transform) Camp(bool lit)
+    {
+        Random.InitState(13);
+        var s = HudScene.Build();
+        HudScene.Child(s.UI, "poupStartFire", Vector3.zero, typeof(Image));
+        var fire = Make("campfire", typeof(BoxCollider));
+        fire.transform.position = new Vector3(0, 0, 5);
+        HudScene.Child(fire, "flames", Vector3.zero);
+        Place<burnAnimal>(fire, b => b.fireOn = lit);
+        return (s, fire.transform);
+    }
+
+    [Fact]
+    public void FatherLightsTheCampfireThatBurnsPreyIntoFood()
+    {
+        var (s, fire) = Camp(false);
+        Make("foodBowl"); Make("dogDadImg", typeof(Image));
+        var dog = Make("dog_01", typeof(Animation), typeof(CharacterController), typeof(BoxCollider), typeof(Rigidbody), typeof(TrailRenderer));
+        var hound = Place<dogMove>(dog, d => d.anim = dog.GetComponent<Animation>());
+        var cat = Make("predator", typeof(CharacterController), typeof(BoxCollider), typeof(Rigidbody), typeof(Animation));
+        cat.transform.position = new Vector3(-300, 0, 0);
+        var hunter = Place<predatorMove>(cat, m => m.anim = cat.GetComponent<Animation>());
+        Host.Step(1);
+        var flames = fire.GetChild(0).gameObject;
+        Assert.False(flames.activeSelf);
+        Enter(fire, s.Dad);
+        Assert.Same(fire.gameObject, s.H.fireObj);
+        Host.Run(0.5f);
+        Assert.Equal(1f, Hud.Get<CanvasRenderer>("poupStartFire").GetAlpha());
+        Hud.Tap(KeyCode.E);
+        Assert.True(flames.activeSelf && s.H.fireObj == null);
+        Assert.Equal(0f, Hud.Scale("poupStartFire"));
+
+        var fawn = Make("fawn", typeof(BoxCollider));
+        hound.followDAd = false; hound.followDeer = true; hunter.target = fawn.transform;
+        Enter(fire, fawn);
+        Assert.Equal(fire.position, fawn.transform.position);
+        Assert.True(hound.followDAd && !hound.followDeer);
+        Assert.True(hunter.roaming && hunter.target == null);
+        Host.Run(0.35f);
+        var bowls = System.Array.FindAll(Object.FindObjectsOfType<Transform>(), t => t.name == "foodBowl(Clone)");
+        Assert.Equal(3, bowls.Length);
+        Assert.All(bowls, b => { Assert.InRange(b.position.x, -3f, 2f); Assert.Equal(new Vector2(-0.2f, 3), new Vector2(b.position.y, b.position.z)); });
+        Host.Run(0.7f);
+        Assert.False(fawn);
+    }
+
+    [Fact]
+    public void TorchBurnsDownIsRelitAtTheFireAndFallsWhenSpent()
+    {
+        var (s, fire) = Camp(true);
+        var torch = Make("torch", typeof(BoxCollider));
+        torch.transform.position = new Vector3(3, 0, 0);
+        var glow = HudScene.Child(torch, "glow", Vector3.zero, typeof(Light)).GetComponent<Light>(); glow.intensity = 3;
+        var blaze = HudScene.Child(torch, "blaze", Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+        var burn = HudScene.Child(torch, "burn", Vector3.zero);
+        Place<torchTrigger>(burn, t => { t.torch = torch; t.flame = blaze.gameObject; t.light = glow.gameObject; });
+        Place<torchTrigger1>(torch, t => { t.torch = torch; t.torchscriptObj = burn; });
+        Host.Step(1);
+        Enter(torch.transform, s.Dad);
+        Assert.Same(burn, s.DadCtl.torching);
+        Assert.Equal("Armature|upperarm.r.001", torch.transform.parent.name);
+        Host.Run(5.5f);
+        Assert.Equal(new Vector3(3, 0, 0), GameObject.Find("torch(Clone)").transform.position);
+        Assert.Equal(2.5f, glow.intensity, 3);
+        Assert.Equal(10f * 25 / 30, blaze.emission.rate.constantMax, 3);
+
+        Enter(fire, s.Dad);
+        Assert.Equal(3f, glow.intensity, 3);
+        Assert.Equal(10f, blaze.emission.rate.constantMax, 3);
+        Host.Run(29);
+        Assert.True(torch.transform.parent == null && s.DadCtl.torching == null && torch.GetComponent<Rigidbody>());
+        Assert.False(torch.GetComponent<BoxCollider>().isTrigger);
+        Host.Run(2);
+        Assert.False(torch || glow);
     }
 }

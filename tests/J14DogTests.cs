@@ -42,10 +42,7 @@ public class J14DogTests : GameTest
     {
         var s = HudScene.Build(start: false);
         foreach (var n in new[] { "dogFireImg", "dogDeerImg", "dogTentImg", "dogStayImg", "dogDadImg", "tentGauge", "foodGauge", "foodPopup" }) Make(n, typeof(Image));
-        Make("dogAudio", typeof(AudioSource)).GetComponent<AudioSource>().clip = AudioClip.Create("bark", 44100, 1, 44100, false);
         Make("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
-        GameObject.Find("dogHolder").AddComponent<Image>();
-        s.Setup.GetComponent<qualitySetup>().uiCam = Make("uiCam", typeof(Camera));
         Make("foodBar", typeof(Image)).AddComponent<gauges>().food = true;
         Make("tentBar", typeof(Image)).AddComponent<gauges>();
         var d = Dog(new Vector3(0, 0, -10));

@@ -5,7 +5,6 @@ using Xunit;
 public class J15HorseTests : GameTest
 {
     GameObject horse, dad;
-    static AudioClip Clip() { return AudioClip.Create("c", 44100, 1, 44100, false); }
     // The pet horse with its clips, facing +z.
     pethorse Horse(Vector3 at, params System.Type[] more)
     {
@@ -48,10 +47,9 @@ public class J15HorseTests : GameTest
         PlayerPrefs.SetInt("gamepad", 1); PlayerPrefs.SetInt("easteregg", 1);
         var s = HudScene.Build(start: false);
         dad = s.Dad;
-        s.Cam.GetComponent<CameraJoystick>().enabled = false;
-        Make("petHorseBtn", typeof(AudioSource)).GetComponent<AudioSource>().clip = Clip();
+        HudScene.Sound("petHorseBtn");
         var h = Horse(new Vector3(0, 0, -10), typeof(CharacterMotor), typeof(AudioSource));
-        horse.GetComponent<AudioSource>().clip = Clip();
+        horse.GetComponent<AudioSource>().clip = HudScene.Clip("c");
         var seat = HudScene.Child(horse, "horsePetPlaceDad", new Vector3(0, 1, 0));
         h.stay = true;
         Host.Run(0.5f);
@@ -107,7 +105,7 @@ public class J15HorseTests : GameTest
         var h = Horse(new Vector3(0, 0, -10));
         h.enabled = false;
         var gate = Make("gate", typeof(BoxCollider), typeof(AudioSource));
-        gate.GetComponent<AudioSource>().clip = Clip();
+        gate.GetComponent<AudioSource>().clip = HudScene.Clip("c");
         gate.AddComponent<enableHorse>();
         Host.Step(1);
         Assert.False(halo.activeSelf);

@@ -26,6 +26,14 @@ public class J16CreaturesTests : GameTest
         return dad;
     }
 
+    // The dog told to stay, and the HUD icons of its orders (a charging animal sends it after itself).
+    public static dogMove StayingDog()
+    {
+        foreach (var n in new[] { "dogFireImg", "dogDeerImg", "dogTentImg" }) Make(n, typeof(Image));
+        var dog = Make("dog_01", typeof(Animation), typeof(BoxCollider));
+        return Place<dogMove>(dog, d => { d.anim = dog.GetComponent<Animation>(); d.stay = true; });
+    }
+
     // The dog and one predator at the origin facing +z.
     predatorMove Scene(Vector3 dadAt)
     {
@@ -161,5 +169,28 @@ public class J16CreaturesTests : GameTest
         Host.Run(2.5f);
         Assert.Null(evil.GetComponent<evilCatchKid>());
         Assert.Equal(0f, gauge.GetAlpha(), 2);
+    }
+
+    [Fact]
+    public void SilverbackChargesAndKillsTheBoyNotTheFather()
+    {
+        Random.InitState(8);
+        dad = DeathHud(new Vector3(0, 0, 9));
+        var boy = Make("BoyWalk3", typeof(Animation), typeof(ThidPersonExampleController));
+        boy.GetComponent<ThidPersonExampleController>().enabled = false;
+        boy.GetComponent<Animation>().AddClip(new AnimationClip { length = 3 }, "death");
+        boy.transform.position = new Vector3(0, 0, 6);
+        var dog = StayingDog();
+        var ape = Make("silverback", typeof(CharacterController), typeof(BoxCollider), typeof(Rigidbody), typeof(Animation)).AddComponent<silverbackMove>();
+        Host.Step(1);
+        Assert.True(ape.followDAd);
+        Assert.Same(ape.transform, dog.target);
+        Touch(ape, boy); // the boy is within its reach before it swipes
+        Host.Run(0.5f);
+        Assert.True(ape.attack);
+        Assert.True(boy.GetComponent<ThidPersonExampleController>().deactivated && boy.GetComponent<Animation>().IsPlaying("death"));
+        Assert.False(dad.GetComponent<ThidPersonExampleController>().deactivated);
+        Assert.Same(boy, Get<deathCanvas>("deathOverlay").col);
+        Assert.True(Get<Canvas>("deathCanvas").enabled && !Get<Canvas>("Canvas").enabled);
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.PostProcessing;
@@ -100,5 +101,59 @@ public class J18DeathTests : GameTest
         Host.Run(1f);
         Enter(padB, dad);
         Assert.Equal(Vector3.zero, dad.transform.position);
+    }
+
+    [Fact]
+    public void DeadlyTouchShowsTheDeathScreenThenBringsTheFatherBackWhereHeStarted()
+    {
+        Level();
+        dad.transform.position = new Vector3(4, 0, 7);
+        var touch = Place<deathOnTouch>(Make("thorns"), d => { d.enabled = false; d.SetupObj = GameObject.Find("SetupObj"); });
+        Host.Step(1);
+        dad.transform.position = new Vector3(9, -3, 20);
+
+        // The script kills on every frame it is enabled: the touch lasts one frame.
+        touch.enabled = true; Host.Step(1); touch.enabled = false;
+        Assert.True(dad.GetComponent<ThidPersonExampleController>().deactivated && Dead && !HudOn);
+        Assert.True(GameObject.Find("deathCanvas").GetComponent<Canvas>().enabled);
+        Host.Run(3.1f);
+        Assert.False(dad.GetComponent<ThidPersonExampleController>().deactivated || Dead);
+        Assert.True(HudOn);
+        Assert.Equal(new Vector3(4, 0, 7), dad.transform.position);
+    }
+
+    [Fact]
+    public void PickupTakenOutOfItsZoneIsPutBackWhereItStarted()
+    {
+        Hud();
+        var hud = GameObject.Find("Button").GetComponent<hudBtns>();
+        var crate = Make("crate", typeof(BoxCollider), typeof(Rigidbody), typeof(respawnScript));
+        crate.transform.position = new Vector3(3, 0, 0);
+        var zone = Zone<duplicatePickpObj>("pickups", Vector3.zero, d => d.duplicatObj = crate);
+        Host.Step(1);
+        GameObject[] Crates() => Object.FindObjectsOfType<Rigidbody>().Select(r => r.gameObject).ToArray();
+
+        crate.transform.position = new Vector3(8, 0, 0);
+        zone.SendMessage("OnTriggerExit", crate.GetComponent<Collider>());
+        var spare = Crates().Single(c => c != crate);
+        Assert.Equal("crate", spare.name);
+        Assert.Equal(new Vector3(3, 0, 0), spare.transform.position);
+        // Only the newest one counts: the first crate leaving again brings no other.
+        zone.SendMessage("OnTriggerExit", crate.GetComponent<Collider>());
+        Assert.Equal(2, Crates().Length);
+
+        // The father carries the spare out (held in his arms: scaled parent, collider off, kinematic, carry tween).
+        dad.transform.localScale = new Vector3(2, 2, 2);
+        spare.transform.SetParent(dad.transform); spare.transform.localScale = new Vector3(.5f, .5f, .5f);
+        spare.GetComponent<BoxCollider>().enabled = false; spare.GetComponent<Rigidbody>().isKinematic = true;
+        iTween.MoveTo(spare, iTween.Hash("position", new Vector3(0, 4, 0), "time", 2));
+        hud.carrying = true; hud.carryingThisobj = spare;
+        Host.Step(1);
+        zone.SendMessage("OnTriggerExit", dad.GetComponent<Collider>());
+        var third = Crates().Single(c => c != crate && c != spare);
+        Host.Run(1f);
+        Assert.Equal(new Vector3(3, 0, 0), third.transform.position);
+        Assert.Equal(Vector3.one, third.transform.localScale);
+        Assert.True(third.GetComponent<BoxCollider>().enabled && !third.GetComponent<Rigidbody>().isKinematic);
     }
 }

@@ -88,4 +88,68 @@ public class J22MusicTests : GameTest
         Assert.Equal(80f, music.intensity);
         Assert.Equal(10f, GameObject.Find("sfxObj").GetComponent<MultiTrackComponentControl>().intensity);
     }
+
+    static AudioSource Source(string name, float volume = 1)
+    {
+        var s = Make(name, typeof(AudioSource)).GetComponent<AudioSource>();
+        s.playOnAwake = false; s.volume = volume; s.clip = AudioClip.Create(name, 80000, 1, 8000, false);
+        return s;
+    }
+
+    [Fact]
+    public void SoundsStartLateOrByTheSavedLevelMusicAndSubtitlesFollowTheirDelay()
+    {
+        PlayerPrefs.SetFloat("musicSlider", .4f);
+        PlayerPrefs.SetInt("levelMusic", 1);
+        var late = Source("late");
+        Place<delayAudio>(Make("d"), d => { d.delayAduio = late; d.delayTime = 2; });
+        var level = Source("level");
+        Place<playLevelSceneMusic>(Make("m"), m => { m.delayAduio = level; m.delayTime = 2; });
+        var text = Make("VOtext", typeof(Text)).GetComponent<Text>();
+        var vo = Source("vo");
+        Place<playOnTrigger1>(vo.gameObject, p => { p.delay = 2; p.music = true; p.delayTime = 2; p.timestamp = new[] { 0f, 2f }; p.creditlvl = 1; });
+        var dad = Make("DadWalk3", typeof(BoxCollider)).GetComponent<Collider>();
+        Host.Step(1);
+        vo.SendMessage("OnTriggerEnter", dad);
+        Host.Run(1.9f);
+        Assert.Equal((false, false, 0f, ""), (late.isPlaying, level.isPlaying, vo.time, text.text));
+        Assert.Equal((.4f, .7f, .4f), (level.volume, level.pitch, vo.volume));
+        Host.Run(.2f);
+        Assert.True(late.isPlaying && level.isPlaying && vo.time > 0);
+        Assert.Equal(LocalizationText.GetText("lvl1line0"), text.text);
+        vo.SendMessage("OnTriggerEnter", dad);
+        Host.Run(2f);
+        Assert.Equal(LocalizationText.GetText("lvl1line1"), text.text);
+        Assert.InRange(vo.time, 2f, 2.2f);
+        Host.Run(4f);
+        Assert.Equal("", text.text);
+
+        PlayerPrefs.DeleteAll();
+        level = Source("level");
+        Place<playLevelSceneMusic>(Make("m"), m => m.delayAduio = level);
+        Host.Run(1.1f);
+        Assert.Equal((true, 1f, 1.3f), (level.isPlaying, level.volume, level.pitch));
+    }
+
+    [Fact]
+    public void FadeOutDropsTheVolumeFrameByFrameThenStopsAndRestoresIt()
+    {
+        var sound = Source("sound", .8f);
+        var fade = Place<fadeAudio1>(sound.gameObject, f => { f.iniVolume = .8f; f.enabled = false; });
+        sound.Play();
+        fade.enabled = true; // the first enable runs Start, which holds the fade: the sound is only cut at 1 s
+        Host.Run(.9f);
+        Assert.Equal((true, .8f), (sound.isPlaying, sound.volume));
+        Host.Run(.2f);
+        Assert.Equal((false, .8f, false), (sound.isPlaying, sound.volume, fade.enabled));
+
+        sound.Play();
+        fade.enabled = true;
+        Host.Run(.5f);
+        Assert.Equal(.2f, sound.volume, 1);
+        Host.Run(.2f);
+        Assert.Equal((true, 0f), (sound.isPlaying, sound.volume));
+        Host.Run(.4f);
+        Assert.Equal((false, .8f, false), (sound.isPlaying, sound.volume, fade.enabled));
+    }
 }

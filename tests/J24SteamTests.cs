@@ -20,13 +20,8 @@ public class J24SteamTests : GameTest
         foreach (var n in new[] { "fovSlider", "sensitivitySlider", "sfxSlider", "musicSlider", "qualitySlider" }) Make(n, typeof(Slider));
         Get<Slider>("qualitySlider").maxValue = 3;
         foreach (var n in new[] { "dofToggle", "fpsToggle", "hdToggle", "aaToggle", "aoToggle", "stylizedToggle", "sound" }) Make(n, typeof(Toggle));
-        foreach (var n in new[] { "sfxObj", "AudioObj" })
-        {
-            var a = GameObject.Find(n);
-            if (!a.GetComponent<AudioSource>()) a.AddComponent<AudioSource>();
-            a.AddComponent<MultiTrackComponentControl>().emptyAudioGO = a;
-        }
-        foreach (var n in new[] { "footStepsObj", "dogAudio", "petHorseBtn" }) Make(n, typeof(AudioSource));
+        foreach (var n in new[] { "sfxObj", "AudioObj" }) { var a = GameObject.Find(n); a.AddComponent<MultiTrackComponentControl>().emptyAudioGO = a; }
+        foreach (var n in new[] { "footStepsObj", "petHorseBtn" }) Make(n, typeof(AudioSource));
         Make("directionalSun", typeof(Light)); Make("Canvas", typeof(Canvas)); Make("cape", typeof(Cloth));
         Make("widowPauseLogo", typeof(Image)); Make("WIDOWWORDS", typeof(Text));
         Make("EventSystem", typeof(EventSystem)); Make("doneBtn"); Make("settingBox", typeof(CanvasGroup));

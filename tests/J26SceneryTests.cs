@@ -122,4 +122,59 @@ public class J26SceneryTests : GameTest
         Host.Run(5.1f);
         Assert.False(smoke);
     }
+
+    // Degrees between a prop's rotation and its rest rotation turned by the added angles.
+    static float Off(GameObject go, Quaternion rest, Vector3 added) { return Quaternion.Angle(Quaternion.Normalize(go.transform.rotation), rest * Quaternion.Euler(added)); }
+
+    [Fact]
+    public void PropsSwayToTheirAddedAnglesAndBack()
+    {
+        Random.InitState(1);
+        var rest = Quaternion.Euler(0, 90, 0);
+        var boat = Make("boat"); boat.transform.rotation = rest;
+        Place<boatWaves>(boat);
+        var tree = Make("tree"); tree.transform.rotation = rest;
+        Place<RandomRotateVariation1>(tree);
+        var leaf = Make("leaf");
+        Place<RandomRotateVariation>(leaf);
+        float most = 0, least = 9;
+        for (int i = 0; i < 60; i++)
+        {
+            Host.Step(1);
+            float z = leaf.transform.eulerAngles.z;
+            most = Mathf.Max(most, z); least = Mathf.Min(least, z);
+        }
+        Assert.Equal(5f, most, 3);
+        Assert.Equal(0f, least, 3);
+        Host.Run(2.05f);
+        Assert.InRange(Off(boat, rest, new Vector3(3, 3, 0)), 0, .1f);
+        Host.Run(3f);
+        Assert.InRange(Off(boat, rest, Vector3.zero), 0, .1f);
+        Host.Run(1.1f);
+        Assert.InRange(Off(tree, rest, new Vector3(6, 2, 10)), 0, .6f); // small turns on three axes add up to about, not exactly, the sum
+        Host.Run(7.1f);
+        Assert.InRange(Off(tree, rest, Vector3.zero), 0, .1f);
+    }
+
+    [Fact]
+    public void PathBlockGoesAfterFiveSecondsInAPuffOfSteam()
+    {
+        var steam = Make("FX_Steam", typeof(EllipsoidParticleEmitter));
+        steam.transform.rotation = Quaternion.Euler(-90, 0, 0);
+        steam.GetComponent<EllipsoidParticleEmitter>().emit = false;
+        var block = Place<DestroyAfterTime>(Make("CreationCube(Clone)"));
+        block.transform.position = new Vector3(4, 1, 2);
+        Host.Step(1);
+        block.destroyandInst();
+        Host.Run(4.9f);
+        Assert.True(block);
+        Host.Run(.2f);
+        Assert.False(block);
+        var puff = GameObject.Find("FX_Steam(Clone)");
+        Assert.Equal((new Vector3(4, 1, 2), steam.transform.rotation, true), (puff.transform.position, puff.transform.rotation, puff.GetComponent<EllipsoidParticleEmitter>().emit));
+        Assert.False(steam.GetComponent<EllipsoidParticleEmitter>().emit);
+        Host.Run(1f);
+        Assert.False(puff);
+        Assert.True(steam);
+    }
 }

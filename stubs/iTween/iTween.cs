@@ -16,7 +16,7 @@ public class iTween : MonoBehaviour
     }
     public enum LoopType { none, loop, pingPong }
 
-    Hashtable args;
+    [NonSerialized] Hashtable args; // not serialized in Unity (Hashtable): an Instantiate copy carries no tween
     string type, method;
     float time = 1f, delay, delayLeft, runningTime, percentage;
     EaseType easeType = EaseType.easeOutExpo;
