@@ -36,13 +36,11 @@ public static class IOSNativePopUpManager
 
 public class ISN_Result
 {
-    public ISN_Result(bool IsResultSucceeded) { IsSucceeded = IsResultSucceeded; }
     public bool IsSucceeded { get; private set; }
 }
 
 public class iCloudData
 {
-    public iCloudData(string key, string val) { this.key = key; stringValue = val; }
     public string key { get; private set; }
     public string stringValue { get; private set; }
     public bool IsEmpty { get { return string.IsNullOrEmpty(stringValue); } }

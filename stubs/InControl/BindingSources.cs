@@ -10,7 +10,6 @@ namespace InControl
     public abstract class BindingSource : IEquatable<BindingSource>
     {
         public abstract string Name { get; }
-        public abstract string DeviceName { get; }
         public abstract BindingSourceType BindingSourceType { get; }
         public abstract bool Equals(BindingSource other);
         public override bool Equals(object other) { return Equals(other as BindingSource); }
@@ -124,14 +123,11 @@ namespace InControl
         public KeyCombo(params Key[] keys) { this.keys = null; foreach (var k in keys ?? new Key[0]) Add(k); }
 
         public int Count { get { return keys == null ? 0 : keys.Length; } }
-        public Key Get(int index) { return keys[index]; }
         public void Add(Key key)
         {
             if (key == Key.None || (keys != null && keys.Contains(key))) return;
             keys = (keys ?? new Key[0]).Concat(new[] { key }).OrderBy(k => k).ToArray();
         }
-        public void Clear() { keys = null; }
-        public bool IsPressed { get { return Read(false); } }
         internal bool Read(bool previous)
         {
             if (Count == 0) return false;
@@ -159,7 +155,6 @@ namespace InControl
         public KeyBindingSource(params Key[] keys) { Control = new KeyCombo(keys); }
 
         public override string Name { get { return Control.ToString(); } }
-        public override string DeviceName { get { return "Keyboard"; } }
         public override BindingSourceType BindingSourceType { get { return BindingSourceType.KeyBindingSource; } }
         public override bool Equals(BindingSource other) { return other is KeyBindingSource k && k.Control == Control; }
         public override int GetHashCode() { return base.GetHashCode(); }
@@ -173,7 +168,6 @@ namespace InControl
         public DeviceBindingSource(InputControlType control) { Control = control; }
 
         public override string Name { get { return Words(Control.ToString(), true); } }
-        public override string DeviceName { get { return InputManager.ActiveDevice.Name; } }
         public override BindingSourceType BindingSourceType { get { return BindingSourceType.DeviceBindingSource; } }
         public override bool Equals(BindingSource other) { return other is DeviceBindingSource d && d.Control == Control; }
         public override int GetHashCode() { return base.GetHashCode(); }
@@ -200,7 +194,6 @@ namespace InControl
                 }
             }
         }
-        public override string DeviceName { get { return "Mouse"; } }
         public override BindingSourceType BindingSourceType { get { return BindingSourceType.MouseBindingSource; } }
         public override bool Equals(BindingSource other) { return other is MouseBindingSource m && m.Control == Control; }
         public override int GetHashCode() { return base.GetHashCode(); }

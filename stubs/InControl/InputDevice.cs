@@ -33,7 +33,6 @@ namespace InControl
                 default: Set(control, value); break;
             }
         }
-        public float GetValue(InputControlType control) { return Read(control, false); }
         public void Reset() { slots.Clear(); }
 
         void Set(InputControlType c, float v)

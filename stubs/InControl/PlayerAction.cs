@@ -8,7 +8,6 @@ namespace InControl
 {
     public class PlayerAction
     {
-        readonly List<BindingSource> defaultBindings = new List<BindingSource>();
         readonly List<BindingSource> bindings = new List<BindingSource>();
         readonly ReadOnlyCollection<BindingSource> bindingsView;
         int frame = -1;
@@ -28,13 +27,11 @@ namespace InControl
         public ReadOnlyCollection<BindingSource> Bindings { get { return bindingsView; } }
 
         public void AddDefaultBinding(params Key[] keys) { AddDefaultBinding(new KeyBindingSource(keys)); }
-        public void AddDefaultBinding(KeyCombo keyCombo) { AddDefaultBinding(new KeyBindingSource(keyCombo)); }
         public void AddDefaultBinding(Mouse control) { AddDefaultBinding(new MouseBindingSource(control)); }
         public void AddDefaultBinding(InputControlType control) { AddDefaultBinding(new DeviceBindingSource(control)); }
         public void AddDefaultBinding(BindingSource binding)
         {
             if (binding == null) return;
-            if (!defaultBindings.Contains(binding)) defaultBindings.Add(binding);
             AddBinding(binding);
         }
 
@@ -49,14 +46,12 @@ namespace InControl
         public void RemoveBinding(BindingSource binding) { if (binding != null && bindings.Remove(binding)) frame = -1; }
         public void RemoveBindingAt(int index) { if (index >= 0 && index < bindings.Count) { bindings.RemoveAt(index); frame = -1; } }
         public void ClearBindings() { bindings.Clear(); frame = -1; }
-        public void ResetBindings() { bindings.Clear(); bindings.AddRange(defaultBindings); frame = -1; }
         internal void SetBindings(List<BindingSource> list) { bindings.Clear(); foreach (var b in list) AddBinding(b); frame = -1; }
         internal int CountOfType(BindingSourceType type) { return bindings.FindAll(b => b.BindingSourceType == type).Count; }
         internal void RemoveFirstOfType(BindingSourceType type) { bindings.RemoveAt(bindings.FindIndex(b => b.BindingSourceType == type)); frame = -1; }
 
         public void ListenForBinding() { Owner.StartListening(this); }
         public void StopListeningForBinding() { if (Owner.listening == this) Owner.listening = null; }
-        public bool IsListeningForBinding { get { return Owner.listening == this; } }
 
         // The strongest binding wins; while the set listens for a binding its actions read as released.
         void Refresh()
@@ -76,10 +71,7 @@ namespace InControl
         bool Masked { get { Refresh(); return Owner.masked; } }
 
         public float Value { get { return Masked ? 0f : value; } }
-        public float LastValue { get { return Masked ? 0f : lastValue; } }
         public bool IsPressed { get { return Value != 0f; } }
-        public bool State { get { return IsPressed; } }
-        public bool LastState { get { return LastValue != 0f; } }
         public bool WasPressed { get { return !Masked && value != 0f && lastValue == 0f; } }
         public bool WasReleased { get { return !Masked && value == 0f && lastValue != 0f; } }
 
@@ -113,6 +105,5 @@ namespace InControl
 
         public float X { get { return PlayerOneAxisAction.FromSides(negativeXAction.Value, positiveXAction.Value); } }
         public float Y { get { return PlayerOneAxisAction.FromSides(negativeYAction.Value, positiveYAction.Value); } }
-        public Vector2 Value { get { return new Vector2(X, Y); } }
     }
 }

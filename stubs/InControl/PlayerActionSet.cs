@@ -48,7 +48,6 @@ namespace InControl
         }
         internal void AddPlayerAction(PlayerAction action) { actions.Add(action); }
 
-        public bool HasBinding(BindingSource binding) { return actions.Any(a => a.HasBinding(binding)); }
         public void RemoveBinding(BindingSource binding) { foreach (var a in actions) a.RemoveBinding(binding); }
 
         // One line per action: its escaped name, then its bindings, tab separated.

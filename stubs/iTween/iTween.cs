@@ -44,8 +44,6 @@ public class iTween : MonoBehaviour
     public static void RotateTo(GameObject target, Hashtable args) { Launch(target, args, "rotate", "to"); }
     public static void RotateBy(GameObject target, Hashtable args) { Launch(target, args, "rotate", "by"); }
     public static void RotateAdd(GameObject target, Hashtable args) { Launch(target, args, "rotate", "add"); }
-    public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, "scale", "to"); }
-    public static void ScaleBy(GameObject target, Hashtable args) { Launch(target, args, "scale", "by"); }
     public static void ScaleAdd(GameObject target, Hashtable args) { Launch(target, args, "scale", "add"); }
     public static void AudioTo(GameObject target, float volume, float pitch, float time) { AudioTo(target, Hash("volume", volume, "pitch", pitch, "time", time)); }
     public static void AudioTo(GameObject target, Hashtable args) { Launch(target, args, "audio", "to"); }
@@ -64,20 +62,6 @@ public class iTween : MonoBehaviour
     public static void Stop(GameObject target)
     {
         foreach (var t in target.GetComponents<iTween>()) t.Dispose();
-    }
-
-    public static void Stop(GameObject target, string type)
-    {
-        foreach (var t in target.GetComponents<iTween>())
-        {
-            string k = t.type + t.method;
-            if (k.Length >= type.Length && string.Equals(k.Substring(0, type.Length), type, StringComparison.OrdinalIgnoreCase)) t.Dispose();
-        }
-    }
-
-    public static void Stop()
-    {
-        foreach (var t in FindObjectsOfType<iTween>()) t.Dispose();
     }
 
     // ---- launching and arguments ----

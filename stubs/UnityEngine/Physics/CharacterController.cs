@@ -33,18 +33,10 @@ namespace UnityEngine
         }
     }
 
-    // Made by the host when it sends OnControllerColliderHit.
+    // What OnControllerColliderHit receives (no contacts are simulated, so nothing sends it here).
     public class ControllerColliderHit
     {
-        public ControllerColliderHit(Collider collider, Vector3 point, Vector3 normal, Vector3 moveDirection)
-        {
-            this.collider = collider; this.point = point; this.normal = normal; this.moveDirection = moveDirection;
-        }
         public Collider collider { get; }
-        public GameObject gameObject => collider == null ? null : collider.gameObject;
-        public Transform transform => collider == null ? null : collider.transform;
-        public Vector3 point { get; }
-        public Vector3 normal { get; }
         public Vector3 moveDirection { get; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Physics, RaycastHit, QueryTriggerInteraction (queries test enabled colliders' world bounds; IgnoreCollision is recorded; no simulation).
+// Stand-in for UnityEngine.Physics, RaycastHit, QueryTriggerInteraction (queries test enabled colliders' world bounds; IgnoreCollision only checks its colliders; no simulation).
 using System;
 using System.Collections.Generic;
 
@@ -28,24 +28,17 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-
-        static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true)
         {
             if (collider1 == null) throw new ArgumentNullException(nameof(collider1));
             if (collider2 == null) throw new ArgumentNullException(nameof(collider2));
-            if (ignore) { ignored.Add((collider1, collider2)); ignored.Add((collider2, collider1)); }
-            else { ignored.Remove((collider1, collider2)); ignored.Remove((collider2, collider1)); }
         }
 
         // For the host's reset between runs.
-        internal static void Reset() { ignored.Clear(); gravity = new Vector3(0f, -9.81f, 0f); }
-
-        public static bool GetIgnoreCollision(Collider collider1, Collider collider2) => ignored.Contains((collider1, collider2));
+        internal static void Reset() { gravity = new Vector3(0f, -9.81f, 0f); }
 
         // Every enabled collider the ray (or a sphere of the given radius) meets within maxDistance, nearest first.
         static List<RaycastHit> Cast(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction q)

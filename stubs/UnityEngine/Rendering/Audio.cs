@@ -6,17 +6,13 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         float len;
-        int sampleCount, chans = 1, freq = 44100;
         public float length { get { return len; } }
-        public int samples { get { return sampleCount; } }
-        public int channels { get { return chans; } }
-        public int frequency { get { return freq; } }
         AudioClip() { }
 
-        internal static AudioClip Named(string name, float length) { return new AudioClip { name = name, len = length, sampleCount = (int)(length * 44100) }; }
+        internal static AudioClip Named(string name, float length) { return new AudioClip { name = name, len = length }; }
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, sampleCount = lengthSamples, chans = channels, freq = frequency, len = frequency > 0 ? (float)lengthSamples / frequency : 0f };
+            return new AudioClip { name = name, len = frequency > 0 ? (float)lengthSamples / frequency : 0f };
         }
     }
 

@@ -24,8 +24,6 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         public Shader shader;
 
         public Material(Shader shader) { this.shader = shader; }
@@ -34,16 +32,10 @@ namespace UnityEngine
             shader = source.shader;
             name = source.name;
             colors = new Dictionary<string, Color>(source.colors);
-            floats = new Dictionary<string, float>(source.floats);
-            textures = new Dictionary<string, Texture>(source.textures);
         }
 
         public Color color { get { return colors.TryGetValue("_Color", out var c) ? c : Color.white; } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return textures.TryGetValue("_MainTex", out var t) ? t : null; } set { textures["_MainTex"] = value; } }
         public void SetColor(string name, Color value) { colors[name] = value; }
-        public Color GetColor(string name) { return colors.TryGetValue(name, out var c) ? c : (name == "_Color" ? Color.white : new Color(0f, 0f, 0f, 0f)); }
-        public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { return floats.TryGetValue(name, out var v) ? v : 0f; }
     }
 
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
@@ -57,7 +49,6 @@ namespace UnityEngine
     public sealed class Texture2D : Texture
     {
         public TextureFormat format { get; }
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
         {
             this.width = width; this.height = height; format = textureFormat;

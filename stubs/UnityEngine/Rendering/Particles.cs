@@ -17,17 +17,13 @@ namespace UnityEngine
         [NonSerialized] bool playing, paused, emitting;
         [NonSerialized] float t, aliveFor;
 
-        public float duration { get { return dur; } }
         public bool isPlaying { get { return playing && !paused; } }
-        public bool isPaused { get { return paused; } }
         public bool enableEmission { get { return emissionOn; } set { emissionOn = value; } }
         public EmissionModule emission { get { return new EmissionModule(this); } }
         public TextureSheetAnimationModule textureSheetAnimation { get { return new TextureSheetAnimationModule(this); } }
 
         public void Play(bool withChildren = true) { Each(withChildren, p => p.DoPlay()); }
         public void Stop(bool withChildren = true) { Each(withChildren, p => { p.playing = p.paused = p.emitting = false; }); }
-        public void Pause(bool withChildren = true) { Each(withChildren, p => { if (p.playing) p.paused = true; }); }
-        public void Clear(bool withChildren = true) { Each(withChildren, p => p.aliveFor = 0f); }
         public bool IsAlive(bool withChildren = true)
         {
             bool alive = false;
@@ -74,8 +70,6 @@ namespace UnityEngine
         {
             public float constantMin, constantMax;
             public MinMaxCurve(float constant) { constantMin = 0f; constantMax = constant; }
-            public float constant { get { return constantMax; } set { constantMax = value; } }
-            public static implicit operator MinMaxCurve(float constant) { return new MinMaxCurve(constant); }
         }
 
         // Module views write through to their system, as the engine's do.
@@ -83,8 +77,6 @@ namespace UnityEngine
         {
             readonly ParticleSystem ps;
             internal EmissionModule(ParticleSystem ps) { this.ps = ps; }
-            public bool enabled { get { return ps.emissionOn; } set { ps.emissionOn = value; } }
-            public MinMaxCurve rateOverTime { get { return ps.emissionRate; } set { ps.emissionRate = value; } }
             public MinMaxCurve rate { get { return ps.emissionRate; } set { ps.emissionRate = value; } }
         }
 
@@ -100,9 +92,7 @@ namespace UnityEngine
     public class ParticleEmitter : Component
     {
         public bool emit = true;
-        public float minSize = 0.1f, maxSize = 0.1f;
-        public float minEnergy = 3f, maxEnergy = 3f;
-        public float minEmission = 50f, maxEmission = 50f;
+        public float maxSize = 0.1f;
     }
 
     public sealed class EllipsoidParticleEmitter : ParticleEmitter { }

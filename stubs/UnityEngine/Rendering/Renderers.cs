@@ -14,7 +14,6 @@ namespace UnityEngine
         Material[] mats = new Material[0];
         [NonSerialized] bool[] instanced = new bool[0];
         public Rendering.ShadowCastingMode shadowCastingMode = Rendering.ShadowCastingMode.On;
-        public bool receiveShadows = true;
         // Nothing is drawn here: the host (or a test) says whether a camera sees the renderer.
         public bool isVisible { get; set; } = true;
 
@@ -44,11 +43,6 @@ namespace UnityEngine
             get { return mats.Length > 0 ? Own(0) : null; }
             set { sharedMaterial = value; }
         }
-        public Material[] materials
-        {
-            get { var r = new Material[mats.Length]; for (int i = 0; i < r.Length; i++) r[i] = Own(i); return r; }
-            set { sharedMaterials = value; }
-        }
         bool[] Instanced() { if (instanced == null || instanced.Length != mats.Length) instanced = new bool[mats.Length]; return instanced; }
         Material Own(int i)
         {
@@ -68,13 +62,7 @@ namespace UnityEngine
     public sealed class LineRenderer : Renderer
     {
         Vector3[] points = new Vector3[2];
-        public int positionCount
-        {
-            get { return points.Length; }
-            set { var p = new Vector3[Math.Max(0, value)]; Array.Copy(points, p, Math.Min(points.Length, p.Length)); points = p; }
-        }
         public void SetPosition(int index, Vector3 position) { points[index] = position; }
-        public Vector3 GetPosition(int index) { return points[index]; }
     }
 
     public sealed class TrailRenderer : Renderer

@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         byte[] data = new byte[0];
         internal TextAsset(byte[] bytes) { data = bytes; }
-        public byte[] bytes { get { return data; } }
         public string text { get { return new UTF8Encoding(false).GetString(data).TrimStart('\uFEFF'); } }
         public override string ToString() { return text; }
     }

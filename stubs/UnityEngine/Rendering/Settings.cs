@@ -7,8 +7,6 @@ namespace UnityEngine
     public sealed class Light : Behaviour
     {
         public float intensity = 1f;
-        public Color color = Color.white;
-        public float range = 10f;
         public LightShadows shadows = LightShadows.None;
     }
 
@@ -34,9 +32,7 @@ namespace UnityEngine
         static readonly string[] levelNames = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
         static int level = levelNames.Length - 1;
         public static int vSyncCount = 1;
-        public static string[] names { get { return (string[])levelNames.Clone(); } }
         public static int GetQualityLevel() { return level; }
-        public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = Mathf.Clamp(index, 0, levelNames.Length - 1); }
         internal static void Reset() { level = levelNames.Length - 1; vSyncCount = 1; }
     }
@@ -46,7 +42,6 @@ namespace UnityEngine
         public float basemapDistance = 1000f;
         public float detailObjectDensity = 1f;
         public float detailObjectDistance = 80f;
-        public float treeDistance = 5000f;
     }
 
     public sealed class Cloth : Component

@@ -11,7 +11,6 @@ namespace UnityEngine.EventSystems
 
     public class BaseEventData
     {
-        public BaseEventData(EventSystem eventSystem) { }
     }
 
     public class EventSystem : UIBehaviour
@@ -31,7 +30,6 @@ namespace UnityEngine.EventSystems
                 return null;
             }
         }
-        public GameObject firstSelectedGameObject { get { return m_FirstSelected; } set { m_FirstSelected = value; } }
         public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
 
         public void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, null); }

@@ -33,22 +33,11 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         [SerializeField] ColorBlock m_Colors = ColorBlock.defaultColorBlock;
-        [SerializeField] bool m_Interactable = true;
         public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; } }
-        public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-
-        public virtual void Select()
-        {
-            if (EventSystem.current == null) return;
-            EventSystem.current.SetSelectedGameObject(gameObject);
-        }
     }
 
     public class Button : Selectable
     {
-        [Serializable] public class ButtonClickedEvent : UnityEvent { }
-        [NonSerialized] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
     }
 
     public class Slider : Selectable
@@ -60,9 +49,7 @@ namespace UnityEngine.UI
         [SerializeField] float m_Value;
         [NonSerialized] SliderEvent m_OnValueChanged = new SliderEvent();
 
-        public float minValue { get { return m_MinValue; } set { if (m_MinValue == value) return; m_MinValue = value; Set(m_Value); } }
         public float maxValue { get { return m_MaxValue; } set { if (m_MaxValue == value) return; m_MaxValue = value; Set(m_Value); } }
-        public bool wholeNumbers { get { return m_WholeNumbers; } set { if (m_WholeNumbers == value) return; m_WholeNumbers = value; Set(m_Value); } }
         public virtual float value
         {
             get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
@@ -91,7 +78,6 @@ namespace UnityEngine.UI
             get { return m_IsOn; }
             set { if (m_IsOn == value) return; m_IsOn = value; m_OnValueChanged.Invoke(m_IsOn); }
         }
-        public ToggleEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
     }
 
     public class Dropdown : Selectable
@@ -111,7 +97,6 @@ namespace UnityEngine.UI
         [SerializeField] int m_Value;
         [NonSerialized] DropdownEvent m_OnValueChanged = new DropdownEvent();
 
-        public Text captionText { get { return m_CaptionText; } set { m_CaptionText = value; RefreshShownValue(); } }
         public List<OptionData> options { get { return m_Options; } set { m_Options = value; RefreshShownValue(); } }
         public DropdownEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
         // Clamped to the options; no change (or no options) fires nothing.
@@ -132,16 +117,9 @@ namespace UnityEngine.UI
             if (m_CaptionText == null) return;
             m_CaptionText.text = m_Options.Count > 0 ? m_Options[Mathf.Clamp(m_Value, 0, m_Options.Count - 1)].text ?? "" : "";
         }
-        public void AddOptions(List<OptionData> options) { m_Options.AddRange(options); RefreshShownValue(); }
         public void AddOptions(List<string> options)
         {
             foreach (var s in options) m_Options.Add(new OptionData(s));
-            RefreshShownValue();
-        }
-        public void ClearOptions()
-        {
-            m_Options.Clear();
-            m_Value = 0;
             RefreshShownValue();
         }
     }
