@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts a fresh engine: no objects, time 0, empty saves.
+// Each test starts a fresh engine: no objects, time 0, empty saves, English, a fixed random seed.
 public abstract class GameTest : System.IDisposable
 {
     protected GameTest()
@@ -12,6 +12,7 @@ public abstract class GameTest : System.IDisposable
         PlayerPrefs.DeleteAll();
         FileBasedPrefs.DeleteAll();
         LocalizationText.SetLanguage("en");
+        Random.InitState(1);
     }
     public void Dispose() { Assert.Empty(Host.Exceptions); }
 
