@@ -102,8 +102,7 @@ public class StandonButtonONeShot : MonoBehaviour {
 
                     }
                     audioGO.GetComponent<AudioSource>().PlayOneShot(PUAudio, 1);
-                    // The plate sinks along local z, not y, unlike the delay plate.
-                    iTween.MoveTo(gameObject, iTween.Hash("z", movingy2, "islocal", true, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1, "time", 1, "oncomplete", "AstarScan"));
+                    iTween.MoveTo(gameObject, iTween.Hash("y", movingy2, "islocal", true, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1, "time", 1, "oncomplete", "AstarScan"));
                     if (!rotate) {
                         iTween.MoveTo(movingObject, iTween.Hash("x", movingWallx2, "y", movingWally2, "z", movingWallz2, "islocal", localmove, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1, "time", intime, "oncomplete", "AstarScan"));
                     }else

@@ -109,7 +109,9 @@ public class energyTrigger : MonoBehaviour
 							Invoke("setCamera", 4f);
 						}else
 						{
-							Destroy(gameObject);
+							// With audio it is only deactivated, so the endAudio invoke below still
+							// runs; endAudio then destroys it.
+							if(playAudioOnMoving) gameObject.SetActive(false); else Destroy(gameObject);
 							
 							if(playAudioOnMoving)
 							{
@@ -164,7 +166,9 @@ public class energyTrigger : MonoBehaviour
 							Invoke("setCamera", 4f);
 						}else
 						{
-							Destroy(gameObject);
+							// With audio it is only deactivated, so the endAudio invoke below still
+							// runs; endAudio then destroys it.
+							if(playAudioOnMoving) gameObject.SetActive(false); else Destroy(gameObject);
 							
 							if(playAudioOnMoving)
 							{
@@ -238,5 +242,6 @@ public class energyTrigger : MonoBehaviour
 		{
 			movingObject.GetComponent<fadeAudio>().enabled = true;
 		}
+		if(!setCam) Destroy(gameObject);
 	}
 }

@@ -27,9 +27,10 @@ public class fallAreaTriggerQ : MonoBehaviour {
 	void OnTriggerEnter (Collider col)
 	{
 		if (col.transform.root.name == "DadWalk3" || col.transform.root.name == "BoyWalk3") {
-						// An enabled Canvas is used as the sign that no death is showing, yet this
-						// zone never disables it, so repeated entries can restart the sequence.
+						// An enabled Canvas is used as the sign that no death is showing; it is
+						// turned off here until resurrect turns it back on.
 						if (GameObject.Find ("Canvas").GetComponent<Canvas> ().enabled) {
+								GameObject.Find ("Canvas").GetComponent<Canvas> ().enabled = false;
 								SetupObj.GetComponent<qualitySetup> ().deathCanvas.SetActive (true);
 								GameObject.Find ("deathCanvas").GetComponent<Canvas> ().enabled = true;
 								GameObject.Find ("deathOverlay").GetComponent<Image> ().CrossFadeAlpha (1, 3, false);

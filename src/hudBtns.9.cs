@@ -393,7 +393,7 @@ public partial class hudBtns : MonoBehaviour {
 		if(camLockDad ==false){
 		// Each press moves targetRotation down to the next lower multiple of 45, so 90 becomes 45
 		// and 100 becomes 90. The range 0–45 goes to 360 rather than 0, so the next press falls in
-		// the 315–360 range and gives 315.
+		// the 315–360 range and gives 315. Exactly 0 turns as 360 does.
 		if(GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation > 0 && GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation <= 45 ){
 			GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation = 360;
 			GameObject.Find("MainCam").transform.rotation = Quaternion.Euler(new Vector3(GameObject.Find("MainCam").transform.rotation.x, 360, GameObject.Find("MainCam").transform.rotation.z));
@@ -422,7 +422,7 @@ public partial class hudBtns : MonoBehaviour {
 			GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation = 270;
 			GameObject.Find("MainCam").transform.rotation = Quaternion.Euler(new Vector3(GameObject.Find("MainCam").transform.rotation.x, 270, GameObject.Find("MainCam").transform.rotation.z));
 		}
-		else if(GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation > 315 && GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation <= 360 ){
+		else if((GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation > 315 && GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation <= 360) || GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation == 0 ){
 			GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation = 315;
 			GameObject.Find("MainCam").transform.rotation = Quaternion.Euler(new Vector3(GameObject.Find("MainCam").transform.rotation.x, 315, GameObject.Find("MainCam").transform.rotation.z));
 		}}
@@ -431,8 +431,8 @@ public partial class hudBtns : MonoBehaviour {
 
 		if(camLockDad ==false){
 		// Each press moves targetRotation up to the next multiple of 45, so 100 becomes 135. The
-		// range 315–360 wraps to 0.
-		if(GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation >=0 && GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation < 45 ){
+		// range 315–360 wraps to 0, and exactly 360 turns as 0 does.
+		if((GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation >=0 && GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation < 45) || GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation == 360 ){
 			GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation = 45;
 			GameObject.Find("MainCam").transform.rotation = Quaternion.Euler(new Vector3(GameObject.Find("MainCam").transform.rotation.x, 45, GameObject.Find("MainCam").transform.rotation.z));
 		}

@@ -20,7 +20,7 @@ public bool gazebo;
 		
 		GetComponent<LineRenderer>().enabled =true;
 	
-		int number=PlayerPrefs.GetInt("levelProgress");
+		int number=PlayerPrefs.GetInt("levelProgress", 1);
 		string s = lvl.name; 
 		// Drops the first three characters of the name, leaving the level number.
 		s=s.Substring(3,s.Length-3);
@@ -37,7 +37,7 @@ public bool gazebo;
 	void Gazebo () {
 	lvl=transform.parent.GetChild(0).gameObject;
 		if(lvl.GetComponent<gotoLevel>().unlockedLevel==true){
-		int number=PlayerPrefs.GetInt("levelProgress");
+		int number=PlayerPrefs.GetInt("levelProgress", 1);
 		string s = lvl.name; 
 		s=s.Substring(3,s.Length-3);
 		string  dogsName = number.ToString();

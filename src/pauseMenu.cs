@@ -334,7 +334,7 @@ public class pauseMenu : MonoBehaviour
 	{
 		buttonObj.SetActive(true);
 
-		SetupObj.GetComponent<qualitySetup>().miniMap.SetActive(true);
+		SetupObj.GetComponent<qualitySetup>().miniMap.SetActive(PlayerPrefs.GetInt("miniMap", 1) == 1);
 
 
 		// Only this block depends on isPaused. The HUD button and minimap above, and the
@@ -525,6 +525,7 @@ public class pauseMenu : MonoBehaviour
 		{
 			isPaused = false;
 			buttonObj.SetActive(true);
+			SetupObj.GetComponent<qualitySetup>().miniMap.SetActive(PlayerPrefs.GetInt("miniMap", 1) == 1);
 
 			if (GameObject.Find("DadWalk3").gameObject.GetComponent<CharacterMotor>() != null)
 			{

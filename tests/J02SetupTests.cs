@@ -100,7 +100,8 @@ public class J02SetupTests : GameTest
         Assert.Equal("Fortsetzen", LocalizationText.GetText("continueText"));
         Host.Run(1f);
         Assert.Equal("MainMenu", PlayerPrefs.GetString("nextlevelname"));
-        Host.MouseDown(0); Host.Step(1);
+        // The gamepad's Start does what a click does.
+        Host.SetAxis("Start Button", 1); Host.Step(1);
         Assert.Equal("blankScene", Scene);
 
         AudioListener.volume = 0.2f;

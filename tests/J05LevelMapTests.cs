@@ -80,6 +80,37 @@ public class J05LevelMapTests : GameTest
     }
 
     [Fact]
+    public void NewPlayerSeesTheFirstLevelAsCurrentWithTheHubHint()
+    {
+        var holder = Make("holder");
+        var lvl = Make("lvl1", typeof(MeshRenderer));
+        lvl.transform.SetParent(holder.transform);
+        Place<gotoLevel>(lvl);
+        var line = Make("line", typeof(LineRenderer));
+        line.transform.SetParent(holder.transform);
+        Place<levelLineOn>(line);
+        var gazebo = Make("gazebo");
+        gazebo.transform.SetParent(holder.transform);
+        Place<levelLineOn>(gazebo, g => g.gazebo = true);
+        var tut = Make("tutCanvas", typeof(Canvas)); tut.GetComponent<Canvas>().enabled = false;
+        var hub = Make("hubCanvas", typeof(RectTransform)); hub.transform.localScale = Vector3.zero;
+        foreach (var n in new[] { "hubImage", "hubImage2" }) Make(n, typeof(Image));
+        var text = Make("hubTxt", typeof(Text));
+        Material current = new Material((Shader)null);
+        Place<levelLock>(Make("map"), l => { l.newmaterial2 = current; l.birdSpot = Make("birdSpot"); l.hubCanvas = hub; l.hubTxt = text; });
+        Host.Step(1);
+        Assert.Same(current, lvl.GetComponent<Renderer>().sharedMaterial);
+        Assert.True(tut.GetComponent<Canvas>().enabled);
+        Assert.Equal((Vector3.one, "Walk into a glowing portal to start a level"), (hub.transform.localScale, text.GetComponent<Text>().text));
+        Host.Run(1.1f);
+        Assert.False(line.GetComponent<LineRenderer>().enabled);
+        Assert.Equal(0f, gazebo.transform.localPosition.y);
+        Assert.Equal(0f, Alpha("hubTxt"));
+        Host.Run(4.1f);
+        Assert.Equal(1f, Alpha("hubTxt"));
+    }
+
+    [Fact]
     public void LevelExitSavesProgressAndSuppliesThenLoadsTheNextLevel()
     {
         RenderSettings.fogMode = FogMode.Exponential; RenderSettings.fogDensity = 0.499f;

@@ -81,6 +81,13 @@ public class J07PauseMenuTests : GameTest
         Assert.Equal((1f, .02f, 2.5f, 2.5f), (Time.timeScale, Time.fixedDeltaTime, CrossFade("AudioObj"), CrossFade("sfxObj")));
         Assert.True(Cape); Assert.True(On<Canvas>("Canvas")); Assert.False(Blur); Assert.False(Cursor.visible); Assert.False(hud.H.attack);
         Assert.True(menu.widowPauseLogo.activeSelf);
+
+        // With the map turned off in the settings, resuming leaves it off.
+        PlayerPrefs.SetInt("miniMap", 0);
+        Pause();
+        Host.Tap(KeyCode.Escape);
+        Assert.True(hud.Button.activeSelf && !menu.isPaused);
+        Assert.False(q.miniMap.activeSelf);
     }
 
     [Fact]
@@ -96,7 +103,7 @@ public class J07PauseMenuTests : GameTest
         Pause();
         menu.restartcheckpointBtn();
         Assert.False(menu.isPaused || q.pauseCanvas.GetComponent<Canvas>().enabled || On<Canvas>("Canvas") || Blur);
-        Assert.True(hud.Button.activeSelf && q.pauseCanvas.activeSelf && Cape);
+        Assert.True(hud.Button.activeSelf && q.pauseCanvas.activeSelf && Cape && q.miniMap.activeSelf);
         Assert.Equal((1f, .02f, 2.5f), (Time.timeScale, Time.fixedDeltaTime, CrossFade("AudioObj")));
         Assert.True(q.deathCanvas.activeSelf && On<Canvas>("deathCanvas"));
         Assert.Equal(1, GameObject.Find("AudioObj").GetComponent<AudioSource>().oneShotCount);

@@ -39,10 +39,12 @@ public class J10CameraTests : GameTest
         Assert.False(s.H.BirdeyeVar);
         Follows(s, 5, 8, 0);
 
-        Hud.Tap(KeyCode.V);
-        Assert.Equal(45f, s.Follow.targetRotation);
-        Hud.Tap(KeyCode.B);
-        Assert.Equal(360f, s.Follow.targetRotation);
+        // Turns step by 45; 0 and 360 are the same view for either key.
+        foreach (var (key, angle) in new[] { (KeyCode.B, 315f), (KeyCode.V, 0f), (KeyCode.V, 45f), (KeyCode.B, 360f), (KeyCode.V, 45f) })
+        {
+            Hud.Tap(key);
+            Assert.Equal(angle, s.Follow.targetRotation);
+        }
     }
 
     [Fact]

@@ -81,6 +81,28 @@ public class J18DeathTests : GameTest
     }
 
     [Fact]
+    public void FallZoneWithoutDyingFlagsRunsOneDeathForAllTheFathersColliders()
+    {
+        Level();
+        Place<ignorecollison>(GameObject.Find("BoyWalk3"), i => i.enabled = false);
+        var cp = Zone<CheckpointRespawn>("cp", new Vector3(10, 2, 5));
+        var zone = Zone<fallAreaTriggerQ>("fallQ", Vector3.zero);
+        Host.Step(1);
+        Enter(cp, dad);
+        float camY = cam.transform.position.y;
+
+        Enter(zone, dad);
+        Assert.False(HudOn);
+        Host.Step(1);
+        Enter(zone, dad);
+        Host.Run(3.1f);
+        Assert.True(HudOn);
+        Assert.Equal(new Vector3(10, 2, 5), dad.transform.position);
+        Assert.Equal(camY + 50, cam.transform.position.y, 3);
+        Assert.Equal(350f, GameObject.Find("BoyWalk3").GetComponent<ignorecollison>().InitialcameraAngle);
+    }
+
+    [Fact]
     public void PadSendsTheFatherToItsPartnerWhichWaitsTwoSeconds()
     {
         Hud();

@@ -65,6 +65,52 @@ public class J19PuzzlesTests : GameTest
     }
 
     [Fact]
+    public void SocketWithoutACutMovesTheGateOnceThenFadesItsSound()
+    {
+        var gate = Cut();
+        gate.AddComponent<AudioSource>().clip = AudioClip.Create("gate", 441000, 1, 44100, false);
+        Place<fadeAudio>(gate, f => f.enabled = false);
+        var socket = Place<energyTrigger>(At("socket", new Vector3(0, 1, 0)), e => { e.movingObject = gate; e.setCam = false; e.playAudioOnMoving = true; e.time = 2; }).gameObject;
+        var charger = Make("diamondCharger", typeof(BoxCollider), typeof(Rigidbody));
+        Host.Step(1);
+        Send(socket, "OnTriggerEnter", charger);
+        Send(socket, "OnTriggerEnter", Make("diamondCharger", typeof(BoxCollider), typeof(Rigidbody)));
+        Assert.Null(GameObject.Find("socket"));
+        Assert.Equal(1, GameObject.Find("Button").GetComponent<hudBtns>().scoreKeep1);
+        Assert.True(gate.GetComponent<AudioSource>().isPlaying);
+        Host.Run(2.2f);
+        Assert.True(gate.GetComponent<fadeAudio>().enabled);
+        Assert.Equal(20f, gate.transform.position.z, 3);
+        Assert.True(socket == null);
+        Host.Run(1.1f);
+        Assert.False(gate.GetComponent<AudioSource>().isPlaying || gate.GetComponent<fadeAudio>().enabled);
+        AssertCut(gate, false);
+    }
+
+    [Fact]
+    public void OneShotPlateSinksOnceAndMovesTheWall()
+    {
+        Scene();
+        foreach (var who in new[] { dad, boy }) Place<ignorecollison>(who, i => i.enabled = false);
+        Make("AudioObj", typeof(AudioSource));
+        var wall = At("wall", new Vector3(0, 0, 10));
+        var plate = Place<StandonButtonONeShot>(At("plate", new Vector3(3, 1, 6)), s =>
+        {
+            s.movingObject = wall; s.movingWally = 5; s.intime = 1; s.triggerName = ""; s.PUAudio = AudioClip.Create("plate", 44100, 1, 44100, false);
+            s.objectUsedAsTrigger = s.objectUsedAsTrigger2 = s.objectUsedAsTrigger3 = crate;
+        });
+        Host.Step(1);
+        Send(plate.gameObject, "OnTriggerEnter", crate);
+        Host.Run(1.2f);
+        Assert.Equal(new Vector3(3, .99f, 6), plate.transform.localPosition);
+        Assert.Equal(new Vector3(0, 5, 10), wall.transform.position);
+        Send(plate.gameObject, "OnTriggerEnter", crate);
+        Host.Run(1.2f);
+        Assert.Equal(new Vector3(0, 5, 10), wall.transform.position);
+        Assert.Equal(1, GameObject.Find("AudioObj").GetComponent<AudioSource>().oneShotCount);
+    }
+
+    [Fact]
     public void DiamondsOpenTheGateOnlyWhenBothCharactersHaveEnough()
     {
         var gate = Cut();

@@ -56,5 +56,10 @@ public class J21RewindTests : GameTest
         var dad = s.Dad.GetComponent<reverseBehavior>();
         Assert.True(!dad.playing && dad.isRec && !s.DadCtl.deactivated);
         Assert.True(s.Boy.GetComponent<reverseBehavior>().playing);
+
+        // The right bumper ends the playback as the action keys do.
+        Host.SetAxis("Right Bumper", 1);
+        Host.Step(1);
+        Assert.True(!s.Boy.GetComponent<reverseBehavior>().playing && s.Boy.GetComponent<reverseBehavior>().isRec);
     }
 }

@@ -9,8 +9,9 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), prev = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         internal static Vector3 mousePositionValue;
-        // The engine's default input axes that scripts read as buttons; the game's own named axes are not known here.
+        // The engine's default input axes that scripts read as buttons; the game's own named buttons ("Start Button", "Right Bumper") are held through Host.SetAxis(name, 1).
         static readonly Dictionary<string, KeyCode[]> buttonKeys = new Dictionary<string, KeyCode[]> { { "Jump", new[] { KeyCode.Space } } };
+        static readonly HashSet<string> buttonsPrev = new HashSet<string>(), buttonsDown = new HashSet<string>();
 
         internal static void Press(KeyCode key, bool pressed) { if (pressed) held.Add(key); else held.Remove(key); }
         internal static void BeginFrame()
@@ -18,8 +19,11 @@ namespace UnityEngine
             down.Clear(); up.Clear();
             down.UnionWith(held.Except(prev)); up.UnionWith(prev.Except(held));
             prev.Clear(); prev.UnionWith(held);
+            var buttons = axes.Where(a => a.Value != 0f).Select(a => a.Key).ToList();
+            buttonsDown.Clear(); buttonsDown.UnionWith(buttons.Except(buttonsPrev));
+            buttonsPrev.Clear(); buttonsPrev.UnionWith(buttons);
         }
-        internal static void Reset() { held.Clear(); prev.Clear(); down.Clear(); up.Clear(); axes.Clear(); mousePositionValue = Vector3.zero; }
+        internal static void Reset() { held.Clear(); prev.Clear(); down.Clear(); up.Clear(); axes.Clear(); buttonsPrev.Clear(); buttonsDown.Clear(); mousePositionValue = Vector3.zero; }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
@@ -32,8 +36,8 @@ namespace UnityEngine
         }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         static bool AnyKey(string name, HashSet<KeyCode> set) { return buttonKeys.TryGetValue(name, out var ks) && ks.Any(set.Contains); }
-        public static bool GetButton(string name) { return AnyKey(name, held); }
-        public static bool GetButtonDown(string name) { return AnyKey(name, down); }
+        public static bool GetButton(string name) { return AnyKey(name, held) || buttonsPrev.Contains(name); }
+        public static bool GetButtonDown(string name) { return AnyKey(name, down) || buttonsDown.Contains(name); }
         public static float GetAxis(string name) { return GetAxisRaw(name); }
         public static float GetAxisRaw(string name)
         {
