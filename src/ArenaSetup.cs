@@ -37,7 +37,7 @@ public class ArenaSetup : MonoBehaviour {
 				// Keeps the old rotation so endAudio can restore it.
 				IniCamRot = Maincamera.GetComponent<smoothfollow>().targetRotation;
 				Maincamera.GetComponent<smoothfollow>().targetRotation = camAngle;
-				Maincamera.transform.rotation = Quaternion.Euler( new Vector3( Maincamera.transform.rotation.x,  camAngle, Maincamera.transform.rotation.z ) );
+				Maincamera.transform.rotation = Quaternion.Euler( new Vector3( Maincamera.transform.eulerAngles.x,  camAngle, Maincamera.transform.eulerAngles.z ) );
 				}
 			
 			
@@ -67,7 +67,7 @@ public class ArenaSetup : MonoBehaviour {
 		{				
 					
 			Maincamera.GetComponent<smoothfollow>().targetRotation = IniCamRot;
-			Maincamera.transform.rotation = Quaternion.Euler( new Vector3( Maincamera.transform.rotation.x,  IniCamRot, Maincamera.transform.rotation.z ) );
+			Maincamera.transform.rotation = Quaternion.Euler( new Vector3( Maincamera.transform.eulerAngles.x,  IniCamRot, Maincamera.transform.eulerAngles.z ) );
 		}
 		//turnoff Platforms audio
 		movingObject.GetComponent<fadeAudio>().enabled = true;
