@@ -23,6 +23,7 @@ public class CamAreaTrigger : MonoBehaviour {
 	public bool aboveHeightCam=false;
 	private float vigAmount;
 	private float initaialFog;
+	private float fadeTarget;
 	public bool foglinear=false;
 	private GameObject boundy;
 	private GameObject boundy2;
@@ -77,7 +78,7 @@ public class CamAreaTrigger : MonoBehaviour {
 				if(fogdensity>0.1f){
 			   RenderSettings.fogDensity=0.03f;}}
 			else{if(fogdensity<20){
-			   RenderSettings.fogDensity=130;}}}
+			   RenderSettings.fogStartDistance=130;}}}
 				
 				// Camera changes are skipped while the player is moving the camera by hand, unless
 				// forceCamFromTopDown is set.
@@ -121,8 +122,8 @@ public class CamAreaTrigger : MonoBehaviour {
 					 else{
 				  
 					 if(allowFogChange){
-				  if(!fadeFog){RenderSettings.fogDensity=fogdensity;}
-				   else{CancelInvoke("fadeVign");CancelInvoke("fadeBackVign");
+				  if(!fadeFog){if(!foglinear){RenderSettings.fogDensity=fogdensity;}else{RenderSettings.fogStartDistance=fogdensity;}}
+				   else{CancelInvoke("fadeVign");CancelInvoke("fadeBackVign");fadeTarget=fogdensity;
 					   if(vigAmount>fogdensity){
 					    InvokeRepeating("fadeVign",0,0.001f);}
 					     else{InvokeRepeating("fadeBackVign",0,0.001f);}}}
@@ -144,17 +145,18 @@ public class CamAreaTrigger : MonoBehaviour {
 		}
 		else {	
 		if(col.gameObject.name==boundy.name || col.gameObject.name==boundy2.name||col.gameObject.name=="petHorse" && boundy4.GetComponent<hudBtns>().petHorsing){
+					CancelInvoke("setcam");
 					// saveFog keeps the zone's fog after leaving.
 					if(allowFogChange && !saveFog){
 				if(!fadeFog){
-				  RenderSettings.fogDensity=initaialFog;
+				  if(!foglinear){RenderSettings.fogDensity=initaialFog;}else{RenderSettings.fogStartDistance=initaialFog;}
 					if(!foglinear){
 				if(initaialFog>0.1f){
 			   RenderSettings.fogDensity=0.03f;}}
 			else{if(initaialFog<20){
-			   RenderSettings.fogDensity=130;}}
+			   RenderSettings.fogStartDistance=130;}}
 					  GameObject.Find("Button").GetComponent<hudBtns>().fogdensity=initaialFog;}
-				   else{CancelInvoke("fadeVign");CancelInvoke("fadeBackVign");
+				   else{CancelInvoke("fadeVign");CancelInvoke("fadeBackVign");fadeTarget=initaialFog;
 					   if(vigAmount<initaialFog){
 					    InvokeRepeating("fadeBackVign",0,0.01f);}
 					     else{InvokeRepeating("fadeVign",0,0.01f);}}}
@@ -176,7 +178,7 @@ public class CamAreaTrigger : MonoBehaviour {
 				if(initaialFog>0.1f){
 			   RenderSettings.fogDensity=0.03f;}}
 			else{if(initaialFog<20){
-			   RenderSettings.fogDensity=130;}}}
+			   RenderSettings.fogStartDistance=130;}}}
 			  GameObject.Find("DadWalk3").GetComponent<ignorecollison>().InitialcameraAngle=InitialcameraAngle;
 			  GameObject.Find("DadWalk3").GetComponent<ignorecollison>().InitialcameraHeight=InitialcameraHeight;
 			 GameObject.Find("DadWalk3").GetComponent<ignorecollison>().InitialcameraDist=InitialcameraDist;
@@ -199,14 +201,14 @@ public class CamAreaTrigger : MonoBehaviour {
 			// Steps of 0.0001 per call: fading from 0.05 to 0.03 takes 200 calls.
 			vigAmount=vigAmount-0.0001f;
 				RenderSettings.fogDensity=vigAmount;
-				if(vigAmount<=fogdensity){CancelInvoke("fadeVign");CancelInvoke("fadeBackVign");}
+				if(vigAmount<=fadeTarget){CancelInvoke("fadeVign");CancelInvoke("fadeBackVign");}
 	 }
 		 void fadeBackVign(){
 			vigAmount=vigAmount+0.0001f;
 				RenderSettings.fogDensity=vigAmount;
-				// Stops at the fog recorded on first entry, so the fade back ends at the scene's
-				// original value.
-				if(vigAmount>=initaialFog){CancelInvoke("fadeBackVign");CancelInvoke("fadeVign");}
+				// Stops at the target set when the fade started: the zone's fog on entry, the
+				// scene's original value on exit.
+				if(vigAmount>=fadeTarget){CancelInvoke("fadeBackVign");CancelInvoke("fadeVign");}
 	 }
 	    /// <summary>
 	    /// Delayed target of Invoke in OnTriggerEnter; it rechecks movingCam because the player may
