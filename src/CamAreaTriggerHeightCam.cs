@@ -20,6 +20,7 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 		public bool saveFog=false;
 	private float vigAmount;
 	private float initaialFog;
+	private float fadeTarget;
 	private GameObject boundy;
 	private GameObject boundy2;
 	private GameObject boundy3;
@@ -96,6 +97,7 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 				CancelInvoke("fadeBackVign");
 				// Fades down or up toward the zone density; the opposite fade is cancelled first
 				// so only one runs.
+				fadeTarget=fogdensity;
 				if (vigAmount>fogdensity){
 					InvokeRepeating("fadeVign",0f,0.001f); 
 				}else{
@@ -113,6 +115,8 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 		if (GameObject.Find("Button").GetComponent<hudBtns>().BirdeyeVar==true && forceCamFromTopDown==false){
 			return;
 		}else if (col.gameObject.name==boundy.name||(col.gameObject.name==boundy2.name)) {
+			CancelInvoke("setcam");
+			CancelInvoke("setdamp");
 			// With saveFog set, the zone's fog stays after leaving.
 			if(saveFog==false){
 				if (fadeFog==false){
@@ -121,6 +125,7 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 				}else {
 					CancelInvoke("fadeVign");
 					CancelInvoke("fadeBackVign");
+					fadeTarget=initaialFog;
 					if (vigAmount<initaialFog){
 						InvokeRepeating("fadeBackVign",0f,0.01f); 
 					}else{	
@@ -164,7 +169,7 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 		// Steps by 0.0001 per call and stops once the target is reached.
 		vigAmount=vigAmount-.0001f;
 		RenderSettings.fogDensity=vigAmount;
-		if (vigAmount<=fogdensity) {
+		if (vigAmount<=fadeTarget) {
 		CancelInvoke("fadeVign");
 		CancelInvoke("fadeBackVign");
 		}
@@ -173,7 +178,7 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 	void fadeBackVign(){
 		vigAmount=vigAmount+.0001f;
 		RenderSettings.fogDensity=vigAmount;
-		if (vigAmount>=initaialFog) {
+		if (vigAmount>=fadeTarget) {
 		CancelInvoke("fadeBackVign");
 		CancelInvoke("fadeVign");
 		}

@@ -106,6 +106,25 @@ public class J10CameraTests : GameTest
     }
 
     [Fact]
+    public void LeavingAHeightZoneSoonAfterEnteringKeepsTheFollowCamera()
+    {
+        var s = HudScene.Build();
+        var zone = HudScene.Make("heightZone", go =>
+        {
+            go.AddComponent<BoxCollider>().size = new Vector3(10, 10, 10);
+            var t = go.AddComponent<CamAreaTriggerHeightCam>();
+            t.cameraHeight = 15; t.cameraDist = 12; t.cameraAngle = 90;
+        });
+        Host.Run(0.5f);
+        zone.SendMessage("OnTriggerEnter", s.Dad.GetComponent<Collider>());
+        Host.Run(1f);
+        zone.SendMessage("OnTriggerExit", s.Dad.GetComponent<Collider>());
+        Host.Run(3f);
+        Assert.True(s.Cam.GetComponent<CameraJoystick>().enabled);
+        Assert.False(s.Cam.GetComponent<CameraJoystickFirstPerson>().enabled);
+    }
+
+    [Fact]
     public void AimingCameraTurnsWithTheRightStick()
     {
         var s = HudScene.Build();
