@@ -78,8 +78,8 @@ public class CamAreaTriggerOneShot : MonoBehaviour {
 		// entries that the name check would otherwise let through.
 		if(boundy.GetComponent<Collider>().bounds.Intersects(boundy3.GetComponent<Collider>().bounds) ||boundy2.GetComponent<Collider>().bounds.Intersects(boundy3.GetComponent<Collider>().bounds)|| boundy4.GetComponent<Collider>().bounds.Intersects(boundy3.GetComponent<Collider>().bounds)) {
 			if(col.gameObject.name == "DadWalk3" || col.gameObject.name == "BoyWalk3"|| col.gameObject.name == "boat" || (col.gameObject.name == "petHorse" && boundy5.GetComponent<hudBtns>().petHorsing)) {
-				// The first entry records the fog level that fadeBackVign climbs back to; zero
-				// marks it as not yet recorded.
+				// The first entry records the scene's fog level; zero marks it as not yet
+				// recorded.
 				if(initaialFog==0 ){
 					if(!foglinear){
 						initaialFog = RenderSettings.fogDensity;
@@ -231,7 +231,6 @@ public class CamAreaTriggerOneShot : MonoBehaviour {
 					}
 				}
 			}
-		}
 				// Unlike the walking path, this ignores bowedAim and does not check movingCam
 				// before applying the camera.
 				if(GameObject.Find("Button").GetComponent<hudBtns>().BirdeyeVar && !forceCamFromTopDown) {
@@ -257,6 +256,7 @@ public class CamAreaTriggerOneShot : MonoBehaviour {
 				GameObject.Find("MainCam").GetComponent<smoothfollow>().distance = cameraDist;
 				GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation = cameraAngle;
 				}
+			}
 		}	
 		}					
 	}
@@ -267,7 +267,7 @@ public class CamAreaTriggerOneShot : MonoBehaviour {
 	/// </summary>
 	void OnTriggerExit(Collider col) {
 		if(camlock) {
-			if(col.gameObject.name == "DadWalk3" || col.gameObject.name == "boat"|| (col.gameObject.name == "petHorse" && boundy5.GetComponent<hudBtns>().petHorsing)) {						
+			if(col.gameObject.name == "DadWalk3" || col.gameObject.name == "boat"|| ((col.gameObject.transform.root).name == "petHorse" && boundy5.GetComponent<hudBtns>().petHorsing)) {						
 				GameObject.Find("MainCam").GetComponent<CameraJoystick>().enabled = true;
 				GameObject.Find("MainCam").GetComponent<smoothfollow>().lockedcam = false;
 				GameObject.Find("Button").GetComponent<hudBtns>().camLockDad = false;
@@ -327,15 +327,15 @@ public class CamAreaTriggerOneShot : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Steps the fog back up toward the level recorded at first entry rather than toward this
-	/// zone's value.
+	/// Steps the fog up by 0.0001 density or 0.01 start distance per call until it reaches the
+	/// zone's target, then stops both fades.
 	/// </summary>
 	void fadeBackVign()
 	{
 		if(!foglinear){
 			vigAmount = vigAmount + 0.0001f;
 			RenderSettings.fogDensity = vigAmount;
-			if(vigAmount >= initaialFog)
+			if(vigAmount >= fogdensity)
 			{
 				CancelInvoke("fadeBackVign");
 				CancelInvoke("fadeVign");
@@ -343,7 +343,7 @@ public class CamAreaTriggerOneShot : MonoBehaviour {
 		}else{
 			vigAmount = vigAmount + 0.01f;
 			RenderSettings.fogStartDistance = vigAmount;
-			if(vigAmount >= initaialFog)
+			if(vigAmount >= fogdensity)
 			{
 				CancelInvoke("fadeBackVign");
 				CancelInvoke("fadeVign");
