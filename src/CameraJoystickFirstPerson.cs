@@ -273,7 +273,7 @@ public class CameraJoystickFirstPerson : MonoBehaviour
         else
         if (mouse)
         {
-            pitch -= speedV * Input.GetAxis("mouse y");
+            pitch = Mathf.Clamp(pitch - speedV * Input.GetAxis("mouse y"), -90f, 90f);
             yaw += speedH * Input.GetAxis("mouse x");
 
             // Sets absolute angles from values that start at 0, so the first mouse frame replaces
