@@ -18,7 +18,8 @@ public class CharacterPush : MonoBehaviour
         {
             Rigidbody body = hit.collider.attachedRigidbody;
 
-            if (body == null || body.isKinematic)
+            // A surface the controller can stand on is ground under it, not something to push.
+            if (body == null || body.isKinematic || Vector3.Angle(hit.normal, Vector3.up) <= hit.controller.slopeLimit)
             {
                 return;
             }

@@ -9,6 +9,7 @@ namespace UnityEngine
         public Vector3 center { get; set; } = Vector3.zero;
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
+        public float slopeLimit { get; set; } = 45f;
         // No ground is simulated: grounded unless the host says otherwise.
         public bool isGrounded { get; set; } = true;
         [field: System.NonSerialized] public Vector3 velocity { get; private set; }
@@ -36,7 +37,9 @@ namespace UnityEngine
     // What OnControllerColliderHit receives (no contacts are simulated, so nothing sends it here).
     public class ControllerColliderHit
     {
+        public CharacterController controller { get; }
         public Collider collider { get; }
+        public Vector3 normal { get; }
         public Vector3 moveDirection { get; }
     }
 }
