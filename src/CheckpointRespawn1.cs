@@ -43,13 +43,13 @@ public class CheckpointRespawn1 : MonoBehaviour {
 						GameObject.Find ("BoyWalk3").GetComponent<ignorecollison>().kidCaught = checkpointnumber;
 					}
 				}
-			}else{
+			}else if (col.name != "BoyWalk3") {
 				col.GetComponent<respawnScript>().respawnAreaObject = this.gameObject;
 				var boyCarried = GameObject.Find ("Button").GetComponent<hudBtns> ().carryingBoy;
 				if (boyCarried) {
-					// Holders without a controller, the boy included, land here first and are
-					// assigned with no progress check. The boy block below then applies the
-					// numbering rule.
+					// Holders without a controller, other than the boy, land here and are
+					// assigned with no progress check. The boy block below applies the
+					// numbering rule to him.
 					GameObject.Find ("BoyWalk3").GetComponent<respawnScript>().respawnAreaObject = this.gameObject;
 				}
 			}
