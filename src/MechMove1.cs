@@ -321,6 +321,7 @@ public class MechMove1 : MonoBehaviour
                     targetPosition = new Vector3(headingx, transform.position.y, headingy);
                  }
 
+                agent.enabled = true;
                 if (running)
                 {
                     agent.speed = 8;
@@ -761,7 +762,7 @@ public class MechMove1 : MonoBehaviour
                         Invoke("refollow", 1.05f);
                     }
                     CancelInvoke("NewHeadingRoutine");
-                    Invoke("NewHeadingRoutine", 15);
+                    InvokeRepeating("NewHeadingRoutine", 15, directionChangeInterval);
                 }
                 else
                 {
@@ -806,9 +807,14 @@ public class MechMove1 : MonoBehaviour
                     GetComponent<Rigidbody>().AddForce(crossVec * -200f);
                     GetComponent<Rigidbody>().AddForce(Vector3.up * 150f);
                     GetComponent<Rigidbody>().AddTorque(50, 50, 50);
-                    // This removes the MechMove component, not MechMove1. Any callbacks queued
-                    // with Invoke on this behaviour only stop if this behaviour itself is
-                    // destroyed or disabled.
+                    // This removes the MechMove component, not MechMove1. The firing, chase and
+                    // search callbacks queued on this behaviour are cancelled and LateUpdate is
+                    // turned off here.
+                    CancelInvoke("shoot");
+                    CancelInvoke("refollow");
+                    CancelInvoke("followDadFunc");
+                    CancelInvoke("findDad");
+                    enabled = false;
                     Destroy(GetComponent<MechMove>());
                     if (GetComponent<AudioSource>())
                     {
@@ -893,7 +899,7 @@ public class MechMove1 : MonoBehaviour
                             Invoke("refollow", 1.05f);
                         }
                         CancelInvoke("NewHeadingRoutine");
-                        Invoke("NewHeadingRoutine", 15);
+                        InvokeRepeating("NewHeadingRoutine", 15, directionChangeInterval);
                     }
                     else
                     {
@@ -932,6 +938,11 @@ public class MechMove1 : MonoBehaviour
                         GetComponent<Rigidbody>().AddForce(crossVec * -200f);
                         GetComponent<Rigidbody>().AddForce(Vector3.up * 150f);
                         GetComponent<Rigidbody>().AddTorque(50, 50, 50);
+                        CancelInvoke("shoot");
+                        CancelInvoke("refollow");
+                        CancelInvoke("followDadFunc");
+                        CancelInvoke("findDad");
+                        enabled = false;
                         // On this death path the Animation component is destroyed. Anything that
                         // later calls GetComponent<Animation>() on this object would then get
                         // null.
@@ -1121,13 +1132,13 @@ public class MechMove1 : MonoBehaviour
                 {
                     if (lefterOrRight == 1)
                     {
-                        // While roaming, this sets a position offset between the two objects as
-                        // the target, not a world point.
-                        targetPosition = objectHit.transform.position - transform.position;
+                        // While roaming, the detour target is a world point away from the
+                        // obstruction, as far from the mech as the obstruction is.
+                        targetPosition = transform.position + (transform.position - objectHit.transform.position);
                     }
                     else
                     {
-                        targetPosition = transform.position - objectHit.transform.position;
+                        targetPosition = transform.position + (transform.position - objectHit.transform.position);
                     }
                 }
                 else if (lefterOrRight == 1)
