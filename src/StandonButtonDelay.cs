@@ -66,7 +66,7 @@ public class StandonButtonDelay : MonoBehaviour {
         // Full travel distance from the start to the target, measured once here. Later timings
         // scale by distance left over this, so a zero offset makes it zero and the division yields
         // NaN or infinity.
-        dist = Vector3.Distance(new Vector3(movingWallx2, movingWally2, movingWallz2), movingObject.transform.position);
+        dist = Vector3.Distance(new Vector3(movingWallx2, movingWally2, movingWallz2), localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 
         // Dad's world scale is stored so parentFunc can restore it after he is unparented from the
         // plate, since parenting to a scaled plate can change his scale.
@@ -137,8 +137,11 @@ public class StandonButtonDelay : MonoBehaviour {
             iTween.MoveTo(gameObject, iTween.Hash("y", movingy2, "islocal", true, "easeType", "easeInOutCubic", "loopType", "none", "delay", delayTime, "time", 1,"oncomplete","AstarScan"));
             }else
             {
+                    if (isON == false)
+                    {
                     iTween.Stop(gameObject);
                 iTween.Stop(movingObject);
+                    }
                 if (col.gameObject.name == "DadWalk3")
                 {
                     if (col.GetComponent<reverseBehavior>().playing == false && parentObj == true)
@@ -178,7 +181,7 @@ public class StandonButtonDelay : MonoBehaviour {
                         movingWallx2 = movingWallx + startingWallx;
                         movingWally2 = movingWally + startingWally;
                         movingWallz2 = movingWallz + startingWallz;
-                        dist2 = Vector3.Distance(new Vector3(movingWallx2, movingWally2, movingWallz2), movingObject.transform.position);
+                        dist2 = Vector3.Distance(new Vector3(movingWallx2, movingWally2, movingWallz2), localmove ? movingObject.transform.localPosition : movingObject.transform.position);
                        // The in-time is scaled by the share of travel still remaining. With intime
                        // 15 and half the distance left, calc is 7.5, so an interrupted move
                        // resumes at the same speed.
@@ -245,6 +248,11 @@ public class StandonButtonDelay : MonoBehaviour {
             if ((GameObject.Find("Button").GetComponent<hudBtns>().piggyback == true && piggyin == false))
             {
                 insideTrig--;
+                if (boyIn)
+                {
+                    insideTrig--;
+                    boyIn = false;
+                }
                 if (insideTrig > 0)
                 {
                     Invoke("checkIfOn", 5f);
@@ -266,7 +274,7 @@ public class StandonButtonDelay : MonoBehaviour {
                     movingWallz2 = startingWallz - movingWallz;
                     // The out-time scales by the distance from the current position back to the
                     // start, over the full travel.
-                    dist2 = Vector3.Distance(new Vector3(startingWallx, startingWally, startingWallz), movingObject.transform.position);
+                    dist2 = Vector3.Distance(new Vector3(startingWallx, startingWally, startingWallz), localmove ? movingObject.transform.localPosition : movingObject.transform.position);
                   float calc = outTime * (dist2 / dist);
                     if (col.gameObject.name == objectUsedAsTrigger.name || col.gameObject.name == objectUsedAsTrigger2.name || col.gameObject.name == objectUsedAsTrigger3.name || col.gameObject.name == triggerName)
                     {
@@ -291,6 +299,7 @@ public class StandonButtonDelay : MonoBehaviour {
                     insideTrig = 0;
                     Invoke("TuronOffIsOn", 0f);
                 }
+                return;
 
                     
             }
@@ -307,10 +316,11 @@ public class StandonButtonDelay : MonoBehaviour {
         {
 
         insideTrig--;
-            // This also removes the boy's count when he dismounts piggyback on top of the plate.
-            if (boyIn && piggy && !carrying)
+            // This also removes the boy's count when Dad carries him off the plate piggyback.
+            if (boyIn && piggy && !carrying && col.gameObject.name == "DadWalk3")
             {
                 insideTrig--;
+                boyIn = false;
             }
           if (boyIn && col.gameObject.name == "BoyWalk3")
              {
@@ -342,7 +352,7 @@ public class StandonButtonDelay : MonoBehaviour {
                 movingWallx2 = startingWallx - movingWallx;
                 movingWally2 = startingWally - movingWally;
                 movingWallz2 = startingWallz - movingWallz;
-                dist2 = Vector3.Distance(new Vector3(startingWallx, startingWally, startingWallz), movingObject.transform.position);
+                dist2 = Vector3.Distance(new Vector3(startingWallx, startingWally, startingWallz), localmove ? movingObject.transform.localPosition : movingObject.transform.position);
                 float calc = outTime * (dist2 / dist);
                 if (playAudio)
                 {
@@ -413,8 +423,8 @@ public class StandonButtonDelay : MonoBehaviour {
     void checkIfOn()
     {
         // A plate keyed by triggerName is never forced off here, because the bounds test uses only
-        // the three trigger objects. A null string is the only value that gets past this.
-        if (isON && triggerName != null)
+        // the three trigger objects. A null or empty string is the only value that gets past this.
+        if (isON && !string.IsNullOrEmpty(triggerName))
         {
 
 

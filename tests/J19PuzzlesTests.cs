@@ -241,6 +241,23 @@ public class J19PuzzlesTests : GameTest
     }
 
     [Fact]
+    public void DelayPlateKeepsTheWallMovingWhenASecondCrateStepsOn()
+    {
+        Scene();
+        var wall = At("wall", new Vector3(0, 0, 10));
+        var crate2 = At("crate2", new Vector3(-4, 0, 0));
+        var plate = Place<StandonButtonDelay>(At("plate", Vector3.zero), s => { s.movingObject = wall; s.movingWally = 5; s.objectUsedAsTrigger = crate; s.objectUsedAsTrigger2 = crate2; s.triggerName = ""; });
+        Host.Step(1);
+        Send(plate.gameObject, "OnTriggerEnter", crate);
+        Host.Run(5f);
+        Send(plate.gameObject, "OnTriggerEnter", crate2);
+        Assert.Equal(2f, plate.insideTrig);
+        Host.Run(15f);
+        Assert.Equal(new Vector3(0, 5, 10), wall.transform.position);
+        Assert.Equal(-.15f, plate.transform.position.y, 4);
+    }
+
+    [Fact]
     public void GateOpensOnlyWhenAllTenWaypointsAreSteppedWithoutAMiss()
     {
         Scene();
