@@ -176,7 +176,7 @@ public class StandonButtonPause : MonoBehaviour {
 						waiting = true;
 						CancelInvoke ("waitandGo");
 						// CancelInvoke comes first so only one return is pending; the similar path
-						// below does not cancel first.
+						// below also cancels first.
 						Invoke ("waitandGo", waitTime);
 
 					}
@@ -199,6 +199,7 @@ public class StandonButtonPause : MonoBehaviour {
 				else
 				{
 					waiting = true;
+					CancelInvoke("waitandGo");
 					Invoke("waitandGo", waitTime);
 				
 				}
