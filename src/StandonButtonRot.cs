@@ -49,11 +49,12 @@ public class StandonButtonRot : MonoBehaviour {
 		boundy2 = objectUsedAsTrigger3;
 		boundy3 = gameObject;
 		startingy = gameObject.transform.localPosition.y;
-		// These are the x, y, z parts of the rotation quaternion, not Euler angles, yet they are
-		// used as the RotateTo start and offset angles.
-		startingWallx = movingObject.transform.rotation.x;
-		startingWally = movingObject.transform.rotation.y;
-		startingWallz = movingObject.transform.rotation.z;
+		// These are the Euler angles in the same space RotateTo uses, and serve as the start and
+		// offset angles.
+		Vector3 startRot = localmove ? movingObject.transform.localEulerAngles : movingObject.transform.eulerAngles;
+		startingWallx = startRot.x;
+		startingWally = startRot.y;
+		startingWallz = startRot.z;
 	}
 	
 	
