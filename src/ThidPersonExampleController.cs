@@ -521,27 +521,28 @@ public class ThidPersonExampleController : MonoBehaviour {
 						}
 						// The camera's yaw relative to the character picks one of four 90°
 						// sectors. Each sector maps stick input onto world forward or back so
-						// pushing matches the view. The comparisons use raw euler angles, so
-						// sectors are measured without wrapping at 360.
-						if (_mainCameraTransform.eulerAngles.y <= transform.eulerAngles.y + 45  || _mainCameraTransform.eulerAngles.y > transform.eulerAngles.y + 315) {
+						// pushing matches the view. The relative yaw is wrapped into 0 to 360
+						// before the comparisons.
+						float relYaw = Mathf.Repeat (_mainCameraTransform.eulerAngles.y - transform.eulerAngles.y, 360f);
+						if (relYaw <= 45  || relYaw > 315) {
 							if (0 < characterActions.Move.Y) {
 								_characterController.Move (Vector3.forward * MovementSpeed * Time.deltaTime);
 							} else if (0 > characterActions.Move.Y) {
 								_characterController.Move (Vector3.back * MovementSpeed * Time.deltaTime); 
 							} 
-						} else if (_mainCameraTransform.eulerAngles.y >= transform.eulerAngles.y + 135 && _mainCameraTransform.eulerAngles.y < transform.eulerAngles.y + 225) {
+						} else if (relYaw >= 135 && relYaw < 225) {
 							if (0 > characterActions.Move.Y) {
 								_characterController.Move (Vector3.forward * MovementSpeed * Time.deltaTime);
 							} else if (0 < characterActions.Move.Y) {
 								_characterController.Move (Vector3.back * MovementSpeed * Time.deltaTime); 
 							} 
-						} else if (_mainCameraTransform.eulerAngles.y < transform.eulerAngles.y + 135 && _mainCameraTransform.eulerAngles.y > transform.eulerAngles.y + 45) {
+						} else if (relYaw < 135 && relYaw > 45) {
 							if (0 < characterActions.Move.X) {
 								_characterController.Move (Vector3.back * MovementSpeed * Time.deltaTime);
 							} else if (0 > characterActions.Move.X) {
 								_characterController.Move (Vector3.forward * MovementSpeed * Time.deltaTime); 
 							} 
-						} else if (_mainCameraTransform.eulerAngles.y <= transform.eulerAngles.y + 315 && _mainCameraTransform.eulerAngles.y >= transform.eulerAngles.y + 225) {
+						} else if (relYaw <= 315 && relYaw >= 225) {
 							if (0 < characterActions.Move.X) {
 								_characterController.Move (Vector3.forward * MovementSpeed * Time.deltaTime);
 							} else if (0 > characterActions.Move.X) {
@@ -566,25 +567,26 @@ public class ThidPersonExampleController : MonoBehaviour {
 						MovementSpeed = Vector3.Distance (joybase.transform.position, joystick.transform.position) / Screen.width * 26;
 						MovementSpeed = MovementSpeed;
 						direction.Normalize();
-						if (_mainCameraTransform.eulerAngles.y <= transform.eulerAngles.y + 45  || _mainCameraTransform.eulerAngles.y > transform.eulerAngles.y + 315) {
+						float relYaw = Mathf.Repeat (_mainCameraTransform.eulerAngles.y - transform.eulerAngles.y, 360f);
+						if (relYaw <= 45  || relYaw > 315) {
 							if (joybase.transform.position.y < joystick.transform.position.y) {
 								_characterController.Move (Vector3.forward * MovementSpeed * Time.deltaTime);
 							} else if (joybase.transform.position.y > joystick.transform.position.y) {
 								_characterController.Move (Vector3.back * MovementSpeed * Time.deltaTime); 
 							} 
-						} else if (_mainCameraTransform.eulerAngles.y >= transform.eulerAngles.y + 135 && _mainCameraTransform.eulerAngles.y < transform.eulerAngles.y + 225) {
+						} else if (relYaw >= 135 && relYaw < 225) {
 							if (joybase.transform.position.y > joystick.transform.position.y) {
 								_characterController.Move (Vector3.forward * MovementSpeed * Time.deltaTime);
 							} else if (joybase.transform.position.y < joystick.transform.position.y) {
 								_characterController.Move (Vector3.back * MovementSpeed * Time.deltaTime); 
 							} 
-						} else if (_mainCameraTransform.eulerAngles.y < transform.eulerAngles.y + 135 && _mainCameraTransform.eulerAngles.y > transform.eulerAngles.y + 45) {
+						} else if (relYaw < 135 && relYaw > 45) {
 							if (joybase.transform.position.x < joystick.transform.position.x) {
 								_characterController.Move (Vector3.back * MovementSpeed * Time.deltaTime);
 							} else if (joybase.transform.position.x > joystick.transform.position.x) {
 								_characterController.Move (Vector3.forward * MovementSpeed * Time.deltaTime); 
 							} 
-						} else if (_mainCameraTransform.eulerAngles.y <= transform.eulerAngles.y + 315 && _mainCameraTransform.eulerAngles.y >= transform.eulerAngles.y + 225) {
+						} else if (relYaw <= 315 && relYaw >= 225) {
 							if (joybase.transform.position.x < joystick.transform.position.x) {
 								_characterController.Move (Vector3.forward * MovementSpeed * Time.deltaTime);
 							} else if (joybase.transform.position.x > joystick.transform.position.x) {
