@@ -92,8 +92,8 @@ public class TriggerScripts : MonoBehaviour {
 						
 					}else{
 						// Without camera or audio there is nothing left to do, so the zone is
-						// removed at once.
-						Destroy(gameObject);
+						// removed once the pickup sound has finished.
+						Destroy(gameObject, PUAudio != null ? PUAudio.length : 0f);
 					}
 				}
 				
