@@ -180,6 +180,9 @@ public class TriggerScriptsNumbered : MonoBehaviour
 							if(boundy.GetComponent<Collider> ().bounds.Intersects (boundy3.GetComponent<Collider> ().bounds) || boundy2.GetComponent<Collider> ().bounds.Intersects (boundy3.GetComponent<Collider> ().bounds)) {
 								isHit = true;
 								if(enableCanvas != null) {
+									if(!enableCanvas.gameObject.activeSelf) {
+										enableCanvas.gameObject.SetActive(true);
+									}
 									enableCanvas.GetComponent<Canvas>().enabled = true;
 								}
 								if(playAudio) {
