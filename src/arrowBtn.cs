@@ -48,7 +48,7 @@ public class arrowBtn : MonoBehaviour
 		startingWally = movingObject.transform.localPosition.y;
 		startingWallz = movingObject.transform.localPosition.z;
 				
-		dist = Vector3.Distance(new Vector3(movingWallx2, movingWally2, movingWallz2), movingObject.transform.position);
+		dist = Vector3.Distance(new Vector3(movingWallx + startingWallx, movingWally + startingWally, movingWallz + startingWallz), localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 		
 	}
 	
@@ -77,10 +77,10 @@ public class arrowBtn : MonoBehaviour
 				// localmove, so the target must be in the same space.
 				iTween.MoveTo (movingObject, iTween.Hash("x", movingWallx2, "y", movingWally2, "z", movingWallz2, "islocal", localmove, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1,  "time", intime, "oncomplete", "AstarScan"));
 				isON = true;
-				dist2 = Vector3.Distance(new Vector3(movingWallx2, movingWally2, movingWallz2), movingObject.transform.position);
+				dist2 = Vector3.Distance(new Vector3(movingWallx2, movingWally2, movingWallz2), localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 				// The fade-out time scales intime by the ratio dist2/dist. For example, intime 15
 				// with a ratio of 0.5 gives a fade after 7.5 s.
-				float durk = intime * (dist2/dist);
+				float durk = dist > 0 ? intime * (dist2/dist) : intime;
 				
 				if(playAudio)
 				{
