@@ -107,9 +107,9 @@ InvokeRepeating("NewHeadingRoutine", 0, directionChangeInterval);
             
             float distance = Vector3.Distance(boyObject.transform.position, transform.position);
             
-            // This is the angle between two world positions taken as vectors from the origin, not
-            // the cat's facing. Turning is skipped when it is 1 degree or less.
-            float angle = Vector3.Angle(boyObject.transform.position, transform.position);
+            // This is the angle between the cat's facing and the direction to the hunter.
+            // Turning is skipped when it is 1 degree or less.
+            float angle = Vector3.Angle(transform.forward, boyObject.transform.position - transform.position);
 
             if (!running) {
             running = true;
@@ -157,10 +157,10 @@ InvokeRepeating("NewHeadingRoutine", 0, directionChangeInterval);
             if (!dead) {
             targetPosition = target.transform.position;
             float distance = Vector3.Distance(target.transform.position, transform.position);
-            float angle = Vector3.Angle(target.transform.position, transform.position);
+            float angle = Vector3.Angle(transform.forward, target.transform.position - transform.position);
             // Distance bands with the default range of 1: beyond 5 the cat moves at base speed,
             // beyond 2 at 1.5x, and between 1 and 2 it keeps 1.5x without changing animation.
-            if ((distance > (DetectionRange + 4f)) && move && running) {
+            if ((distance > (DetectionRange + 4f)) && move) {
                 running = false;
                 gameObject.transform.GetComponent<Animation>().CrossFade("walk");
                 Vector3 forward = transform.TransformDirection(Vector3.forward);
