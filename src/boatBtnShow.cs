@@ -55,9 +55,9 @@ public class boatBtnShow : MonoBehaviour
 	{
 		
 		bool justdidlad = GameObject.Find("Button").GetComponent<hudBtns>().boating;
-		// On exit, the button is hidden only if the carry bounds still overlap and no boat ride is
+		// On exit, the button is hidden only if the carry bounds no longer overlap and no boat ride is
 		// active.
-		if(boundy.GetComponent<Collider>().bounds.Intersects(boundy3.GetComponent<Collider>().bounds) && !justdidlad)
+		if(!boundy.GetComponent<Collider>().bounds.Intersects(boundy3.GetComponent<Collider>().bounds) && !justdidlad)
 		{
 			GameObject.Find("boatBtn").GetComponent<RectTransform>().localScale = new Vector3(0, 0, 0);
 			GameObject.Find("poupBoat").GetComponent<Image>().CrossFadeAlpha(0f, 1f, false);
