@@ -234,12 +234,12 @@ public class burnAnimal : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaving an unlit fire unregisters it from the HUD and fades the popup; a lit fire leaves the
+    /// The dad leaving an unlit fire unregisters it from the HUD and fades the popup; a lit fire leaves the
     /// HUD alone.
     /// </summary>
     void OnTriggerExit(Collider col)
     {
-        if (fireOn == false)
+        if (fireOn == false && col.gameObject.name == "DadWalk3")
         {
             GameObject.Find("Button").GetComponent<hudBtns>().fireObj = null;
             GameObject.Find("poupStartFire").GetComponent<UnityEngine.UI.Image>().CrossFadeAlpha(0, 0.4f, false);

@@ -164,6 +164,18 @@ public class J13SurvivalTests : GameTest
     }
 
     [Fact]
+    public void SonLeavingTheUnlitFireLeavesItToTheFather()
+    {
+        var (s, fire) = Camp(false);
+        Host.Step(1);
+        Enter(fire, s.Dad);
+        Enter(fire, s.Boy, "OnTriggerExit");
+        Assert.Same(fire.gameObject, s.H.fireObj);
+        Hud.Tap(KeyCode.E);
+        Assert.True(fire.GetChild(0).gameObject.activeSelf);
+    }
+
+    [Fact]
     public void TorchBurnsDownIsRelitAtTheFireAndFallsWhenSpent()
     {
         var (s, fire) = Camp(true);
