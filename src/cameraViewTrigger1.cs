@@ -43,6 +43,7 @@ private GameObject boundy3;
 			// Set once and only cleared by heightswap, so this zone applies its view once until
 			// then.
 			switchcamera = true;
+			StartCoroutine(heightswap());
 			GameObject.Find("MainCam").GetComponent<smoothfollow>().height = cameraHeight;
 			GameObject.Find("MainCam").GetComponent<smoothfollow>().distance = cameraDist;
 			Vector3 autoCamV = GameObject.Find("MainCam").transform.eulerAngles;
