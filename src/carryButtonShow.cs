@@ -102,7 +102,7 @@ public class CarryButtonShow : MonoBehaviour {
 			if (!boyCarried && isShowing && !objCarried) {
 				// Uses a second bounds test, so if the colliders still overlap nothing is cleared,
 				// but the pending hint timer is cancelled anyway.
-				if (boundy.GetComponent<Collider> ().bounds.Intersects (boundy3.GetComponent<Collider> ().bounds)) {
+				if (!boundy.GetComponent<Collider> ().bounds.Intersects (boundy3.GetComponent<Collider> ().bounds)) {
 					isShowing = false;
 					GameObject.Find ("CarryBtn").GetComponent<RectTransform> ().localScale = new Vector3 (0f, 0f, 0f);
 					// Clearing the target keeps the carry button from picking up an object that is

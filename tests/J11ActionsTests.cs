@@ -51,6 +51,23 @@ public class J11ActionsTests : GameTest
     }
 
     [Fact]
+    public void WalkingAwayFromTheCrateHidesItsCarryPrompt()
+    {
+        var s = HudScene.Build(set: h => h.carryBtnGO = GameObject.Find("CarryBtn"));
+        var crate = Zone("crate", new Vector3(0, 0, 1.2f), 1, go => { go.AddComponent<Rigidbody>(); go.AddComponent<CarryButtonShow>(); });
+        Host.Run(0.5f);
+        var reach = GameObject.Find("closeToDadCarry");
+        Enter(crate, reach);
+        Assert.Equal((1f, 1f), (Hud.Scale("CarryBtn"), Hud.Scale("poupCarry")));
+        s.Dad.transform.position = new Vector3(0, 0, -5);
+        crate.SendMessage("OnTriggerExit", reach.GetComponent<Collider>());
+        Assert.Equal(0f, Hud.Scale("CarryBtn"));
+        Assert.Null(s.H.carryingThisobj);
+        Host.Run(1.5f);
+        Assert.Equal(0f, Hud.Get<CanvasRenderer>("poupCarry").GetAlpha());
+    }
+
+    [Fact]
     public void LadderClimbsWithTheMoveKeyAndEndsAtTheTop()
     {
         var s = HudScene.Build(set: h => h.ladderBtnGO = GameObject.Find("ladderBtn"));
