@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Runs its death sequence in Update, which means every frame while this component is enabled, not
-/// on contact. The 3-second Invokes are queued again each frame.
+/// Runs its death sequence when a collider enters this object's trigger, on contact.
+/// The 3-second Invokes are queued once per entry.
 /// </summary>
 public class deathOnTouch : MonoBehaviour {
 	public GameObject SetupObj;
@@ -10,7 +10,7 @@ public class deathOnTouch : MonoBehaviour {
 	
 	}
 
-	 void  Update (){
+	 void  OnTriggerEnter (Collider other){
 		GameObject.Find ("DadWalk3").GetComponent<Animation>().Play ("death");
 		Invoke ("ressurection",3f);
 		GameObject.Find ("Canvas").GetComponent <Canvas>().enabled = false;

@@ -130,12 +130,12 @@ public class J18DeathTests : GameTest
     {
         Level();
         dad.transform.position = new Vector3(4, 0, 7);
-        var touch = Place<deathOnTouch>(Make("thorns"), d => { d.enabled = false; d.SetupObj = GameObject.Find("SetupObj"); });
-        Host.Step(1);
+        var touch = Place<deathOnTouch>(Make("thorns"), d => d.SetupObj = GameObject.Find("SetupObj"));
+        Host.Step(2);
+        Assert.False(dad.GetComponent<ThidPersonExampleController>().deactivated || Dead);
         dad.transform.position = new Vector3(9, -3, 20);
 
-        // The script kills on every frame it is enabled: the touch lasts one frame.
-        touch.enabled = true; Host.Step(1); touch.enabled = false;
+        Enter(touch.gameObject, dad); Host.Step(1);
         Assert.True(dad.GetComponent<ThidPersonExampleController>().deactivated && Dead && !HudOn);
         Assert.True(GameObject.Find("deathCanvas").GetComponent<Canvas>().enabled);
         Host.Run(3.1f);
