@@ -652,11 +652,11 @@ public class dogMove : MonoBehaviour {
                 // The avoidance target is set here. LateUpdate keeps it while hasObstacle is true,
                 // and cancelObstacle clears that flag 1 s later; CancelInvoke restarts that
                 // countdown on each new hit.
-                targetPosition = col.transform.position - transform.position;
+                targetPosition = transform.position + (transform.position - col.transform.position);
             }
             else
             {
-                targetPosition = transform.position - col.transform.position;
+                targetPosition = transform.position + (transform.position - col.transform.position);
             }
             Invoke("cancelObstacle", 1f);
         }
@@ -686,11 +686,11 @@ public class dogMove : MonoBehaviour {
             hasObstacle = true;
             if (rndInt == 1)
             {
-                targetPosition = objectHit.transform.position - transform.position;
+                targetPosition = transform.position + (transform.position - objectHit.transform.position);
             }
             else
             {
-                targetPosition = transform.position - objectHit.transform.position;
+                targetPosition = transform.position + (transform.position - objectHit.transform.position);
             }
             // Avoidance set from the ray lasts 3 s, longer than the 1 s after a trigger contact.
             Invoke("cancelObstacle", 3f);
