@@ -371,9 +371,9 @@ public class droneMove : MonoBehaviour {
 				// choice.
 				int newTurn = Random.Range (1, 3);
 				if (newTurn==1) {
-					targetPosition = transform.right*5;
+					targetPosition = transform.position + transform.right*5;
 				} else {
-					targetPosition = transform.right*-5;
+					targetPosition = transform.position + transform.right*-5;
 				}
 				turnSpeed = turnSpeed*4f;
 				Invoke ("obstructionFunc", 1f);
@@ -468,8 +468,8 @@ public class droneMove : MonoBehaviour {
 						poCaught = predator.GetComponent<predatorMove> ().caughtprey;
 					}
 					
-					if (!poDead || !poEat || !poCaught) {
-						predator.GetComponent<predatorMove> ().target = BoyObject.transform;
+					if (!poDead && !poEat && !poCaught) {
+						predator.GetComponent<predatorMove> ().target = DadObject.transform;
 						predator.GetComponent<predatorMove> ().followDeer = false;
 						predator.GetComponent<predatorMove> ().followDAd = true;
 						predator.GetComponent<predatorMove> ().idle = false;
@@ -645,7 +645,7 @@ public class droneMove : MonoBehaviour {
 			predator.GetComponent<predatorMove> ().idle = false;
 			predator.GetComponent<predatorMove> ().move = true;
 			predator.GetComponent<predatorMove> ().roaming = true;
-            InvokeRepeating("NewHeadingRoutine", 0f, directionChangeInterval);
+            if (!IsInvoking("NewHeadingRoutine")) InvokeRepeating("NewHeadingRoutine", 0f, directionChangeInterval);
 			DadObject.GetComponent<ThidPersonExampleController> ().deactivated = false;
 			BoyObject.GetComponent<ThidPersonExampleController> ().deactivated = false;
 			DadObject.GetComponent<CharacterMotor> ().movement.velocity.Set (0, 0, 0);
@@ -659,7 +659,7 @@ public class droneMove : MonoBehaviour {
 			predator.GetComponent<lionMove> ().idle = false;
 			predator.GetComponent<lionMove> ().move = true;
 			predator.GetComponent<lionMove> ().roaming = true;
-            InvokeRepeating("NewHeadingRoutine", 0f, directionChangeInterval);
+            if (!IsInvoking("NewHeadingRoutine")) InvokeRepeating("NewHeadingRoutine", 0f, directionChangeInterval);
 			DadObject.GetComponent<ThidPersonExampleController> ().deactivated = false;
 			BoyObject.GetComponent<ThidPersonExampleController> ().deactivated = false;
 			DadObject.GetComponent<CharacterMotor> ().movement.velocity.Set (0, 0, 0);
@@ -670,6 +670,7 @@ public class droneMove : MonoBehaviour {
 			BoyObject.GetComponent<ThidPersonExampleController> ().deactivated = false;
 			DadObject.GetComponent<CharacterMotor> ().movement.velocity.Set (0, 0, 0);
 			BoyObject.GetComponent<CharacterMotor> ().movement.velocity.Set (0, 0, 0);
+            if (!IsInvoking("NewHeadingRoutine")) InvokeRepeating("NewHeadingRoutine", 0f, directionChangeInterval);
 		}
 	}
 
