@@ -86,9 +86,9 @@ public class eggAnimate: MonoBehaviour
             MovementSpeed = Mathf.Abs(Input.GetAxis("Left Stick X Axis"))+Mathf.Abs(Input.GetAxis("Left Stick Y Axis"));
             MovementSpeed = MovementSpeed*2f*piggyspeed;
             }else if(mouse) {
-            // X and Y are added before taking the absolute value, so opposite directions cancel;
-            // e.g. 0.5 and -0.5 give 0.
-            MovementSpeed = Mathf.Abs(characterActions.Move.X + characterActions.Move.Y);
+            // Speed sums the absolute X and Y values, so opposite directions do not cancel;
+            // e.g. 0.5 and -0.5 give 1.
+            MovementSpeed = Mathf.Abs(characterActions.Move.X) + Mathf.Abs(characterActions.Move.Y);
             MovementSpeed = MovementSpeed*2f*piggyspeed;
             }else{
             // On-screen stick distance is scaled by screen width so speed does not depend on
