@@ -366,9 +366,9 @@ public class eggMove : MonoBehaviour {
 				
 				int dir = Random.Range(1, 3);
 				if(dir == 1){
-					targetPosition = transform.right*5;
+					targetPosition = transform.position + transform.right*5;
 				}else{
-					targetPosition = transform.right*-5;
+					targetPosition = transform.position + transform.right*-5;
 				}
 				turnSpeed = turnSpeed*4;
 				Invoke("obstructionFunc", 1);
