@@ -257,14 +257,11 @@ public class elephantMove1 : MonoBehaviour {
 			var rando = Random.Range(1,3);
 			if (rando == 1)
 			{
-				// This is a direction, not a world point, so the resulting target sits near the
-				// world origin offset by that vector and only roughly steers toward or away from
-				// the obstruction.
-				targetPosition = col.transform.position - transform.position;
+				targetPosition = transform.position + (transform.position - col.transform.position);
 			}
 			else
 			{
-				targetPosition =  transform.position - col.transform.position;
+				targetPosition = transform.position + (transform.position - col.transform.position);
 			}
 			// Quadrupled for one second; obstructionFunc divides it back. Overlapping triggers
 			// multiply again before the divide runs.
@@ -383,11 +380,11 @@ public class elephantMove1 : MonoBehaviour {
 				var rando = Random.Range(1,3);
 				if (rando == 1)
 				{
-					targetPosition = objectHit.transform.position - transform.position;
+					targetPosition = transform.position + (transform.position - objectHit.transform.position);
 				}
 				else
 				{
-					targetPosition =   transform.position - objectHit.transform.position;
+					targetPosition = transform.position + (transform.position - objectHit.transform.position);
 				}
 				turnSpeed = turnSpeed * 4;
 				Invoke("obstructionFunc",1f);
