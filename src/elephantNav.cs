@@ -190,6 +190,7 @@ public class elephantNav : MonoBehaviour {
 				newFawn.GetComponent<fawnMove>().startingx = startingx;
 				newFawn.GetComponent<fawnMove>().startingy = startingy;
 				newFawn.GetComponent<fawnMove>().dead = false;
+				newFawn.GetComponent<elephantNav>().dead = false;
 				
 				deathRoutine(col.gameObject);
 			}
