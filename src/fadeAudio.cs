@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Tweens fadingObject's source to volume 0 over 0.5 s, since volume is never assigned. Half a
-/// second after the tween ends it stops this object's source, restores the starting volume and
+/// second after the tween ends it stops fadingObject's source, restores the starting volume and
 /// disables itself, so enabling it again repeats the fade.
 /// </summary>
 public class fadeAudio : MonoBehaviour {
@@ -36,8 +36,8 @@ public class fadeAudio : MonoBehaviour {
 	}
 	
 	private void resetAudio () {
-		GetComponent<AudioSource>().Stop();
-		GetComponent<AudioSource>().volume = iniVolume;
+		fadingObject.GetComponent<AudioSource>().Stop();
+		fadingObject.GetComponent<AudioSource>().volume = iniVolume;
 		gameObject.GetComponent<fadeAudio>().enabled = false;
 	}
 
