@@ -63,17 +63,16 @@ public class gauges : MonoBehaviour {
 		{
 			if(food){
 				
-				// Without a saved key barWidth reads 0, so the first tick goes straight to the
-				// death branch.
-				barWidth = PlayerPrefs.GetFloat("food");
-				rectSize = new Vector2(PlayerPrefs.GetFloat("food"),6);
+				// Without a saved key the gauge starts full at 75.
+				barWidth = PlayerPrefs.GetFloat("food", 75);
+				rectSize = new Vector2(barWidth,6);
 				GetComponent<RectTransform>().sizeDelta = rectSize;
 				
 			}
 			else{
 				
-				barWidth = PlayerPrefs.GetFloat("tent");
-				rectSize = new Vector2(PlayerPrefs.GetFloat("tent"),6);
+				barWidth = PlayerPrefs.GetFloat("tent", 75);
+				rectSize = new Vector2(barWidth,6);
 				GetComponent<RectTransform>().sizeDelta = rectSize;
 				
 			}
