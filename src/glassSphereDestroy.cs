@@ -13,7 +13,10 @@ public class glassSphereDestroy : MonoBehaviour {
 	}
 	
 	private void destroyNow(){
-		transform.Find("Fireworks").GetComponent<EllipsoidParticleEmitter>().emit=true;
+		Transform fireworks = transform.Find("Fireworks");
+		fireworks.parent = null;
+		fireworks.GetComponent<EllipsoidParticleEmitter>().emit=true;
+		Destroy(fireworks.gameObject, 1f);
 		Destroy(gameObject);
 		}
 }
