@@ -88,7 +88,7 @@ public class granadeCannon : MonoBehaviour {
 								}
 							}
 
-		else if ((other.gameObject).name == "BoyWalk3") {
+		else if ((other.gameObject.transform.root.name) == "BoyWalk3") {
 				
 							if((SetupObj && GameObject.Find ("BoyWalk3").GetComponent<ThidPersonExampleController>().deactivated==false)) {
 									Invoke ("destoyme",1f);
