@@ -39,6 +39,7 @@ public class grenadeTrigger : MonoBehaviour
             if (!dead)
             {
                 dead = true;
+                CancelInvoke("destoyme");
                 // The 7 second release is scheduled before anything else, so the characters are
                 // freed even if a later step fails.
                 Invoke("reactivateDad", 7f);
@@ -148,9 +149,9 @@ public class grenadeTrigger : MonoBehaviour
                             eating = predator.GetComponent<bigcatMove>().eating;
                             caughtprey = predator.GetComponent<predatorMove>().caughtprey;
                         }
-                        // Any one false flag among dead, eating and caughtprey is enough to send
-                        // the predator.
-                        if ((!dead2) || (!eating) || (!caughtprey))
+                        // The predator is only sent when dead, eating and caughtprey are all
+                        // false.
+                        if ((!dead2) && (!eating) && (!caughtprey))
                         {
                             // The predator targets the boy even when the father was caught.
                             predator.GetComponent<predatorMove>().target = BoyObject.transform;
@@ -180,14 +181,14 @@ public class grenadeTrigger : MonoBehaviour
         else
         {
             // Anything that is not an unlocked character falls through here; only a projectile tag
-            // has an effect and blows the sphere up at once.
+            // has an effect, and only before a capture: it blows the sphere up at once.
             if (col.transform.tag == "dog_01")
             {
                 //do nothing dog
             }
             else
             
-                if (col.transform.tag == "projectile")
+                if ((col.transform.tag == "projectile") && (!dead))
                 {
                     Invoke("destoyme", 0f);
                 }
@@ -317,8 +318,7 @@ public class grenadeTrigger : MonoBehaviour
             BoyObject.GetComponent<ThidPersonExampleController>().deactivated = false;
         }
 
-        // The capture path ends here; destoyme is still pending and runs at 13 seconds only if
-        // this object is still alive.
+        // The capture path ends here; the pending destoyme was cancelled when the capture began.
         Destroy(gameObject);
     }
 }

@@ -214,4 +214,28 @@ public class J17MachinesTests : GameTest
         Host.Run(10f); // the boy never came in: the attack is called off
         Assert.False(t.attackKid || t.attackDad || zone.attackKid || glow.enableEmission);
     }
+
+    [Fact]
+    public void GrenadeSphereCatchingTheFatherLateStillFreesHim()
+    {
+        var dad = DeathHud(new Vector3(0, 0, 10)); dad.AddComponent<BoxCollider>();
+        var dadCtl = dad.GetComponent<ThidPersonExampleController>();
+        Make("BoyWalk3", typeof(ThidPersonExampleController)).GetComponent<ThidPersonExampleController>().enabled = false;
+        Make("predator");
+        StayingDog();
+        foreach (var n in new[] { "Fireworks", "Fireworks2" }) Make(n, typeof(EllipsoidParticleEmitter)).GetComponent<EllipsoidParticleEmitter>().emit = false;
+        var glass = Place<glassSphereDestroy>(Make("glassSphere"));
+        Make("Fireworks", typeof(EllipsoidParticleEmitter)).transform.SetParent(glass.transform);
+        var nade = Make("grenade", typeof(SphereCollider), typeof(MeshRenderer), typeof(Rigidbody));
+        GameObject Part(string n) { var p = Make(n, typeof(MeshRenderer)); p.transform.SetParent(nade.transform); p.SetActive(false); return p; }
+        var g = Place<grenadeTrigger>(nade, t => { t.explosion = Part("explosion"); t.explosion2 = Part("explosion2"); t.subSphere = Part("sub"); });
+        Host.Step(1);
+        g.startdestroy();
+        Host.Run(10f);
+        Touch(nade.transform, dad); // caught 10 s after arming, past the 13 s self-destruct minus the 7 s hold
+        Assert.True(dadCtl.deactivated);
+        Host.Run(7.2f);
+        Assert.False(dadCtl.deactivated);
+        Assert.Null(GameObject.Find("grenade"));
+    }
 }
