@@ -70,9 +70,8 @@ public class horseBtnShow: MonoBehaviour {
 
 		bool oneinCarry = GameObject.Find ("Button").GetComponent<hudBtns>().horsing;
 
-		// Hiding only happens if the bounds still overlap at exit time, so a prompt can stay
-		// visible when the bounds separate first.
-		if (boundy.GetComponent<Collider>().bounds.Intersects (boundy3.GetComponent<Collider>().bounds)){
+		// Hiding happens once the bounds no longer overlap at exit time.
+		if (!boundy.GetComponent<Collider>().bounds.Intersects (boundy3.GetComponent<Collider>().bounds)){
 
 			if (oneinCarry == false) {
 
