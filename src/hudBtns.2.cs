@@ -713,7 +713,7 @@ public partial class hudBtns : MonoBehaviour {
                 }
             }
 
-            if ((characterActions.RunWalk.WasPressed) && (!lt)) {//also make sure we reset that slow mo when out of bowAim
+            if ((characterActions.RunWalk.WasPressed) && (!isInSloMo)) {//also make sure we reset that slow mo when out of bowAim
                 lt = true;
                 Invoke("setLT", 0.2f);
 
