@@ -6,6 +6,8 @@ using ProBuilder;
 
 public partial class hudBtns : MonoBehaviour {
 
+	private Coroutine example2Routine;
+
 	public void controlBtn2()
 	{
 		// Turning tap-to-move off hides the marker and parents it to whichever character is
@@ -258,10 +260,11 @@ public partial class hudBtns : MonoBehaviour {
 								flame3.GetComponent<TrailRenderer> ().material = SetupObj.GetComponent<qualitySetup> ().regDad;
 								flame4.GetComponent<TrailRenderer> ().material = SetupObj.GetComponent<qualitySetup> ().regDad;
 							}
-							StopCoroutine (Example ());
-							StopCoroutine (Example2 ());
+							if (example2Routine != null) {
+								StopCoroutine (example2Routine);
+							}
 							StartCoroutine (Example ());
-							StartCoroutine (Example2 ());
+							example2Routine = StartCoroutine (Example2 ());
 
 
 							// Shows the melee gauge and hides the arrow gauge, since only one
