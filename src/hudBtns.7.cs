@@ -200,6 +200,7 @@ public partial class hudBtns : MonoBehaviour {
 
 			}
 
+			if(closestObj != null){
 			// dog wooof
 			dogAudio.GetComponent<AudioSource>().Play();
 
@@ -269,6 +270,7 @@ public partial class hudBtns : MonoBehaviour {
 			GameObject.Find("dogTentImg").GetComponent<Image>().enabled = false;
 			GameObject.Find("dogStayImg").GetComponent<Image>().enabled = false;
 			GameObject.Find("dogDadImg").GetComponent<Image>().enabled = false;
+			}
 
 			GameObject.Find("dogDeerBtn").GetComponent<Button>().enabled = false;
 			GameObject.Find("dogFireBtn").GetComponent<Button>().enabled = false;
@@ -329,6 +331,7 @@ public partial class hudBtns : MonoBehaviour {
 
 			}
 
+			if(closestObj != null){
 			// dog wooof
 			dogAudio.GetComponent<AudioSource>().Play();
 
@@ -350,6 +353,7 @@ public partial class hudBtns : MonoBehaviour {
 			GameObject.Find("dogTentImg").GetComponent<Image>().enabled = true;
 			GameObject.Find("dogStayImg").GetComponent<Image>().enabled = false;
 			GameObject.Find("dogDadImg").GetComponent<Image>().enabled = false;
+			}
 
 			GameObject.Find("dogDeerBtn").GetComponent<Button>().enabled = false;
 			GameObject.Find("dogFireBtn").GetComponent<Button>().enabled = false;
