@@ -37,6 +37,8 @@ public partial class hudBtns : MonoBehaviour
                     thisFire = bonfs[i];
                 }
             }
+            if (thisFire != null)
+            {
             dogAudio.GetComponent<AudioSource>().Play();
             // The follow modes are meant to be exclusive. Every command sets all five flags, so a
             // new mode added to dogMove needs clearing in each command here.
@@ -57,6 +59,7 @@ public partial class hudBtns : MonoBehaviour
             GameObject.Find("dogTentImg").GetComponent<Image>().enabled = false;
             GameObject.Find("dogStayImg").GetComponent<Image>().enabled = false;
             GameObject.Find("dogDadImg").GetComponent<Image>().enabled = false;
+            }
             GameObject.Find("dogDeerBtn").GetComponent<Button>().enabled = false;
             GameObject.Find("dogFireBtn").GetComponent<Button>().enabled = false;
             GameObject.Find("dogTentBtn").GetComponent<Button>().enabled = false;

@@ -84,4 +84,26 @@ public class J14DogTests : GameTest
         Host.Run(0.8f);
         Assert.False(s.H.dogMenu);
     }
+
+    [Fact]
+    public void FindFireWithNoFireNearClosesTheMenuAndLeavesTheDogWithTheFather()
+    {
+        var s = HudScene.Build(start: false);
+        foreach (var n in new[] { "dogFireImg", "dogDeerImg", "dogTentImg", "dogStayImg", "dogDadImg", "tentGauge", "foodGauge", "foodPopup" }) Make(n, typeof(Image));
+        Make("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
+        Make("foodBar", typeof(Image)).AddComponent<gauges>().food = true;
+        Make("tentBar", typeof(Image)).AddComponent<gauges>();
+        var d = Dog(new Vector3(0, 0, -10));
+        Host.Step(1);
+        Host.Tap(KeyCode.Z);
+        Assert.True(s.H.dogMenu && d.followDAd);
+        s.H.dogFindFire(); // no bonfire in the level
+        Assert.Equal(1000f, DogBtnY);
+        Assert.False(Btn("dogFireBtn"));
+        Assert.True(d.followDAd);
+        Assert.False(On("dogFireImg"));
+        Host.Run(1);
+        Assert.False(s.H.dogMenu);
+        Assert.Equal(0f, GameObject.Find("dogHolder").GetComponent<CanvasGroup>().alpha);
+    }
 }
