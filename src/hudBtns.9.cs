@@ -197,7 +197,7 @@ public partial class hudBtns : MonoBehaviour {
 	}
 
 	public void rebinding(PlayerAction acts){
-		characterActions.PiggyBack.ListenForBinding();
+		acts.ListenForBinding();
 		
 			
 		// Escape cancels listening, and returning false rejects it as a binding. Any other input
