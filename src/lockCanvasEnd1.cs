@@ -61,7 +61,7 @@ public class lockCanvasEnd1 : MonoBehaviour {
 			movingWallz2 = movingWallz + startingWallz;
 			// dist is the full travel distance. Later tween times are scaled by it so that a wall
 			// stopped partway still moves at the same speed.
-			dist = Vector3.Distance (new Vector3 (movingWallx2, movingWally2, movingWallz2), movingObject.transform.position);
+			dist = Vector3.Distance (new Vector3 (movingWallx2, movingWally2, movingWallz2), localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 
 			// Captures the dad's world scale here so parentFunc can restore it after he has been
 			// parented to the plate.
@@ -136,8 +136,10 @@ public class lockCanvasEnd1 : MonoBehaviour {
 				else {
 					// Stops any return tween still running on the plate and the wall, so the press
 					// tween below starts from their current positions.
+					if (isON == false) {
 					iTween.Stop(gameObject);
 					iTween.Stop(movingObject);
+					}
 					
 					if (col.gameObject.name == "DadWalk3") {
 							if (col.GetComponent<reverseBehavior>().playing == false  && parentObj == true) {
@@ -174,7 +176,7 @@ public class lockCanvasEnd1 : MonoBehaviour {
 						movingWallx2 = movingWallx + startingWallx;
 						movingWally2 = movingWally + startingWally;
 						movingWallz2 = movingWallz + startingWallz;
-						dist2 = Vector3.Distance (new Vector3 (movingWallx2, movingWally2, movingWallz2), movingObject.transform.position);
+						dist2 = Vector3.Distance (new Vector3 (movingWallx2, movingWally2, movingWallz2), localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 						// The travel time is proportional to the distance left. With intime 15,
 						// dist 4 and dist2 2, the wall moves for 7.5 s.
 						float timingToPass = intime * (dist2 / dist);		
@@ -401,6 +403,11 @@ public class lockCanvasEnd1 : MonoBehaviour {
 
 			else if (GameObject.Find("Button").GetComponent<hudBtns>().piggyback && piggyin == false) {
 				insideTrig = insideTrig - 1;
+				// The boy leaves on the dad's back, so his count goes too.
+				if (boyIn && GameObject.Find("Button").GetComponent<hudBtns>().carrying == false) {
+					insideTrig = insideTrig - 1;
+					boyIn = false;
+				}
 				// Other occupants remain on the plate, so it stays down and is checked again
 				// later.
 				if (insideTrig > 0) {
@@ -419,7 +426,7 @@ public class lockCanvasEnd1 : MonoBehaviour {
 					movingWallx2 = startingWallx - movingWallx;
 					movingWally2 = startingWally - movingWally;
 					movingWallz2 = startingWallz - movingWallz;
-					dist2 = Vector3.Distance (new Vector3 (startingWallx, startingWally, startingWallz), movingObject.transform.position);
+					dist2 = Vector3.Distance (new Vector3 (startingWallx, startingWally, startingWallz), localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 					// The return time is scaled by the distance left to the start position, using
 					// outTime.
 					float timingToPass = outTime * (dist2 / dist);	
@@ -453,6 +460,10 @@ public class lockCanvasEnd1 : MonoBehaviour {
 		if (piggyback == true && carrying == false && col.gameObject.name == "BoyWalk3") {
 			return;
 		}
+		// The dad's exit with piggyback on and no boy counted on entry is handled above.
+		if (col.gameObject.name == "DadWalk3" && dadBool == true && piggyback && piggyin == false) {
+			return;
+		}
 		if (col.gameObject.name == "DadWalk3") {
 			if (dadBool == true) {
 				
@@ -463,7 +474,7 @@ public class lockCanvasEnd1 : MonoBehaviour {
 					if (boyIn && piggyback && carrying == false) {
 						insideTrig = insideTrig - 1;
 					}
-					if (boyIn && col.gameObject.name == "BoyWalk3") {
+					if (boyIn && piggyback && carrying == false) {
 						boyIn = false;
 					}
 
@@ -490,7 +501,7 @@ public class lockCanvasEnd1 : MonoBehaviour {
 						movingWallx2 = startingWallx - movingWallx;
 						movingWally2 = startingWally - movingWally;
 						movingWallz2 = startingWallz - movingWallz;
-						dist2 = Vector3.Distance (new Vector3 (startingWallx, startingWally, startingWallz), movingObject.transform.position);
+						dist2 = Vector3.Distance (new Vector3 (startingWallx, startingWally, startingWallz), localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 						float timingToPass = outTime * (dist2 / dist);	
 						if (playAudio) {
 							if (playAudioOnMovingObj == true) {
@@ -557,7 +568,7 @@ public class lockCanvasEnd1 : MonoBehaviour {
 	/// collider.
 	/// </summary>
 	void checkIfOn () {
-		if (isON == true && triggerName == null) {
+		if (isON == true && string.IsNullOrEmpty(triggerName)) {
 			if (boundy3.GetComponent<Collider> ().bounds.Intersects (objectUsedAsTrigger.GetComponent<Collider> ().bounds) || boundy3.GetComponent<Collider> ().bounds.Intersects (objectUsedAsTrigger2.GetComponent<Collider> ().bounds) || boundy3.GetComponent<Collider> ().bounds.Intersects (objectUsedAsTrigger3.GetComponent<Collider> ().bounds)) {
 				
 			}
