@@ -53,6 +53,7 @@ public bool lockedTween;
 
 	void OnTriggerEnter (Collider col) {
 	if((col.transform.root.name=="DadWalk3"&&dadin==false )||(col.transform.root.name=="BoyWalk3"&&dadin==false)){
+	if(target==null||target.transform.root!=col.transform.root){target=col.transform.root.gameObject;}
 	dadin=true;
 		}
 	}
