@@ -75,9 +75,8 @@ public class navFollow : MonoBehaviour {
 		if (followDad)
 		{
 			agent.destination = target.position;
-			// This is a signed sum, not a magnitude, so motion toward negative axes can read as
-			// stopped. Separately checking z only partly covers that.
-			currentSpeed = agent.velocity.x + agent.velocity.y + agent.velocity.z;
+			// This is the velocity magnitude, so motion along any axis reads as moving.
+			currentSpeed = agent.velocity.magnitude;
 			currentSpeed2 = agent.velocity.z;
 
 			if (currentSpeed > .1f || currentSpeed2 > .1f)
@@ -94,7 +93,7 @@ public class navFollow : MonoBehaviour {
 		{
 			if (shipSpot)
 			{
-				currentSpeed = agent.velocity.x + agent.velocity.y + agent.velocity.z;
+				currentSpeed = agent.velocity.magnitude;
 				currentSpeed2 = agent.velocity.z;
 
 				if (currentSpeed > .1f || currentSpeed2 > .1f)
@@ -164,7 +163,7 @@ public class navFollow : MonoBehaviour {
 					agent.destination = targetPosition;
 				}
 
-				currentSpeed = agent.velocity.x + agent.velocity.y + agent.velocity.z;
+				currentSpeed = agent.velocity.magnitude;
 				currentSpeed2 = agent.velocity.z;
 
 				if (currentSpeed > .1f || currentSpeed2 > .1f)
@@ -180,7 +179,7 @@ public class navFollow : MonoBehaviour {
 
 		else if (roam)
 		{
-			currentSpeed = agent.velocity.x + agent.velocity.y + agent.velocity.z;
+			currentSpeed = agent.velocity.magnitude;
 			currentSpeed2 = agent.velocity.z;
 
 			if (currentSpeed > .1f || currentSpeed2 > .1f)
@@ -310,6 +309,11 @@ public class navFollow : MonoBehaviour {
 					foreach(AnimationState state in anim) {
 						state.speed = movementSpeed;
 					}
+
+					if (roam)
+					{
+						agent.destination = targetPosition;
+					}
 				}
 			}
 
@@ -340,12 +344,12 @@ public class navFollow : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Contact with the boy ending clears holdingKid. This can also fire while he is parented to
+	/// Contact with the boy ending clears holdingKid. It is left set while he is parented to
 	/// carrySpot.
 	/// </summary>
 	void OnTriggerExit(Collider col)
 	{   
-		if (col.gameObject.name == "BoyWalk3")
+		if (col.gameObject.name == "BoyWalk3" && col.transform.parent != carrySpot.transform)
 		{
 			holdingKid = false;
 		}
@@ -382,7 +386,7 @@ public class navFollow : MonoBehaviour {
 				transform.GetComponent<Animation>().Play("roll");
 			}
 
-			currentSpeed = agent.velocity.x + agent.velocity.y + agent.velocity.z;
+			currentSpeed = agent.velocity.magnitude;
 			currentSpeed2 = agent.velocity.z;
 
 			if (currentSpeed > .1f || currentSpeed2 > .1f)
@@ -474,7 +478,7 @@ public class navFollow : MonoBehaviour {
 					transform.GetComponent<Animation>().Play("roll");
 				}
 
-				currentSpeed = agent.velocity.x + agent.velocity.y + agent.velocity.z;
+				currentSpeed = agent.velocity.magnitude;
 				currentSpeed2 = agent.velocity.z;
 
 				if (currentSpeed > .1f || currentSpeed2 > .1f)
