@@ -54,10 +54,10 @@ public class navFollowEnd : MonoBehaviour {
 		if (followDad)
 		{
 			agent.destination = target.position;
-			// Only the x and z velocities are checked, each must be above 0.1, so moving toward
-			// negative x and z plays idle.
-			currentSpeed = agent.velocity.x;
-			currentSpeed2 = agent.velocity.z;
+			// Only the x and z velocities are checked, each by its size against 0.1, so moving
+			// in any direction plays forward.
+			currentSpeed = Mathf.Abs(agent.velocity.x);
+			currentSpeed2 = Mathf.Abs(agent.velocity.z);
 
 			if (currentSpeed > .1 || currentSpeed2 > .1)
 			{
@@ -75,8 +75,8 @@ public class navFollowEnd : MonoBehaviour {
 			// The destination is set every frame, but targetPosition only changes on the timer, so
 			// the creature can reach it and idle until the next tick.
 			agent.destination = targetPosition;
-			currentSpeed = agent.velocity.x;
-			currentSpeed2 = agent.velocity.z;
+			currentSpeed = Mathf.Abs(agent.velocity.x);
+			currentSpeed2 = Mathf.Abs(agent.velocity.z);
 
 			if (currentSpeed > .1 || currentSpeed2 > .1)
 			{
