@@ -118,9 +118,8 @@ public class navFollowMech : MonoBehaviour
                 agent.destination = targetPosition;
                 currentSpeed = agent.velocity.x;
                 currentSpeed2 = agent.velocity.z;
-                // Only positive X/Z velocity counts as moving, so a robot walking toward negative
-                // X and Z plays idle while it moves.
-                if (currentSpeed2 > 0.1 || currentSpeed > 0.1)
+                // Velocity in either direction along X or Z counts as moving.
+                if (Mathf.Abs(currentSpeed2) > 0.1 || Mathf.Abs(currentSpeed) > 0.1)
                 {
                     transform.GetComponent<Animation>().CrossFade("walkForward");
                 }
@@ -133,7 +132,7 @@ public class navFollowMech : MonoBehaviour
                 agent.destination = target.position;
                 currentSpeed = agent.velocity.x;
                 currentSpeed2 = agent.velocity.z;
-                if (currentSpeed2 > 0.1 || currentSpeed > 0.1)
+                if (Mathf.Abs(currentSpeed2) > 0.1 || Mathf.Abs(currentSpeed) > 0.1)
                 {
                     transform.GetComponent<Animation>().CrossFade("walkForward");
                 }
@@ -148,7 +147,7 @@ public class navFollowMech : MonoBehaviour
             agent.destination = targetPosition;
             currentSpeed = agent.velocity.x;
             currentSpeed2 = agent.velocity.z;
-            if (currentSpeed2 > 0.1 || currentSpeed > 0.1)
+            if (Mathf.Abs(currentSpeed2) > 0.1 || Mathf.Abs(currentSpeed) > 0.1)
             {
                 transform.GetComponent<Animation>().CrossFade("walkForward");
             }
@@ -379,12 +378,12 @@ public class navFollowMech : MonoBehaviour
                 {
                     arrowHits = arrowHits + 1;
                     transform.GetComponent<Animation>().CrossFade("idle", 1.0f);
+                    startShooting();
                     followDad = true;
                     CancelInvoke("NewHeadingRoutine");
                     // The wander/mode routine is paused for 15 s, which keeps the robot in chase
-                    // mode. Its repeating schedule was cancelled here and is not restarted by this
-                    // Invoke.
-                    Invoke("NewHeadingRoutine", 15f);
+                    // mode. Its repeating schedule then resumes at the usual interval.
+                    InvokeRepeating("NewHeadingRoutine", 15f, directionChangeInterval);
                 }else
                 {
                     arrowHits = 0;
@@ -501,9 +500,10 @@ public class navFollowMech : MonoBehaviour
                         // fighter branch in Update steers to targetPosition.
                         targetPosition = dadObject.transform.position;
                         transform.GetComponent<Animation>().CrossFade("idle", 1.0f);
+                        startShooting();
                         followDad = true;
                         CancelInvoke("NewHeadingRoutine");
-                        Invoke("NewHeadingRoutine", 15f);
+                        InvokeRepeating("NewHeadingRoutine", 15f, directionChangeInterval);
                     }
                     else
                     {
@@ -546,6 +546,7 @@ public class navFollowMech : MonoBehaviour
             }
         }else if (col.transform.root.CompareTag("Player"))
         {
+            startShooting();
             followDad = true;
         }
 
@@ -668,6 +669,23 @@ public class navFollowMech : MonoBehaviour
 
     }
 
+
+    /// <summary>
+    /// Starts the shoot timer when the robot is not already in chase mode.
+    /// </summary>
+    private void startShooting()
+    {
+        if (followDad == false)
+        {
+            if (fighter == true)
+            {
+                InvokeRepeating("shoot", 0f, 0.65f);
+            }else
+            {
+                InvokeRepeating("shoot", 0f, 1f);
+            }
+        }
+    }
 
     /// <summary>
     /// This hides the shared popup but leaves the canvas parented to the last robot that was hit.
