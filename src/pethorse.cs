@@ -973,7 +973,10 @@ turny = Mathf.Lerp(turny, distveritcal, 0.03f);
         }
 
 
-        if (wasWalkingback) {
+        if (!gamePad) {
+            // Clip choice by horseSpeed applies to the gamepad only; horseSpeed is not updated otherwise.
+        }
+        else if (wasWalkingback) {
             anim.CrossFade("WalkBack");
 			animationName = "WalkBack";
 
@@ -1145,13 +1148,13 @@ hasObstacle = false;
                 hasObstacle = true;
                 if (Xdir == 1)
                 {
-                    // These are difference vectors, not world points, so the target ends up near
-                    // the world origin. Avoidance lasts 3 seconds.
-                    targetPosition = objectHit.transform.position - transform.position;
+                    // The target is a world point to one side of the horse, as far from it as the
+                    // obstacle is. Avoidance lasts 3 seconds.
+                    targetPosition = transform.position + Vector3.Cross(objectHit.transform.position - transform.position, Vector3.up);
                 }
                 else
                 {
-                    targetPosition = transform.position - objectHit.transform.position;
+                    targetPosition = transform.position + Vector3.Cross(transform.position - objectHit.transform.position, Vector3.up);
                 }
 
                 Invoke("cancelObstacle", 3f);
