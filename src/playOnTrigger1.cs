@@ -41,8 +41,8 @@ public class playOnTrigger1 : MonoBehaviour {
 			Invoke("VOfunc", invokeTime);
 		}
 		else {
-			// The last line stays up for finalTimeStamp minus the previous line's timestamp; this
-			// subtraction changes the field, so calling again shortens it.
+			// The last line stays up for finalTimeStamp minus the previous line's timestamp; the chain runs
+			// once (played), so the field is reduced only once.
 			finalTimeStamp = finalTimeStamp - counterTime;
 			Invoke("VOfuncEnd", finalTimeStamp);
 		}
@@ -53,9 +53,9 @@ public class playOnTrigger1 : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider col) {
-		// played is only set when audio is on, so with audio off the subtitles can start again on
-		// every entry.
+		// played is set on the first entry, so the subtitles start only once.
 		if(played == false && col.gameObject.name == "DadWalk3") {
+			played = true;
 			int temp = PlayerPrefs.GetInt("audio", 1);
 			if(temp == 1) { 
 				if(music == true) {
