@@ -630,7 +630,7 @@ public class predatorMove : MonoBehaviour
                             // Reaching a followed deer ends the follow and returns to roaming,
                             // without attacking.
                             transform.GetComponent<Animation>().CrossFade("Walk", 0.2f);
-                            followDAd = false;
+                            followDeer = false;
                             roaming = true;
                             running = false;
                             if (runningSFX)
@@ -1483,11 +1483,15 @@ public class predatorMove : MonoBehaviour
                 col.GetComponent<bowMove>().sparks.SetActive(true);
 
                 // If the arrow lands while the animal is eating, the pending stopeating is
-                // cancelled.
+                // cancelled, so the carcass stays; the meal ends here and the heading timer restarts.
                 if (eating)
                 {
                     //try to get out of this!
                     CancelInvoke("stopeating");
+                    CancelInvoke("checkeating");
+                    eating = false;
+                    caughtprey = false;
+                    InvokeRepeating("NewHeadingRoutine", 0, directionChangeInterval);
                 }
                 if (!isLion)
                 {
@@ -1710,6 +1714,8 @@ public class predatorMove : MonoBehaviour
                                 targetPosition = new Vector3(headingx, transform.position.y, headingy);
 
                                 CancelInvoke("followDadFunc");
+                                CancelInvoke("ressurection");
+                                Invoke("ressurection", 20f);
                                 transform.GetComponent<Animation>().CrossFade("Run");
                                 if (runningSFX)
                                 {
