@@ -212,9 +212,9 @@ public class predatorMoveAgent : MonoBehaviour {
 					followDeer = false;
 					huntDeer = false;
 					roaming = false;
-					// A stopped agent means the path is blocked or the target has been reached, so
-					// the predator plays Idle and runs no chase logic.
-					if (agent.velocity == Vector3.zero) {
+					// A stopped agent while running means the path is blocked or the target has
+					// been reached, so the predator plays Idle and runs no chase logic.
+					if (agent.velocity == Vector3.zero && running) {
 						transform.GetComponent<Animation> ().Play ("Idle");
 					} 
 					else if (!dead) {
@@ -475,7 +475,7 @@ public class predatorMoveAgent : MonoBehaviour {
 								agent.speed = 8*speed;
 							} else if (move){
 								transform.GetComponent<Animation>().CrossFade("Walk",0.2f);
-								followDAd = false;
+								followDeer = false;
 								roaming = true;
 								running = false;
 								if (runningSFX) {
@@ -1019,6 +1019,10 @@ public class predatorMoveAgent : MonoBehaviour {
 				col.GetComponent<bowMove> ().sparks.SetActive (true);
 				if (eating) {
 					CancelInvoke ("stopeating");
+					CancelInvoke ("checkeating");
+					eating = false;
+					caughtprey = false;
+					InvokeRepeating ("NewHeadingRoutine", 0f, directionChangeInterval);
 				}
 				if (!isLion) {
 
@@ -1200,6 +1204,8 @@ public class predatorMoveAgent : MonoBehaviour {
 
 								targetPosition = new Vector3 (headingx, this.transform.position.y, headingy);
 								CancelInvoke ("followDadFunc");
+								CancelInvoke ("ressurection");
+								Invoke ("ressurection", 20f);
 								transform.GetComponent<Animation> ().CrossFade ("Run");
 								if (runningSFX) {
 									runningSFX.Stop ();

@@ -193,4 +193,23 @@ public class J16CreaturesTests : GameTest
         Assert.Same(boy, Get<deathCanvas>("deathOverlay").col);
         Assert.True(Get<Canvas>("deathCanvas").enabled && !Get<Canvas>("Canvas").enabled);
     }
+
+    [Fact]
+    public void NavPredatorThatMissedChasesTheFatherAgain()
+    {
+        Make("dog_01", typeof(BoxCollider)); Make("BoyWalk3", typeof(BoxCollider)); Make("SetupObj");
+        var dad = Make("DadWalk3", typeof(BoxCollider), typeof(Animation));
+        var p = Make("predator", typeof(CharacterController), typeof(BoxCollider), typeof(Rigidbody), typeof(Animation), typeof(UnityEngine.AI.NavMeshAgent));
+        var pm = Place<predatorMoveAgent>(p, m => m.anim = p.GetComponent<Animation>());
+        dad.transform.position = new Vector3(0, 0, 1.5f);
+        Host.Step(1);
+        pm.followDAd = true;                               // chasing, the dad within strike range, no trigger contact
+        Host.Step(2);
+        Assert.True(pm.attack && !pm.move);                // it struck (no kill: dadIn false)
+        dad.transform.position = new Vector3(0, 0, 3f);    // stays close past a NewHeadingRoutine tick
+        Host.Run(7f);
+        dad.transform.position = new Vector3(0, 0, 20f);   // walks away
+        Host.Run(3f);
+        Assert.True(p.transform.position.z > 5);           // frozen on Idle before the mend
+    }
 }
