@@ -207,7 +207,10 @@ public class qualitySetup : MonoBehaviour
         }
         // The horse button is moved far above the screen instead of being disabled, so it stays
         // active but cannot be seen.
-        petHorseBtn.transform.position = new Vector3(0, 5000, 0);
+        if (petHorseBtn)
+        {
+            petHorseBtn.transform.position = new Vector3(0, 5000, 0);
+        }
 
         // Tutorial and level-select scenes skip this step. Every other scene must contain
         // "foodBar" and "tentBar" objects.
