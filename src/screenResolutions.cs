@@ -89,11 +89,11 @@ public class screenResolutions : MonoBehaviour {
 				Screen.fullScreen = true;
 				int hd = PlayerPrefs.GetInt ("highdef", 1);
 				if (hd == 0) {
-					// Divides the current screen size by 1.3: for example 1920 x 1080 becomes 1476
+					// Divides the selected resolution by 1.3: for example 1920 x 1080 becomes 1476
 					// x 830 after truncation.
-					float tempHeightf1 = Screen.width / 1.3f;
+					float tempHeightf1 = availResolutions [dropdownMenu.value].width / 1.3f;
 					int newWidth1 = (int)tempHeightf1;
-					float tempHeightf2 = Screen.height / 1.3f;
+					float tempHeightf2 = availResolutions [dropdownMenu.value].height / 1.3f;
 					int newHeight1 = (int)tempHeightf2;
 
 					Screen.SetResolution (newWidth1, newHeight1, false);
