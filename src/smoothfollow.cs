@@ -368,7 +368,8 @@ public class smoothfollow : MonoBehaviour {
                          Invoke("redampingBool", 1.0f);
                          Vector3 dir = (other.transform.position - transform.position);
                          RaycastHit hit;
-                         Physics.Raycast(transform.position, dir, out hit);
+                         if (Physics.Raycast(transform.position, dir, out hit))
+                         {
                          Vector3 targetDir = hit.normal;
                          targetDir = hit.transform.TransformDirection(targetDir);
                          if (targetDir == hit.transform.right)
@@ -378,6 +379,7 @@ public class smoothfollow : MonoBehaviour {
                          if (targetDir == -hit.transform.right)
                          {
                              camColliderRotInt = 1;
+                         }
                          }
                      }
 			
