@@ -27,9 +27,9 @@ public class smoothwitharrow : MonoBehaviour
     {
         if (!deactivated)
         {
-            // Ladder and pushing take priority over normal walking; only this branch checks
+            // Ladder, pushing and arrow aim take priority over normal walking; only this branch checks
             // selectedPlayer.
-            if (ladder == false && pushing == false)
+            if (ladder == false && pushing == false && arrowCAm == false)
             {
 
 
@@ -204,7 +204,8 @@ public class smoothwitharrow : MonoBehaviour
 
                     // Splits the camera's yaw relative to the character into four 90° sectors, so
                     // the stick direction that pushes forward matches the view.
-                    if (_mainCameraTransform.eulerAngles.y <= transform.eulerAngles.y + 45 || _mainCameraTransform.eulerAngles.y > transform.eulerAngles.y + 315)
+                    float relYaw = Mathf.Repeat(_mainCameraTransform.eulerAngles.y - transform.eulerAngles.y, 360f);
+                    if (relYaw <= 45 || relYaw > 315)
                     {
                         if (joybase.transform.position.y < joystick.transform.position.y)
                         {
@@ -217,7 +218,7 @@ public class smoothwitharrow : MonoBehaviour
 
                         }
                     }
-                    else if (_mainCameraTransform.eulerAngles.y >= transform.eulerAngles.y + 135 && _mainCameraTransform.eulerAngles.y < transform.eulerAngles.y + 225)
+                    else if (relYaw >= 135 && relYaw < 225)
                     {
                         if (joybase.transform.position.y > joystick.transform.position.y)
                         {
@@ -229,7 +230,7 @@ public class smoothwitharrow : MonoBehaviour
 
                         }
                     }
-                    else if (_mainCameraTransform.eulerAngles.y >= transform.eulerAngles.y + 45 && _mainCameraTransform.eulerAngles.y < transform.eulerAngles.y + 135)
+                    else if (relYaw >= 45 && relYaw < 135)
                     {
                         if (joybase.transform.position.x < joystick.transform.position.x)
                         {
@@ -242,7 +243,7 @@ public class smoothwitharrow : MonoBehaviour
                         }
                     }
 
-                    else if (_mainCameraTransform.eulerAngles.y >= transform.eulerAngles.y + 225 && _mainCameraTransform.eulerAngles.y <= transform.eulerAngles.y + 315)
+                    else if (relYaw >= 225 && relYaw <= 315)
                     {
                         if (joybase.transform.position.x < joystick.transform.position.x)
                         {
