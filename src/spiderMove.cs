@@ -65,6 +65,7 @@ public class spiderMove : MonoBehaviour
         SetupObj = GameObject.Find("SetupObj");
         dadObject = GameObject.Find("DadWalk3");
         boyObject = GameObject.Find("BoyWalk3");
+        prey = dadObject;
         // The run speed is four times the walk speed, so the default of 0.5 gives 2.0.
         runMovementSpeed = movementSpeed * 4.0f;
         addOneVector = new Vector3(0, 0, 0);
@@ -97,12 +98,12 @@ public class spiderMove : MonoBehaviour
                 {
                     // The chase target is only refreshed while no obstacle is being avoided, so
                     // the avoidance target set elsewhere is not overwritten during its timeout.
-                    targetPosition = dadObject.transform.position;
+                    targetPosition = prey.transform.position;
                     targetPosition = targetPosition + addOneVector;
                 }
-                // The stop and resume checks below are measured against the son's position.
-                float distance = Vector3.Distance(boyObject.transform.position, transform.position);
-                float heading = Vector3.Angle(boyObject.transform.position, transform.position);
+                // The stop and resume checks below are measured against the chased character's position.
+                float distance = Vector3.Distance(prey.transform.position, transform.position);
+                float heading = Vector3.Angle(prey.transform.position, transform.position);
                 if (!running && move)
                 {
                     running = true;
@@ -310,6 +311,7 @@ public class spiderMove : MonoBehaviour
                 if (DistanceToBoy < 15)
                 {
                     followDAd = true;
+                    prey = boyObject;
                     targetPosition = boyObject.transform.position;
                     GetComponent<Animator>().speed = 2.0f * AnimatorSpeed;
                     transform.GetComponent<Animator>().Play("walk_cycle1");
@@ -331,6 +333,7 @@ public class spiderMove : MonoBehaviour
                 else if (DistanceToDad < 15)
                 {
                     followDAd = true;
+                    prey = dadObject;
                     targetPosition = dadObject.transform.position;
                     GetComponent<Animator>().speed = 2.0f * AnimatorSpeed;
                     transform.GetComponent<Animator>().Play("walk_cycle1");
@@ -463,11 +466,11 @@ public class spiderMove : MonoBehaviour
             hasObstacle = true;
             if (desideRight == 1)
             {
-                targetPosition = col.transform.position - transform.position;
+                targetPosition = transform.position + (transform.position - col.transform.position);
             }
             else
             {
-                targetPosition = transform.position - col.transform.position;
+                targetPosition = transform.position + (transform.position - col.transform.position);
             }
 
             Invoke("cancelObstacle", 1.0f);
@@ -763,6 +766,7 @@ public class spiderMove : MonoBehaviour
 
     void refollow()
     {
+        prey = dadObject;
         followDAd = true;
     }
     /// <summary>
@@ -782,13 +786,13 @@ public class spiderMove : MonoBehaviour
                 hasObstacle = true;
                 if (desideRight == 1)
                 {
-                    // This target is transform.right scaled by 10, a direction relative to the
-                    // creature and not a point offset from its position.
-                    targetPosition = transform.right * 10;
+                    // This target is a point 10 units to the creature's side, offset from its
+                    // position.
+                    targetPosition = transform.position + transform.right * 10;
                 }
                 else
                 {
-                    targetPosition = transform.right * -10;
+                    targetPosition = transform.position + transform.right * -10;
                 }
 
                 Invoke("cancelObstacle", 3.0f);
