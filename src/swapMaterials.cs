@@ -8,9 +8,9 @@ public class swapMaterials : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// Renders the main camera once with the toon shader, replacing objects' shaders by
+		// Sets the toon shader as the main camera's replacement shader, replacing objects' shaders by
 		// "cartoon" tag and skipping those without it.
-		Camera.main.RenderWithShader(toon, "cartoon");
+		Camera.main.SetReplacementShader(toon, "cartoon");
 	}
 	
 	// Update is called once per frame

@@ -42,6 +42,6 @@ namespace UnityEngine
         {
             return ViewportPointToRay(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
         }
-        public void RenderWithShader(Shader shader, string replacementTag) { }
+        public void SetReplacementShader(Shader shader, string replacementTag) { }
     }
 }
