@@ -65,9 +65,9 @@ public class torchTrigger : MonoBehaviour {
 				col.GetComponent<predatorMove>().followDAd = false;
 
 
-				// Flee target is 10 units along this torch's forward direction on x and z, at the
+				// Flee target is 10 units from this torch along its forward direction on x and z, at the
 				// animal's own height.
-				col.GetComponent<predatorMove>().targetPosition = new Vector3(transform.forward.x * 10, col.transform.position.y,transform.forward.z * 10);
+				col.GetComponent<predatorMove>().targetPosition = new Vector3(transform.position.x + transform.forward.x * 10, col.transform.position.y,transform.position.z + transform.forward.z * 10);
 				col.GetComponent<predatorMove>().running = true;
 
 			
@@ -85,7 +85,7 @@ public class torchTrigger : MonoBehaviour {
 
 				col.GetComponent<predatorMove>().dead = true;
 
-				col.GetComponent<predatorMove>().targetPosition = new Vector3(transform.forward.x * 10, col.transform.position.y,transform.forward.z * 10);
+				col.GetComponent<predatorMove>().targetPosition = new Vector3(transform.position.x + transform.forward.x * 10, col.transform.position.y,transform.position.z + transform.forward.z * 10);
 			}
 		}
 
@@ -102,7 +102,7 @@ public class torchTrigger : MonoBehaviour {
 
 			col.GetComponent<silverbackMove>().followDAd = false;
 
-			col.GetComponent<silverbackMove>().targetPosition = new Vector3(transform.forward.x * 10, col.transform.position.y ,transform.forward.z * 10);
+			col.GetComponent<silverbackMove>().targetPosition = new Vector3(transform.position.x + transform.forward.x * 10, col.transform.position.y ,transform.position.z + transform.forward.z * 10);
 
 
 		}
