@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -30,7 +31,7 @@ public class transport : MonoBehaviour
             {
                 transportedobj = col.gameObject;
                 // The 1 s flag reset is scheduled on every entry, even when this entry is ignored.
-                Invoke("falsefy", 1f);
+                StartCoroutine(falsefyAfter(col.gameObject));
                 // if transportedobj has already been transported then dont let it be transported again
                 // within 1 sec.
                 if (col.GetComponent<ignorecollison>().transporting == false)
@@ -88,7 +89,7 @@ public class transport : MonoBehaviour
                 if (!tmp)
                 {
                     transportedobj = col.gameObject;
-                    Invoke("falsefy", 1f);
+                    StartCoroutine(falsefyAfter(col.gameObject));
 
                     // if transportedobj has already been transported then dont let it be transported again
                     // within 1 sec.
@@ -132,11 +133,10 @@ public class transport : MonoBehaviour
         }
     }
 
-    void falsefy()
+    private IEnumerator falsefyAfter(GameObject obj)
     {
-        // Clears the guard on the last object teleported; a second entry within 1 s replaces the
-        // target.
-        transportedobj.GetComponent<ignorecollison>().transporting = false;
+        yield return new WaitForSeconds(1f);
+        obj.GetComponent<ignorecollison>().transporting = false;
     }
     public void pauseTransport()
     {
