@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -19,8 +20,8 @@ public class transport1 : MonoBehaviour
 
     private bool canTransport = true;
     /// <summary>
-    /// Records who is being pulled in so sendObj knows whom to move; a later entry before 2 s
-    /// overrides it.
+    /// Records who is being pulled in so sendObj knows whom to move; set again just before each
+    /// delayed move.
     /// </summary>
     private bool isdad = true;
     // Use this for initialization
@@ -42,9 +43,9 @@ public class transport1 : MonoBehaviour
 
                 // The 3 s reset comes after the 2 s move, so the flag set in sendObj stays until
                 // after arrival.
-                Invoke("falsefy", 3f);
+                StartCoroutine(falsefyAfter(col.gameObject));
                 // if transportedobj has already been transported then dont let it be transported again
-                // within 1 sec.
+                // within 3 sec.
                 if (col.GetComponent<ignorecollison>().transporting == false)
                 {
                     // stop the player's own movement while he is pulled in.
@@ -53,7 +54,7 @@ public class transport1 : MonoBehaviour
                     // centre before being moved.
                     iTween.MoveTo(col.gameObject, gameObject.transform.position, 1.9f);
 
-                    Invoke("sendObj", 2f);
+                    Invoke("sendDad", 2f);
 
                     isdad = true;
                     if (sfx2)
@@ -77,7 +78,7 @@ public class transport1 : MonoBehaviour
                     iTween.MoveTo(col.gameObject, gameObject.transform.position, 1.9f);
                     isdad = false;
 
-                    Invoke("sendObj", 2f);
+                    Invoke("sendBoy", 2f);
                     if (sfx2)
                     {
                         float tmpvol = PlayerPrefs.GetFloat("sfxSlider", 1.0f);
@@ -89,9 +90,10 @@ public class transport1 : MonoBehaviour
         }
     }
 
-    void falsefy()
+    private IEnumerator falsefyAfter(GameObject obj)
     {
-        transportedobj.GetComponent<ignorecollison>().transporting = false;
+        yield return new WaitForSeconds(3f);
+        obj.GetComponent<ignorecollison>().transporting = false;
     }
     public void pauseTransport()
     {
@@ -161,11 +163,11 @@ public class transport1 : MonoBehaviour
             // The boy has no guard on entry, so the transporting check is done here instead.
             transportedobj = boundy2.gameObject;
             boundy2.GetComponent<CharacterMotor>().enabled = true;
-            // A 1 s reset, shorter than the dad's 3 s.
-            Invoke("falsefy", 1f);
+            // A 3 s reset, the same as the dad's.
+            StartCoroutine(falsefyAfter(boundy2));
 
             // if transportedobj has already been transported then dont let it be transported again
-            // within 1 sec.
+            // within 3 sec.
             if (boundy2.GetComponent<ignorecollison>().transporting == false)
             {
 
@@ -210,6 +212,16 @@ public class transport1 : MonoBehaviour
     void setBoy()
     {
         boundy2.SetActive(true);
+    }
+    private void sendDad()
+    {
+        isdad = true;
+        sendObj();
+    }
+    private void sendBoy()
+    {
+        isdad = false;
+        sendObj();
     }
 
 

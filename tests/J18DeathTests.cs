@@ -126,6 +126,22 @@ public class J18DeathTests : GameTest
     }
 
     [Fact]
+    public void DelayedPadMovesTheFatherEvenWhenTheBoyStepsOnAfterHim()
+    {
+        Hud();                                             // MainCam, Button (hudBtns off), DadWalk3, BoyWalk3
+        var boy = GameObject.Find("BoyWalk3");
+        foreach (var c in new[] { dad, boy }) { c.AddComponent<CharacterMotor>(); Place<ignorecollison>(c, i => i.enabled = false); }
+        var dest = Make("dest"); dest.transform.position = new Vector3(50, 0, 0);
+        var pad = Zone<transport1>("pad", Vector3.zero, t => t.respawnAreaObject = dest);
+        Host.Step(1);
+        Enter(pad, dad); Host.Run(.5f); Enter(pad, boy);
+        Host.Run(2.2f);                                    // dad's send at 2 s, boy's at 2.5 s
+        Assert.Equal(new Vector3(50, 0, 0), boy.transform.position);
+        Assert.Equal(new Vector3(50, 0, 0), dad.transform.position);   // before the mend: left at the pad centre
+        Assert.True(dad.GetComponent<CharacterMotor>().enabled);        // before the mend: false, the father cannot move
+    }
+
+    [Fact]
     public void DeadlyTouchShowsTheDeathScreenThenBringsTheFatherBackWhereHeStarted()
     {
         Level();
