@@ -83,7 +83,7 @@ public class turretRotate : MonoBehaviour
 			dadin = true;
 			boyObject = col.transform.root.gameObject;
 
-			if (lineRenderGO.GetComponent<LineRenderer> ()) {	
+			if (lineRenderGO && lineRenderGO.GetComponent<LineRenderer> ()) {	
 				lineRenderGO.GetComponent<LineRenderer> ().enabled = true;
 			}
 
@@ -108,7 +108,7 @@ public class turretRotate : MonoBehaviour
 	{
 		if (col.transform.root.CompareTag ("Player")) {
 			dadin = false;
-			if (lineRenderGO.GetComponent<LineRenderer> ()) {	
+			if (lineRenderGO && lineRenderGO.GetComponent<LineRenderer> ()) {	
 				lineRenderGO.GetComponent<LineRenderer> ().enabled = false;
 			}
 			CancelInvoke ("startShooting");
