@@ -19,10 +19,10 @@ public class tutBtns : UnityEngine.MonoBehaviour {
 	}
 	
 	void  Update (){
-		if(this.characterActions.PiggyBack.IsPressed && !this.done1){
+		if(this.characterActions.PiggyBack.IsPressed && !this.done1 && !base.IsInvoking("piggyTouchedWait")){
 			base.Invoke("piggyTouchedWait",1f);
 		}
-		if(this.characterActions.Switch.IsPressed && !this.done5 && this.done1){
+		if(this.characterActions.Switch.IsPressed && !this.done5 && this.done1 && !base.IsInvoking("SwicthTouchedWait")){
 			base.Invoke("SwicthTouchedWait",1f);
 		}
 		if((this.characterActions.dogMenu.IsPressed || this.characterActions.PetHorse.IsPressed) && !this.done3 && this.done2){
