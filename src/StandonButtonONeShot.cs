@@ -128,8 +128,7 @@ public class StandonButtonONeShot : MonoBehaviour {
                             mainCamera.GetComponent<smoothfollow>().targetRotation = camTargetangle;
                             mainCamera.GetComponent<smoothfollow>().height = camTargetheight;
                           
-                            // The x and z here are quaternion components, not Euler angles.
-                            mainCamera.transform.rotation = Quaternion.Euler(new Vector3(mainCamera.transform.rotation.x, camTargetangle, mainCamera.transform.rotation.z));
+                            mainCamera.transform.rotation = Quaternion.Euler(new Vector3(mainCamera.transform.eulerAngles.x, camTargetangle, mainCamera.transform.eulerAngles.z));
 
                         }
                         if (col.gameObject.name == "BoyWalk3")
