@@ -664,14 +664,13 @@ public class lionMove : MonoBehaviour
             hasObstacle = true;
             if (s == 1)
             {
-                // Both choices give an offset rather than a world position, so the turn is
-                // relative. hasObstacle stops the chase branches from overwriting it until
+                // hasObstacle stops the chase branches from overwriting it until
                 // cancelObstacle runs 1 second later.
-                targetPosition = col.transform.position - transform.position;
+                targetPosition = transform.position + (transform.position - col.transform.position);
             }
             else
             {
-                targetPosition = transform.position - col.transform.position;
+                targetPosition = transform.position + (transform.position - col.transform.position);
             }
             Invoke("cancelObstacle", 1);
         }
