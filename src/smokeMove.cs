@@ -479,13 +479,11 @@ public class smokeMove : MonoBehaviour
 
             if(option == 1)
             {
-                // This stores a direction vector, not a world point, in targetPosition. LateUpdate
-                // subtracts the current position from it, which gives a steering offset.
-                targetPosition = col.transform.position - transform.position;
+                targetPosition = transform.position + (transform.position - col.transform.position);
             }
             else
             {
-                targetPosition = transform.position - col.transform.position;
+                targetPosition = transform.position + (transform.position - col.transform.position);
             }
             Invoke("cancelObstacle", 1.0f);
         }
@@ -714,11 +712,11 @@ public class smokeMove : MonoBehaviour
 
                 if (option == 1)
                 {
-                    targetPosition = objectHit.transform.position - transform.position;
+                    targetPosition = transform.position + (transform.position - objectHit.transform.position);
                 }
                 else
                 {
-                    targetPosition = transform.position - objectHit.transform.position;
+                    targetPosition = transform.position + (transform.position - objectHit.transform.position);
                 }
                 Invoke("cancelObstacle", 3.0f);
             }
