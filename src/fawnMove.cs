@@ -461,10 +461,10 @@ public class fawnMove : MonoBehaviour {
 			// The int overload excludes the max, so option is always 1 here.
 			int option = Random.Range(1, 2);
 			if (option == 1) {
-				targetPosition = (transform.right)*5;
+				targetPosition = transform.position + transform.right*5;
 			}
 			else {
-				targetPosition = (transform.right)*5;
+				targetPosition = transform.position + transform.right*5;
 			}
 			// This must be undone by obstructionFunc one second later. For example, 0.1 becomes
 			// 0.4 and then 0.1 again. An extra multiply without its divide would leave the animal
@@ -815,10 +815,10 @@ public class fawnMove : MonoBehaviour {
 					CancelInvoke("cancelObstacle");
 					int option = Random.Range(1, 2);
 					if (option == 1) {
-						targetPosition = objectHit.transform.position-transform.position;
+						targetPosition = transform.position + (transform.position - objectHit.transform.position);
 					}
 					else {
-						targetPosition = transform.position-objectHit.transform.position;
+						targetPosition = transform.position + (transform.position - objectHit.transform.position);
 					}
 					turnSpeed = turnSpeed*4f;
 					Invoke ("obstructionFunc", 1.0f);
