@@ -432,11 +432,11 @@ public class silverbackMove : MonoBehaviour
             hasObstacle = true;
             if (rando == 1)
             {
-                targetPosition = (col.transform.position - transform.position);
+                targetPosition = transform.position + (transform.position - col.transform.position);
             }
             else
             {
-                targetPosition = (transform.position - col.transform.position);
+                targetPosition = transform.position + (transform.position - col.transform.position);
                 
             }
             Invoke("cancelObstacle", 1f);
@@ -650,11 +650,11 @@ public class silverbackMove : MonoBehaviour
                 hasObstacle = true;
                 if (rando == 1)
                 {
-                    targetPosition = (objectHit.transform.position - transform.position);
+                    targetPosition = transform.position + (transform.position - objectHit.transform.position);
                 }
                 else
                 {
-                    targetPosition = (transform.position - objectHit.transform.position);
+                    targetPosition = transform.position + (transform.position - objectHit.transform.position);
 
                 }
                 Invoke("cancelObstacle", 3f);
