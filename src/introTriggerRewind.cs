@@ -106,10 +106,8 @@ public class introTriggerRewind : MonoBehaviour {
     // Update is called once per frame
     void Update () {
 
-        // IsPressed is true on every frame the button is held, so each held frame queues another
-        // runTouchedWait. All of them run about 1 second later, and doneRun only turns true when
-        // the first one runs.
-        if (hasTriggered == true && characterActions.Rewind.IsPressed && doneRun == false)
+        // IsPressed is true on every frame the button is held.
+        if (hasTriggered == true && characterActions.Rewind.IsPressed && doneRun == false && !IsInvoking("runTouchedWait"))
         {
             Invoke("runTouchedWait", 1f);
         }
