@@ -732,7 +732,7 @@ public class MechMove : MonoBehaviour
                         }
                         CancelInvoke("NewHeadingRoutine");
 
-                        Invoke("NewHeadingRoutine", 15);
+                        InvokeRepeating("NewHeadingRoutine", 15, directionChangeInterval);
                     }
                     else
                     {
@@ -895,7 +895,7 @@ public class MechMove : MonoBehaviour
                         }
                         CancelInvoke("NewHeadingRoutine");
 
-                        Invoke("NewHeadingRoutine", 15);
+                        InvokeRepeating("NewHeadingRoutine", 15, directionChangeInterval);
                     }
                     else
                     {
@@ -1148,13 +1148,13 @@ public class MechMove : MonoBehaviour
             {
 				if(random == 1)
 				{
-					// While roaming, the detour target is set from the difference between the
-					// obstruction and the mech, in one order or the other.
-					targetPosition = objectHit.transform.position - transform.position;
+					// While roaming, the detour target is a world point away from the
+					// obstruction, as far from the mech as the obstruction is.
+					targetPosition = transform.position + (transform.position - objectHit.transform.position);
 				}
 				else
                 {
-					targetPosition = transform.position - objectHit.transform.position;
+					targetPosition = transform.position + (transform.position - objectHit.transform.position);
 				}
 			}
             else if(random == 1)
