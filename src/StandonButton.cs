@@ -60,9 +60,8 @@ public class StandonButton : MonoBehaviour
 				movingWallz2 = movingWallz + startingWallz;
 				
 				// Full travel distance of the wall, the denominator for every later time scaling.
-				// It compares a local target against the world position, so it matches only when
-				// the parent has no offset, rotation or scale.
-				dist = Vector3.Distance(new Vector3(movingWallx2,movingWally2,movingWallz2),movingObject.transform.position);
+				// It is measured in the frame the wall's tweens use: local when localmove is set.
+				dist = Vector3.Distance(new Vector3(movingWallx2,movingWally2,movingWallz2),localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 				dadscale = (GameObject.Find("DadWalk3")).transform.lossyScale;
 				dadObj = (GameObject)(GameObject.Find("DadWalk3"));
 				boyObj = (GameObject)(GameObject.Find("BoyWalk3"));
@@ -130,8 +129,10 @@ public class StandonButton : MonoBehaviour
 								iTween.MoveTo( gameObject , iTween.Hash( "y",  movingy2, "islocal",true , "easeType", "easeInOutCubic", "loopType", "none", "delay",.1, "time",1 ,"oncomplete","AstarScan") );	
 
 						}else{
+								if( isON == false){
 								iTween.Stop(gameObject);
 								iTween.Stop(movingObject);
+								}
 
 								if ( col.gameObject == dadObj){
 										if( col.GetComponent<reverseBehavior>().playing == false && parentObj == true ){
@@ -177,7 +178,7 @@ public class StandonButton : MonoBehaviour
 										movingWallx2 = movingWallx + startingWallx;
 										movingWally2 = movingWally + startingWally;
 										movingWallz2 = movingWallz + startingWallz;
-										dist2 = Vector3.Distance(new Vector3(movingWallx2,movingWally2,movingWallz2),movingObject.transform.position);
+										dist2 = Vector3.Distance(new Vector3(movingWallx2,movingWally2,movingWallz2),localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 										
 										// Travel time scales with the distance still to go: with
 										// dist 4 and dist2 2, intime 15 gives 7.5, so a wall
@@ -272,7 +273,7 @@ public class StandonButton : MonoBehaviour
 												movingWally2 = startingWally - movingWally;
 												movingWallz2 = startingWallz - movingWallz;
 
-												dist2 = Vector3.Distance(new Vector3(startingWallx,startingWally,startingWallz),movingObject.transform.position);
+												dist2 = Vector3.Distance(new Vector3(startingWallx,startingWally,startingWallz),localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 												// Return time scales with how far the wall is from
 												// its start: with dist 4 and dist2 1, outTime 15
 												// gives 3.75.
@@ -356,7 +357,7 @@ public class StandonButton : MonoBehaviour
 									movingWally2 = startingWally - movingWally;
 									movingWallz2 = startingWallz - movingWallz;
 
-										dist2 = Vector3.Distance(new Vector3(startingWallx,startingWally,startingWallz),movingObject.transform.position);
+										dist2 = Vector3.Distance(new Vector3(startingWallx,startingWally,startingWallz),localmove ? movingObject.transform.localPosition : movingObject.transform.position);
 
 										var time2 = outTime * (dist2 / dist);
 
@@ -443,8 +444,8 @@ void endAudio(){
 }
 
 void checkIfOn(){
-	// Skipped when triggerName holds any string, including an empty one from the Inspector.
-	if(  isON == true && triggerName == null){
+	// Skipped when triggerName names a trigger; an empty one from the Inspector counts as none.
+	if(  isON == true && string.IsNullOrEmpty(triggerName)){
 		// If the plate's bounds meet none of the three trigger objects, the plate is forced off
 		// even though no exit was reported.
 		if ( !boundy3.GetComponent<Collider>().bounds.Intersects(objectUsedAsTrigger.GetComponent<Collider>().bounds) &&!(boundy3.GetComponent<Collider>().bounds.Intersects(objectUsedAsTrigger2.GetComponent<Collider>().bounds)) && !(boundy3.GetComponent<Collider>().bounds.Intersects(objectUsedAsTrigger3.GetComponent<Collider>().bounds))){
