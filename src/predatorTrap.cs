@@ -57,7 +57,7 @@ public class predatorTrap : MonoBehaviour {
 		movingWallz2=movingWallz+startingWallz;
 		// Full travel distance from the start spot, used later to scale the slide time to how far
 		// the object still has to go.
-		dist=Vector3.Distance(new Vector3(movingWallx2,movingWally2,movingWallz2),movingObject.transform.position);
+		dist=Vector3.Distance(new Vector3(movingWallx2,movingWally2,movingWallz2),localmove?movingObject.transform.localPosition:movingObject.transform.position);
 		}
 
 	void OnTriggerEnter(Collider col) {
@@ -90,7 +90,7 @@ public class predatorTrap : MonoBehaviour {
 			movingWally2=movingWally+startingWally;
 			movingWallz2=movingWallz+startingWallz;
 
-			dist2=Vector3.Distance(new Vector3(movingWallx2,movingWally2,movingWallz2),movingObject.transform.position);
+			dist2=Vector3.Distance(new Vector3(movingWallx2,movingWally2,movingWallz2),localmove?movingObject.transform.localPosition:movingObject.transform.position);
 			// Slide time scales with the remaining distance; with intime 15, dist 10 and dist2 5
 			// it takes 7.5 seconds.
 			float newintime = intime*(dist2/dist);
