@@ -63,6 +63,7 @@ public class TriggerScriptsNumberedObjects : MonoBehaviour
 						if (col.gameObject.GetComponent<Collider>().bounds.Intersects (boundy3.GetComponent<Collider>().bounds))
 						{
 							if(enableCanvas != null) {
+								enableCanvas.gameObject.SetActive(true);
 								enableCanvas.GetComponent<Canvas>().enabled = true;
 							}
 							if(playAudio) {
@@ -123,6 +124,7 @@ public class TriggerScriptsNumberedObjects : MonoBehaviour
 				if (col.gameObject.GetComponent<Collider>().bounds.Intersects (boundy3.GetComponent<Collider>().bounds))
 				{
 					if(enableCanvas != null) {
+						enableCanvas.gameObject.SetActive(true);
 						enableCanvas.GetComponent<Canvas>().enabled = true;
 					}
 					if(playAudio) {
@@ -178,6 +180,7 @@ public class TriggerScriptsNumberedObjects : MonoBehaviour
 					if (col.gameObject.GetComponent<Collider>().bounds.Intersects (boundy3.GetComponent<Collider>().bounds))
 					{
 						if(enableCanvas != null) {
+							enableCanvas.gameObject.SetActive(true);
 							enableCanvas.GetComponent<Canvas>().enabled = true;
 						}
 						if(playAudio) {
@@ -231,6 +234,7 @@ public class TriggerScriptsNumberedObjects : MonoBehaviour
 					if (col.gameObject.GetComponent<Collider>().bounds.Intersects (boundy3.GetComponent<Collider>().bounds))
 					{
 						if(enableCanvas != null) {
+							enableCanvas.gameObject.SetActive(true);
 							enableCanvas.GetComponent<Canvas>().enabled = true;
 						}
 						if(playAudio) {
