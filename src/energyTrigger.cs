@@ -186,9 +186,7 @@ public class energyTrigger : MonoBehaviour
 	void returnCam()
 	{
 		mainCamera.GetComponent<smoothfollow>().targetRotation = IniCamRot;
-		// Restores only the yaw. The x and z values passed here are quaternion components, not
-		// angles.
-		mainCamera.transform.rotation = Quaternion.Euler(new Vector3(mainCamera.transform.rotation.x, IniCamRot, mainCamera.transform.rotation.z));
+		mainCamera.transform.rotation = Quaternion.Euler(new Vector3(mainCamera.transform.eulerAngles.x, IniCamRot, mainCamera.transform.eulerAngles.z));
 		mainCamera.GetComponent<smoothfollow>().target = camTarget;
 		mainCamera.GetComponent<FxPro>().DOFParams.Target = camTarget;
 		// Gives control back to dad and restores the HUD. The trigger is then destroyed, so it
@@ -221,7 +219,7 @@ public class energyTrigger : MonoBehaviour
 		disableCanvas.GetComponent<Canvas>().enabled = false;
 		
 		mainCamera.GetComponent<smoothfollow>().targetRotation = CamRot;
-		mainCamera.transform.rotation = Quaternion.Euler(new Vector3(mainCamera.transform.rotation.x, CamRot, mainCamera.transform.rotation.z));
+		mainCamera.transform.rotation = Quaternion.Euler(new Vector3(mainCamera.transform.eulerAngles.x, CamRot, mainCamera.transform.eulerAngles.z));
 		mainCamera.GetComponent<smoothfollow>().target = setCamObj.transform;
 		mainCamera.GetComponent<FxPro>().DOFParams.Target = setCamObj.transform;
 		camTarget = boundy2.transform;
