@@ -126,16 +126,32 @@ public class J18DeathTests : GameTest
     }
 
     [Fact]
+    public void DelayedPadMovesTheFatherEvenWhenTheBoyStepsOnAfterHim()
+    {
+        Hud();                                             // MainCam, Button (hudBtns off), DadWalk3, BoyWalk3
+        var boy = GameObject.Find("BoyWalk3");
+        foreach (var c in new[] { dad, boy }) { c.AddComponent<CharacterMotor>(); Place<ignorecollison>(c, i => i.enabled = false); }
+        var dest = Make("dest"); dest.transform.position = new Vector3(50, 0, 0);
+        var pad = Zone<transport1>("pad", Vector3.zero, t => t.respawnAreaObject = dest);
+        Host.Step(1);
+        Enter(pad, dad); Host.Run(.5f); Enter(pad, boy);
+        Host.Run(2.2f);                                    // dad's send at 2 s, boy's at 2.5 s
+        Assert.Equal(new Vector3(50, 0, 0), boy.transform.position);
+        Assert.Equal(new Vector3(50, 0, 0), dad.transform.position);   // before the mend: left at the pad centre
+        Assert.True(dad.GetComponent<CharacterMotor>().enabled);        // before the mend: false, the father cannot move
+    }
+
+    [Fact]
     public void DeadlyTouchShowsTheDeathScreenThenBringsTheFatherBackWhereHeStarted()
     {
         Level();
         dad.transform.position = new Vector3(4, 0, 7);
-        var touch = Place<deathOnTouch>(Make("thorns"), d => { d.enabled = false; d.SetupObj = GameObject.Find("SetupObj"); });
-        Host.Step(1);
+        var touch = Place<deathOnTouch>(Make("thorns"), d => d.SetupObj = GameObject.Find("SetupObj"));
+        Host.Step(2);
+        Assert.False(dad.GetComponent<ThidPersonExampleController>().deactivated || Dead);
         dad.transform.position = new Vector3(9, -3, 20);
 
-        // The script kills on every frame it is enabled: the touch lasts one frame.
-        touch.enabled = true; Host.Step(1); touch.enabled = false;
+        Enter(touch.gameObject, dad); Host.Step(1);
         Assert.True(dad.GetComponent<ThidPersonExampleController>().deactivated && Dead && !HudOn);
         Assert.True(GameObject.Find("deathCanvas").GetComponent<Canvas>().enabled);
         Host.Run(3.1f);
