@@ -22,7 +22,7 @@ public class DestroyAfterTime : MonoBehaviour {
 		
 		// Clones the scene's FX_Steam at this position, emits once, and removes the clone after 1
 		// second.
-		GameObject bullet = (GameObject)Instantiate(GameObject.Find ("FX_Steam"),transform.position,GameObject.Find ("FX_Steam").transform.rotation);
+		GameObject bullet = Instantiate(GameObject.Find ("FX_Steam"),transform.position,GameObject.Find ("FX_Steam").transform.rotation);
 		
 		bullet.GetComponent<EllipsoidParticleEmitter>().emit =true;
 		

@@ -94,7 +94,7 @@ public class MechMove1 : MonoBehaviour
             // The boss clones the shared healthCanvas and renames the copy and its image, so the
             // GameObject.Find calls made for normal mechs still find the shared bar and not this
             // one.
-            GameObject healthgo = (GameObject)Instantiate(GameObject.Find("healthCanvas"), this.transform.position, this.transform.rotation);
+            GameObject healthgo = Instantiate(GameObject.Find("healthCanvas"), this.transform.position, this.transform.rotation);
             healthgo.transform.SetParent(this.transform);
             healthgo.GetComponent<childNoRotate>().enabled = true;
             healthgo.transform.position = this.transform.position;
@@ -1012,7 +1012,7 @@ public class MechMove1 : MonoBehaviour
 
             if (grenade)
             {
-                GameObject grenadego = (GameObject)Instantiate(grenadeObj, transform.position, grenadeObj.transform.rotation);
+                GameObject grenadego = Instantiate(grenadeObj, transform.position, grenadeObj.transform.rotation);
                 grenadego.transform.SetParent(null);
                 grenadego.transform.localScale = new Vector3(1f, 1f, 1f);
                 float heightthrown = 0;
@@ -1041,7 +1041,7 @@ public class MechMove1 : MonoBehaviour
                     if (leftshooting)
                     {
                         leftshooting = false;
-                        GameObject shooter = (GameObject)Instantiate(leftCannon, leftCannon.transform.position, leftCannon.transform.rotation);
+                        GameObject shooter = Instantiate(leftCannon, leftCannon.transform.position, leftCannon.transform.rotation);
                         shooter.transform.SetParent(null);
                         // Copies come out at scale 0.3 whatever scale the prefab has, and are
                         // unparented first so that the scale is in world terms.
@@ -1068,7 +1068,7 @@ public class MechMove1 : MonoBehaviour
                     else
                     {
                         leftshooting = true;
-                        GameObject shooter = (GameObject)Instantiate(rightCannon, rightCannon.transform.position, rightCannon.transform.rotation);
+                        GameObject shooter = Instantiate(rightCannon, rightCannon.transform.position, rightCannon.transform.rotation);
                         shooter.transform.SetParent(null);
                         shooter.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
                         shooter.transform.LookAt(piggyObject.transform);

@@ -746,7 +746,7 @@ public class ThidPersonExampleController : MonoBehaviour {
 			// lessGravity runs every 0.05 s from now until some branch cancels it.
 			InvokeRepeating("lessGravity", 0f, 0.05f);
 
-			GameObject flameClone1giv = (GameObject)Instantiate(flame1,
+			GameObject flameClone1giv = Instantiate(flame1,
 			                                                    flame1.transform.position,
 			                                                    flame1.transform.rotation);
 			// Each clone is parented to its anchor so the trail follows the character during the
@@ -759,7 +759,7 @@ public class ThidPersonExampleController : MonoBehaviour {
 			flameClone1giv.gameObject.name = "flamerfly1";
 			flameClone1 = flameClone1giv;
 
-			GameObject flameClone2giv = (GameObject)Instantiate(flame2,
+			GameObject flameClone2giv = Instantiate(flame2,
 			                                                    flame2.transform.position,
 			                                                    flame2.transform.rotation);
 			flameClone2giv.transform.SetParent(flame2.transform);

@@ -159,7 +159,7 @@ public class burnAnimal : MonoBehaviour
                          bonny = new Vector3(transform.position.x + random, transform.position.y - 0.2f, transform.position.z - random2);
                          // Clones the first object named "foodBowl" in the scene; that template
                          // must stay in the scene.
-                         GameObject SmokePuff = (GameObject)Instantiate(GameObject.Find("foodBowl"), bonny, transform.rotation);
+                         GameObject SmokePuff = Instantiate(GameObject.Find("foodBowl"), bonny, transform.rotation);
 
 
                          GameObject newObj;
@@ -308,6 +308,6 @@ public class burnAnimal : MonoBehaviour
         random2 = Random.Range(2, 3);
         // place a food bowl near the fire.
         bonny = new Vector3(transform.position.x + random, transform.position.y - 0.2f, transform.position.z - random2);
-        GameObject SmokePuff = (GameObject)Instantiate(GameObject.Find("foodBowl"), bonny, transform.rotation);
+        GameObject SmokePuff = Instantiate(GameObject.Find("foodBowl"), bonny, transform.rotation);
     }
 }

@@ -63,7 +63,7 @@ public class burnAnimalTut : MonoBehaviour
        // place a food bowl near the fire.
        bonny = new Vector3(transform.position.x + random, transform.position.y - 0.2f, transform.position.z - random2);
        // The "foodBowl" template must exist in the scene or Instantiate fails.
-       GameObject SmokePuff = (GameObject)Instantiate(GameObject.Find("foodBowl"), bonny, transform.rotation);
+       GameObject SmokePuff = Instantiate(GameObject.Find("foodBowl"), bonny, transform.rotation);
 
 
        // Moves the tutorial forward; requires an object named "Button 7" with tutBtns.
@@ -113,7 +113,7 @@ public class burnAnimalTut : MonoBehaviour
                     random2 = Random.Range(2, 3);
                     // place a food bowl near the fire.
                     bonny = new Vector3(transform.position.x + random, transform.position.y - 0.2f, transform.position.z - random2);
-                    GameObject SmokePuff = (GameObject)Instantiate(GameObject.Find("foodBowl"), bonny, transform.rotation);
+                    GameObject SmokePuff = Instantiate(GameObject.Find("foodBowl"), bonny, transform.rotation);
 
 
                     GameObject newObj;

@@ -429,7 +429,7 @@ public class eggMove : MonoBehaviour {
 			// gravity. After 15 s its launchFunc clears dead and moves it down to the hover
 			// height. While dead is set it can't be shot and won't take off on its own.
 			Vector3 newVect = new Vector3(startingx, transform.position.y+60, startingy);
-			GameObject go = (GameObject)Object.Instantiate(gameObject,newVect, transform.rotation);
+			GameObject go = Object.Instantiate(gameObject,newVect, transform.rotation);
 			go.GetComponent<eggMove>().startinglaunch = startinglaunch;
 			
 			go.GetComponent<eggMove>().dead = true;
@@ -501,7 +501,7 @@ public class eggMove : MonoBehaviour {
 			CancelInvoke("NewHeadingRoutine");
 			
 		    if(explosionGO){
-		      GameObject go = (GameObject)Object.Instantiate(explosionGO, explosionGO.transform.position, explosionGO.transform.rotation);
+		      GameObject go = Object.Instantiate(explosionGO, explosionGO.transform.position, explosionGO.transform.rotation);
 		      go.transform.SetParent(null);
 		      go.SetActive(true);
 		    }
@@ -577,7 +577,7 @@ public class eggMove : MonoBehaviour {
 	/// </summary>
 	void destroyAfterTime () {
 		Vector3 newVect = new Vector3(startingx, transform.position.y+60, startingy);
-		GameObject go = (GameObject)Object.Instantiate(gameObject,newVect, transform.rotation);
+		GameObject go = Object.Instantiate(gameObject,newVect, transform.rotation);
 		go.GetComponent<eggMove>().startinglaunch = startinglaunch;
 		
 		go.GetComponent<eggMove>().dead = true;

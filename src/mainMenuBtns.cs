@@ -306,7 +306,7 @@ class mainMenuBtns : UnityEngine.MonoBehaviour
 				// per axis. The integer Range gives -33 to 32, because its upper bound is
 				// exclusive.
 				body.AddForce(UnityEngine.Vector3.up * -120f);
-				body.AddTorque((float)UnityEngine.Random.Range(-33, 33), (float)UnityEngine.Random.Range(-33, 33), (float)UnityEngine.Random.Range(-33, 33));
+				body.AddTorque(UnityEngine.Random.Range(-33, 33), UnityEngine.Random.Range(-33, 33), UnityEngine.Random.Range(-33, 33));
 			}
 			// The voice-over audio and the VOfunc text both start after 6 s, so speech and
 			// subtitles begin together.
@@ -505,7 +505,7 @@ class mainMenuBtns : UnityEngine.MonoBehaviour
 		}
 		// Quality is stored as an int and shown on a float slider. Setting the value also fires
 		// sliderChanged once listeners are attached.
-		float quality = (float)UnityEngine.PlayerPrefs.GetInt("quality", 3);
+		float quality = UnityEngine.PlayerPrefs.GetInt("quality", 3);
 		UnityEngine.GameObject.Find("qualitySlider2").GetComponent<UnityEngine.UI.Slider>().value = quality;
 		if (UnityEngine.GameObject.Find("qualityLabel2") != null)
 		{

@@ -77,9 +77,9 @@ public class screenResolutions : MonoBehaviour {
 	public void changeResolution()
 	{
 		if (activeOnChange == true) {
-			Screen.SetResolution ((int)availResolutions [dropdownMenu.value].width, (int)availResolutions [dropdownMenu.value].height, false);
-			PlayerPrefs.SetInt ("screenWidth", (int)availResolutions [dropdownMenu.value].width);
-			PlayerPrefs.SetInt ("screenHeight", (int)availResolutions [dropdownMenu.value].height);
+			Screen.SetResolution (availResolutions [dropdownMenu.value].width, availResolutions [dropdownMenu.value].height, false);
+			PlayerPrefs.SetInt ("screenWidth", availResolutions [dropdownMenu.value].width);
+			PlayerPrefs.SetInt ("screenHeight", availResolutions [dropdownMenu.value].height);
 
 			GameObject.Find ("hdToggle2").GetComponent<Toggle> ().isOn = true;
 

@@ -124,7 +124,7 @@ public class torchTrigger : MonoBehaviour {
 
 			// A copy is spawned 400 units up and moved to the torch's old spot after 5 s, so a
 			// torch reappears where this one was picked up.
-			clone = (GameObject)Instantiate (torch.gameObject ,torch.transform.position + (Vector3.up * 400), torch.transform.rotation);
+			clone = Instantiate (torch.gameObject ,torch.transform.position + (Vector3.up * 400), torch.transform.rotation);
 
 
 			Invoke("setTorch", 5.0f);

@@ -39,7 +39,7 @@ public class torchTrigger1 : MonoBehaviour {
 
 
 
-				clone = (GameObject)Instantiate (torch.gameObject ,torch.transform.position + (Vector3.up * 400), torch.transform.rotation);
+				clone = Instantiate (torch.gameObject ,torch.transform.position + (Vector3.up * 400), torch.transform.rotation);
 
 
 				Invoke("setTorch", 5.0f);

@@ -152,7 +152,7 @@ public class turretArrow : MonoBehaviour
 							}
 							if (this.zzz)
 							{
-								GameObject gameObject = (GameObject)Object.Instantiate(this.zzz, col.transform.root.gameObject.transform.position + Vector3.up, col.transform.root.gameObject.transform.rotation);
+								GameObject gameObject = Object.Instantiate(this.zzz, col.transform.root.gameObject.transform.position + Vector3.up, col.transform.root.gameObject.transform.rotation);
 								gameObject.GetComponent<ParticleSystem>().Play();
 								gameObject.gameObject.name = "sleep";
 								GameObject.Find("deathOverlay").GetComponent<deathCanvas>().zzz = gameObject;

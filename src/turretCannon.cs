@@ -82,7 +82,7 @@ public class turretCannon : MonoBehaviour
 
 	private void startShooting()
 	{
-		GameObject gameObject = (GameObject)Object.Instantiate(this.arrowGO, this.lineRenderGO.transform.position, this.arrowGO.transform.rotation);
+		GameObject gameObject = Object.Instantiate(this.arrowGO, this.lineRenderGO.transform.position, this.arrowGO.transform.rotation);
 		gameObject.transform.SetParent(null);
 		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 		gameObject.transform.LookAt(this.boyObject.transform);

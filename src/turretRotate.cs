@@ -169,7 +169,7 @@ public class turretRotate : MonoBehaviour
 			if (grenade) {
 				// The grenade spawns 5 units above the turret, unparented, and
 				// grenadeTrigger.startdestroy is invoked on it after 5 s.
-				GameObject arrowSpawn = (GameObject)Instantiate (arrowGO, transform.position + new Vector3 (0, 5f, 0), arrowGO.transform.rotation);
+				GameObject arrowSpawn = Instantiate (arrowGO, transform.position + new Vector3 (0, 5f, 0), arrowGO.transform.rotation);
 				arrowSpawn.transform.SetParent (null);
 
 				arrowSpawn.transform.localScale = new Vector3 (1f, 1f, 1f);
@@ -185,7 +185,7 @@ public class turretRotate : MonoBehaviour
 			} else {
 				// Each arrow copies the template's world position and rotation. Its collider,
 				// turretArrow and trail are enabled on the copy explicitly.
-				GameObject arrowSpawn = (GameObject)Instantiate (arrowGO, arrowGO.transform.position, arrowGO.transform.rotation);
+				GameObject arrowSpawn = Instantiate (arrowGO, arrowGO.transform.position, arrowGO.transform.rotation);
 				arrowSpawn.transform.SetParent (null);
 				arrowSpawn.transform.localScale = new Vector3 (.3f, .3f, .3f);
 				arrowSpawn.GetComponent<BoxCollider> ().enabled = true;
@@ -208,7 +208,7 @@ public class turretRotate : MonoBehaviour
 					// Integer Random.Range excludes the max, giving 2 to 6. The two extra arrows
 					// use opposite-sign offsets, so they spread to either side of the main arrow.
 					float rando = Random.Range(2,7);
-					GameObject arrowSpawn2 = (GameObject)Instantiate (arrowGO, arrowGO.transform.position, arrowGO.transform.rotation);
+					GameObject arrowSpawn2 = Instantiate (arrowGO, arrowGO.transform.position, arrowGO.transform.rotation);
 					arrowSpawn2.transform.SetParent(null);
 					arrowSpawn2.transform.rotation = Quaternion.Euler(new Vector3(arrowSpawn2.transform.rotation.eulerAngles.x+rando,arrowSpawn2.transform.rotation.eulerAngles.y+rando,arrowSpawn2.transform.rotation.eulerAngles.z-rando));
 					arrowSpawn2.transform.localScale = new Vector3 (.3f, .3f, .3f);
@@ -222,7 +222,7 @@ public class turretRotate : MonoBehaviour
 					arrowSpawn2.GetComponent<turretArrow> ().startdestroy ();
 
 					float rando2 = Random.Range(2,7);
-					GameObject arrowSpawn3 = (GameObject)Instantiate (arrowGO, arrowGO.transform.position, arrowGO.transform.rotation);
+					GameObject arrowSpawn3 = Instantiate (arrowGO, arrowGO.transform.position, arrowGO.transform.rotation);
 					arrowSpawn3.transform.SetParent(null);
 					arrowSpawn3.transform.rotation = Quaternion.Euler(new Vector3(arrowSpawn3.transform.rotation.eulerAngles.x-rando2,arrowSpawn3.transform.rotation.eulerAngles.y-rando2,arrowSpawn3.transform.rotation.eulerAngles.z+rando2));
 					arrowSpawn3.transform.localScale = new Vector3 (.3f, .3f, .3f);
