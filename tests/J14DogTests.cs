@@ -37,8 +37,8 @@ public class J14DogTests : GameTest
         Assert.True(dog.GetComponent<Rigidbody>().IsSleeping());
     }
 
-    [Fact]
-    public void MenuTellsTheDogToStayAndClosesItself()
+    // The HUD with the dog menu's images and the gauges, the dog 10 behind; Z opens the menu.
+    (Hud, dogMove) OpenMenu()
     {
         var s = HudScene.Build(start: false);
         foreach (var n in new[] { "dogFireImg", "dogDeerImg", "dogTentImg", "dogStayImg", "dogDadImg", "tentGauge", "foodGauge", "foodPopup" }) Make(n, typeof(Image));
@@ -48,6 +48,13 @@ public class J14DogTests : GameTest
         var d = Dog(new Vector3(0, 0, -10));
         Host.Step(1);
         Host.Tap(KeyCode.Z);
+        return (s, d);
+    }
+
+    [Fact]
+    public void MenuTellsTheDogToStayAndClosesItself()
+    {
+        var (s, d) = OpenMenu();
         Assert.True(s.H.dogMenu);
         Assert.Equal(1f, GameObject.Find("dogHolder").GetComponent<CanvasGroup>().alpha);
         Assert.Equal(126f, DogBtnY);
@@ -88,14 +95,7 @@ public class J14DogTests : GameTest
     [Fact]
     public void FindFireWithNoFireNearClosesTheMenuAndLeavesTheDogWithTheFather()
     {
-        var s = HudScene.Build(start: false);
-        foreach (var n in new[] { "dogFireImg", "dogDeerImg", "dogTentImg", "dogStayImg", "dogDadImg", "tentGauge", "foodGauge", "foodPopup" }) Make(n, typeof(Image));
-        Make("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
-        Make("foodBar", typeof(Image)).AddComponent<gauges>().food = true;
-        Make("tentBar", typeof(Image)).AddComponent<gauges>();
-        var d = Dog(new Vector3(0, 0, -10));
-        Host.Step(1);
-        Host.Tap(KeyCode.Z);
+        var (s, d) = OpenMenu();
         Assert.True(s.H.dogMenu && d.followDAd);
         s.H.dogFindFire(); // no bonfire in the level
         Assert.Equal(1000f, DogBtnY);
