@@ -17,7 +17,8 @@ public class fallAreaTrigger1 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Any collider fires this. Its root object is handed to deathCanvas as the one to respawn. A further collider of the same root is ignored while its respawn is pending.
+	/// Any collider fires this. Its root object is handed to deathCanvas as the one to respawn.
+	/// A further collider of the same root is ignored while its respawn is pending.
 	/// </summary>
 	void OnTriggerEnter(Collider col){
 		if(GameObject.Find("deathOverlay").GetComponent<deathCanvas>().IsInvoking("resurrect") && GameObject.Find("deathOverlay").GetComponent<deathCanvas>().col == col.transform.root.gameObject){
