@@ -234,8 +234,8 @@ public class burnAnimal : MonoBehaviour
     }
 
     /// <summary>
-    /// The dad leaving an unlit fire unregisters it from the HUD and fades the popup; a lit fire leaves the
-    /// HUD alone.
+    /// The dad leaving an unlit fire unregisters it from the HUD and fades the popup; a lit fire
+    /// leaves the HUD alone.
     /// </summary>
     void OnTriggerExit(Collider col)
     {

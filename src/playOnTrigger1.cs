@@ -41,8 +41,8 @@ public class playOnTrigger1 : MonoBehaviour {
 			Invoke("VOfunc", invokeTime);
 		}
 		else {
-			// The last line stays up for finalTimeStamp minus the previous line's timestamp; the chain runs
-			// once (played), so the field is reduced only once.
+			// The last line stays up for finalTimeStamp minus the previous line's timestamp; the
+			// chain runs once (played), so the field is reduced only once.
 			finalTimeStamp = finalTimeStamp - counterTime;
 			Invoke("VOfuncEnd", finalTimeStamp);
 		}
