@@ -24,6 +24,7 @@ public class CamAreaTrigger : MonoBehaviour {
 	private float vigAmount;
 	private float initaialFog;
 	private float fadeTarget;
+	private bool zoneCamSet;
 	public bool foglinear=false;
 	private GameObject boundy;
 	private GameObject boundy2;
@@ -36,8 +37,8 @@ public class CamAreaTrigger : MonoBehaviour {
 		boundy3= this.gameObject;
 		boundy4= GameObject.Find("Button");
 		triggercamera=GameObject.Find("DadWalk3").GetComponent<ignorecollison>().triggercamera;
-		// Baseline camera values, captured here and again on each entry, are what the exit handler
-		// restores.
+		// Baseline camera values, captured here and again on each entry while this zone's camera is
+		// off, are what the exit handler restores.
 		InitialcameraAngle= GameObject.Find("MainCam").transform.localEulerAngles.y;
 		InitialcameraHeight=GameObject.Find("MainCam").GetComponent<smoothfollow>().height;
 		InitialcameraDist=GameObject.Find("MainCam").GetComponent<smoothfollow>().distance;
@@ -83,9 +84,10 @@ public class CamAreaTrigger : MonoBehaviour {
 				// Camera changes are skipped while the player is moving the camera by hand, unless
 				// forceCamFromTopDown is set.
 				if(!GameObject.Find("MainCam").GetComponent<CameraJoystick>().movingCam || forceCamFromTopDown){
+						if(!zoneCamSet){
 						InitialcameraAngle= GameObject.Find("MainCam").transform.localEulerAngles.y;
 						InitialcameraHeight=GameObject.Find("MainCam").GetComponent<smoothfollow>().height;
-						InitialcameraDist=GameObject.Find("MainCam").GetComponent<smoothfollow>().distance;
+						InitialcameraDist=GameObject.Find("MainCam").GetComponent<smoothfollow>().distance;}
 				     
 				 if (col.gameObject.name=="DadWalk3" || col.gameObject.name=="petHorse" && boundy4.GetComponent<hudBtns>().petHorsing){
 					
@@ -161,6 +163,7 @@ public class CamAreaTrigger : MonoBehaviour {
 					    InvokeRepeating("fadeBackVign",0,0.01f);}
 					     else{InvokeRepeating("fadeVign",0,0.01f);}}}
 				 		if(!GameObject.Find("MainCam").GetComponent<CameraJoystick>().movingCam || forceCamFromTopDown){
+						zoneCamSet=false;
 						GameObject.Find("MainCam").GetComponent<smoothfollow>().height=InitialcameraHeight;
 						GameObject.Find("MainCam").GetComponent<smoothfollow>().distance=InitialcameraDist;
 						GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation=InitialcameraAngle;}
@@ -218,7 +221,7 @@ public class CamAreaTrigger : MonoBehaviour {
 						if(!GameObject.Find("MainCam").GetComponent<CameraJoystick>().movingCam || forceCamFromTopDown){
 							GameObject.Find("MainCam").GetComponent<smoothfollow>().height=cameraHeight;
 			                GameObject.Find("MainCam").GetComponent<smoothfollow>().distance=cameraDist;
-			                 GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation=cameraAngle;}
+			                 GameObject.Find("MainCam").GetComponent<smoothfollow>().targetRotation=cameraAngle;zoneCamSet=true;}
      	 
      }
  

@@ -21,6 +21,7 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 	private float vigAmount;
 	private float initaialFog;
 	private float fadeTarget;
+	private bool zoneCamSet;
 	private GameObject boundy;
 	private GameObject boundy2;
 	private GameObject boundy3;
@@ -54,10 +55,13 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 		if (initaialFog==0)	{
 		 		initaialFog=RenderSettings.fogDensity;
 		 	}
-				// The current camera values are saved so exit can put them back.
+				// The current camera values are saved so exit can put them back, unless this zone's
+				// camera is already on.
+				if (!zoneCamSet) {
 				InitialcameraAngle=GameObject.Find ("MainCam").transform.localEulerAngles.y;
 				InitialcameraHeight=GameObject.Find ("MainCam").GetComponent<smoothfollow>().height;
 				InitialcameraDist=GameObject.Find ("MainCam").GetComponent<smoothfollow>().distance;
+				}
 				if (col.gameObject.name=="DadWalk3")
 				{
 					GameObject.Find ("DadWalk3").GetComponent<ignorecollison>().InitialcameraAngle=cameraAngle;
@@ -76,9 +80,11 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 				}
 				if (col.gameObject.name=="BoyWalk3")
 				{
+					if (!zoneCamSet) {
 					InitialcameraAngle=GameObject.Find ("MainCam").transform.localEulerAngles.y;
 					InitialcameraHeight=GameObject.Find ("MainCam").GetComponent<smoothfollow>().height;
 					InitialcameraDist=GameObject.Find ("MainCam").GetComponent<smoothfollow>().distance;
+					}
 					GameObject.Find ("BoyWalk3").GetComponent<ignorecollison>().InitialcameraAngle=cameraAngle;
 					GameObject.Find ("BoyWalk3").GetComponent<ignorecollison>().InitialcameraHeight=cameraHeight;
 					GameObject.Find ("BoyWalk3").GetComponent<ignorecollison>().InitialcameraDist=cameraDist;
@@ -135,6 +141,7 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 			}
 			GameObject.Find ("MainCam").GetComponent<CameraJoystickFirstPerson>().enabled=false;
 			GameObject.Find ("MainCam").GetComponent<CameraJoystick>().enabled=true;
+			zoneCamSet=false;
 			GameObject.Find ("MainCam").GetComponent<smoothfollow>().height=InitialcameraHeight;
 			GameObject.Find ("MainCam").GetComponent<smoothfollow>().distance=InitialcameraDist;
 			GameObject.Find ("MainCam").GetComponent<smoothfollow>().highCam=false;
@@ -191,6 +198,7 @@ public class CamAreaTriggerHeightCam : MonoBehaviour {
 	    GameObject.Find ("MainCam").GetComponent<smoothfollow>().highCam=true;
 	    GameObject.Find ("MainCam").GetComponent<smoothfollow>().highCamheight=cameraHeight;
 	    GameObject.Find ("MainCam").GetComponent<smoothfollow>().heightDamping=2;
+	    zoneCamSet=true;
 		// After three seconds height damping goes to 1000 and control passes to the first person
 		// joystick.
 		Invoke("setdamp",3);

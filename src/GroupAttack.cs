@@ -474,13 +474,18 @@ public class GroupAttack : MonoBehaviour {
 
 
 
-        // Counts the members after the removal, so the pick below uses only the survivors.
+        // Counts the members after the removal, so the pick below uses only the survivors. Once
+        // none is left, the caged attack ends.
         int listCount = preds.Count;
+        if (listCount == 0)
+        {
+            stopAttack();
+            return;
+        }
 
         /// here preds list can already be reduced as animals have died.
         int listCountChanged = listCount - 1;
-        // If fewer than 2 members remain, the range collapses to 0. The index then fails on an
-        // empty list.
+        // If fewer than 2 members remain, the range collapses to 0, the last member.
         int randomPred = UnityEngine.Random.Range(0, listCountChanged);  //to chose 'primary attacker'
 
         preds[randomPred].GetComponent<predatorMove>().groupAttackThisObj = true; // a random member in preds list will be the primary attacker

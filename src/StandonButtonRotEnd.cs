@@ -244,7 +244,7 @@ public class StandonButtonRotEnd : MonoBehaviour {
 		movingWally2 = startingWally - movingWally;
 		movingWallz2 = startingWallz - movingWallz;
 		iTween.MoveTo (gameObject, iTween.Hash ("y", startingy , "islocal", true, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1, "time", 1,"oncomplete","TuronOffIsOn"));
-		iTween.MoveTo (movingObject, iTween.Hash ("x", startingWallx, "y", startingWally, "z", startingWallz, "islocal", localmove, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1, "time", outTime, "oncomplete", "TuronOffIsOn")); 
+		iTween.RotateTo (movingObject, iTween.Hash ("x", 0, "y", 78, "z", 0, "islocal", localmove, "easeType", "easeInOutCubic", "loopType", "none", "delay", .1, "time", outTime, "oncomplete", "TuronOffIsOn")); 
 }
 
 	/// <summary>

@@ -219,7 +219,7 @@ InvokeRepeating("NewHeadingRoutine", 0, directionChangeInterval);
                 move = false;
                 gameObject.transform.GetComponent<Animation>().CrossFade("bite", 0.15f);    
                 gameObject.transform.GetComponent<Animation>().PlayQueued("walk");
-                followDAd = false;
+                followDeer = false;
                 roaming = true;
                 running = false;
                 

@@ -177,9 +177,6 @@ public class energyTrigger : MonoBehaviour
 							}
 						}
 					
-			}else
-			{
-				Destroy(gameObject);
 			}
 		}
 	}

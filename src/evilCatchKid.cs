@@ -155,9 +155,7 @@ public class evilCatchKid : MonoBehaviour {
 			}
 
 			col.gameObject.transform.SetParent (carrySpot.transform);
-			// This sets the local position from a world position, so the projectile ends offset
-			// unless the carry spot sits at the origin.
-			col.transform.localPosition = carrySpot.transform.position;
+			col.transform.position = carrySpot.transform.position;
 			col.gameObject.transform.localRotation = carrySpot.transform.localRotation;
 		}
 	}
@@ -171,7 +169,7 @@ public class evilCatchKid : MonoBehaviour {
 				// the enemy at 20 times the offset.
 				if (deadDad == false) {
 
-					Vector3 openDirec = transform.TransformDirection (transform.position - col.transform.position);
+					Vector3 openDirec = transform.position - col.transform.position;
 					col.GetComponent<CharacterMotor> ().movement.velocity = openDirec * 20;
 
 				}

@@ -210,7 +210,7 @@ public class fawnMove : MonoBehaviour {
 										}
 										// Bait carried by the boy makes the animal keep following
 										// him after eating.
-										if (target.transform.root.name=="DadWalk3") {
+										if (followthistarget.transform.root.name=="DadWalk3") {
 											followDAd = true;
 										}
 										_rigidbody.Sleep();

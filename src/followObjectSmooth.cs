@@ -31,9 +31,9 @@ public class followObjectSmooth : MonoBehaviour {
     // Fraction of journey completed = current distance divided by total distance.
     float fractionOfJourney = distCovered / journeyLength;
 	
-		// The smoothing time grows over time, so movement gets slower rather than faster; at zero
-		// elapsed time it is zero.
-		transform.position = Vector3.SmoothDamp(transform.position, endMarker.position, ref cursppedd, fractionOfJourney);
+		// The smoothing time grows over time, so movement gets slower rather than faster. Nothing
+		// moves before any time has elapsed, as a zero smoothing time would snap to the target.
+		if (fractionOfJourney > 0) transform.position = Vector3.SmoothDamp(transform.position, endMarker.position, ref cursppedd, fractionOfJourney);
 	}
     
 }

@@ -303,7 +303,7 @@ public class lionMove : MonoBehaviour
                     {
                         transform.GetComponent<Animation>().CrossFade("Eating 01", 0.15f);
                         transform.GetComponent<Animation>().PlayQueued("Walk");
-                        followDAd = false;
+                        followDeer = false;
                         roaming = true;
                         running = false;
                     }

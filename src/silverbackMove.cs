@@ -96,13 +96,13 @@ public class silverbackMove : MonoBehaviour
         {
             if (!hasObstacle)
             {
-                targetPosition = dadObject.transform.position;
+                targetPosition = target.position;
                 targetPosition = targetPosition + addOneVector;
             }
             // distance2 is an angle between two position vectors taken from the world origin, not
             // a distance. The turn below runs only when it is nonzero.
-            float distance = Vector3.Distance(boyObject.transform.position, transform.position);
-            float distance2 = Vector3.Angle(boyObject.transform.position, transform.position);
+            float distance = Vector3.Distance(target.position, transform.position);
+            float distance2 = Vector3.Angle(target.position, transform.position);
             if (!running && move)
             {
                 running = true;
@@ -111,8 +111,7 @@ public class silverbackMove : MonoBehaviour
             // The animal stops to attack once it is within DetectionRange + 0.5 and only runs
             // again beyond DetectionRange + 1.5. With the default of 1 that means it stops at 1.5
             // and resumes at 2.5. The one-unit gap keeps it from flickering between run and attack
-            // at the edge. The distance is always measured to the boy, even when the target
-            // position is the dad.
+            // at the edge. The distance is measured to the chased character, the boy or the dad.
             if (distance > DetectionRange + 0.5f && move && running)
             {
                 Vector3 forward = transform.TransformDirection(Vector3.forward);
@@ -292,6 +291,7 @@ public class silverbackMove : MonoBehaviour
                 if (distance < 15f)
                 {
                     followDAd = true;
+                    target = boyObject.transform;
                     targetPosition = boyObject.transform.position;
                     transform.GetComponent<Animation>().CrossFade("Run", 1f);
                     // The dog is retargeted onto this animal, and its other follow modes and HUD
@@ -311,6 +311,7 @@ public class silverbackMove : MonoBehaviour
                 else if(distance2 < 15f)
                 {
                     followDAd = true;
+                    target = dadObject.transform;
                     targetPosition = dadObject.transform.position;
                     transform.GetComponent<Animation>().CrossFade("Run", 1f);
                     GameObject.Find("dog_01").GetComponent<dogMove>().target = this.transform;
@@ -426,7 +427,8 @@ public class silverbackMove : MonoBehaviour
         {
             // Cancelling first means each new obstruction gets a full avoidance window. Contact
             // keeps hasObstacle for 1 second, and the raycast below keeps it for 3 seconds. While
-            // it is set, LateUpdate stops overwriting targetPosition with the dad's position.
+            // it is set, LateUpdate stops overwriting targetPosition with the chased character's
+            // position.
             CancelInvoke("cancelObstacle");
             int rando = UnityEngine.Random.Range(1, 2);
             hasObstacle = true;
@@ -479,6 +481,7 @@ public class silverbackMove : MonoBehaviour
                     arrowHits += 1;
                     followDeer = false;
                     roaming = false;
+                    target = dadObject.transform;
                     targetPosition = dadObject.transform.position;
                     transform.GetComponent<Animation>().CrossFade("Attack Combo In Place", 1f);
                     followDAd = false;

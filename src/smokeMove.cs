@@ -100,15 +100,14 @@ public class smokeMove : MonoBehaviour
             {
                 if (!hasObstacle)
                 {
-                    targetPosition = dadObject.transform.position;
+                    targetPosition = target.position;
                     targetPosition += addOneVector;
 
                 }
 
-                // Distance and angle are taken to the boy even when the target is the dad, so the
-                // stop-and-attack test only depends on how close the boy is.
-                float distanceT = Vector3.Distance(boyObject.transform.position, transform.position);
-                float angleT = Vector3.Angle(boyObject.transform.position, transform.position);
+                // Distance and angle are taken to the chased character, the boy or the dad.
+                float distanceT = Vector3.Distance(target.position, transform.position);
+                float angleT = Vector3.Angle(target.position, transform.position);
                 if (!running && move)
                 {
                     running = true;
@@ -319,6 +318,7 @@ public class smokeMove : MonoBehaviour
                     if (distance < 15.0f)
                     {
                         followDAd = true;
+                        target = boyObject.transform;
                         targetPosition = boyObject.transform.position;
                         // The dog is sent after this creature, and its other follow modes and the
                         // matching HUD icons are turned off.
@@ -339,6 +339,7 @@ public class smokeMove : MonoBehaviour
                     else if(distanceD < 15.0f)
                     {
                         followDAd = true;
+                        target = dadObject.transform;
                         targetPosition = dadObject.transform.position;
                         GameObject.Find("dog_01").GetComponent<dogMove>().target = transform;
                         GameObject.Find("dog_01").GetComponent<dogMove>().followDrone = true;
@@ -516,6 +517,7 @@ public class smokeMove : MonoBehaviour
                     arrowHits += 1;
                     followDeer = false;
                     roaming = false;
+                    target = dadObject.transform;
                     targetPosition = dadObject.transform.position;
                     followDAd = false;
                     // Chasing is turned off for just over a second after a hit and then resumes
@@ -573,6 +575,7 @@ public class smokeMove : MonoBehaviour
                     arrowHits += 1;
                     followDeer = false;
                     roaming = false;
+                    target = dadObject.transform;
                     targetPosition = dadObject.transform.position;
                     followDAd = false;
                     Invoke("refollow", 1.05f);

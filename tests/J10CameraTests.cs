@@ -124,6 +124,44 @@ public class J10CameraTests : GameTest
         Assert.False(s.Cam.GetComponent<CameraJoystickFirstPerson>().enabled);
     }
 
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void TheSonEnteringAZoneAfterTheFatherLeavesTheCameraToComeBackTo(bool heightZone)
+    {
+        var s = HudScene.Build();
+        var zone = HudScene.Make("camZone", go =>
+        {
+            go.AddComponent<BoxCollider>().size = new Vector3(10, 10, 10);
+            if (heightZone) { var t = go.AddComponent<CamAreaTriggerHeightCam>(); t.cameraHeight = 15; t.cameraDist = 12; }
+            else { var t = go.AddComponent<CamAreaTrigger>(); t.cameraHeight = 15; t.cameraDist = 12; }
+        });
+        Host.Run(0.5f);
+        zone.SendMessage("OnTriggerEnter", s.Dad.GetComponent<Collider>());
+        Host.Run(0.2f);
+        Assert.Equal((15f, 12f), (s.Follow.height, s.Follow.distance));
+        zone.SendMessage("OnTriggerEnter", s.Boy.GetComponent<Collider>());
+        Host.Run(0.2f);
+        zone.SendMessage("OnTriggerExit", s.Dad.GetComponent<Collider>());
+        Assert.Equal((5f, 10f), (s.Follow.height, s.Follow.distance));
+        Stored(s.Boy, 0, 15, 12);
+    }
+
+    [Fact]
+    public void SmoothFollowerEasesTowardItsMarkerFromTheFirstFrame()
+    {
+        var end = new GameObject("endMarker").transform;
+        end.position = new Vector3(0, 0, 10);
+        var follower = new GameObject("follower");
+        follower.SetActive(false);
+        var f = follower.AddComponent<followObjectSmooth>(); f.endMarker = end; f.speed = 10;
+        follower.SetActive(true);
+        Host.Step(3);
+        Assert.InRange(follower.transform.position.z, 0.5f, 9f);
+        Host.Run(2f);
+        Hud.Near(end.position, follower.transform.position, 0.1f);
+    }
+
     [Fact]
     public void AimingCameraTurnsWithTheRightStick()
     {

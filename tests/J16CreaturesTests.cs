@@ -140,19 +140,30 @@ public class J16CreaturesTests : GameTest
         Assert.Null(f2.GetComponent<fawnMove>());
     }
 
-    [Fact]
-    public void EvilDadGrabsBoyAndIsBeatenByFather()
+    // The enemy that grabs the boy, with its carry spot, the fire it walks him to and its gauges.
+    GameObject EvilScene(out GameObject boy, out CanvasRenderer gauge)
     {
         Make("MainCam", typeof(Camera));
         Make("Button").AddComponent<hudBtns>().enabled = false;
-        dad = Make("DadWalk3", typeof(CharacterController));
-        var boy = Make("BoyWalk3", typeof(CharacterMotor), typeof(ThidPersonExampleController));
-        var boyCtl = boy.GetComponent<ThidPersonExampleController>(); boyCtl.enabled = false;
-        var gauge = Make("evilDadGauge", typeof(Image)).GetComponent<CanvasRenderer>(); Make("evilDadGauge2", typeof(Image)); Make("evilDadBar", typeof(Image));
+        dad = Make("DadWalk3", typeof(CharacterController), typeof(CharacterMotor));
+        boy = Make("BoyWalk3", typeof(CharacterMotor), typeof(ThidPersonExampleController));
+        boy.GetComponent<ThidPersonExampleController>().enabled = false;
+        gauge = Make("evilDadGauge", typeof(Image)).GetComponent<CanvasRenderer>(); Make("evilDadGauge2", typeof(Image)); Make("evilDadBar", typeof(Image));
         var evil = Make("evilDad", typeof(BoxCollider), typeof(UnityEngine.AI.NavMeshAgent), typeof(navFollowEnd), typeof(Animation));
         var spot = Make("carrySpot").transform; spot.SetParent(evil.transform);
         var fire = Make("fire");
-        Place<evilCatchKid>(evil, e => { e.carrySpot = spot.gameObject; e.deathCapsule = fire; e.boyObj = boy; e.evilGauge = gauge.gameObject; });
+        var (b, g) = (boy, gauge);
+        Place<evilCatchKid>(evil, e => { e.carrySpot = spot.gameObject; e.deathCapsule = fire; e.boyObj = b; e.evilGauge = g.gameObject; });
+        return evil;
+    }
+
+    [Fact]
+    public void EvilDadGrabsBoyAndIsBeatenByFather()
+    {
+        var evil = EvilScene(out var boy, out var gauge);
+        var boyCtl = boy.GetComponent<ThidPersonExampleController>();
+        var spot = evil.transform.Find("carrySpot");
+        var fire = GameObject.Find("fire");
         Host.Step(1);
 
         Touch(evil.transform, boy);
@@ -211,5 +222,104 @@ public class J16CreaturesTests : GameTest
         dad.transform.position = new Vector3(0, 0, 20f);   // walks away
         Host.Run(3f);
         Assert.True(p.transform.position.z > 5);           // frozen on Idle before the mend
+    }
+
+    [Fact]
+    public void TurnedEvilDadHoldsArrowsAtItsCarrySpotAndPushesTheFatherAlongTheLineBetweenThem()
+    {
+        var evil = EvilScene(out _, out _);
+        evil.transform.position = new Vector3(10, 0, 0);
+        evil.transform.rotation = Quaternion.Euler(0, 90, 0);
+        evil.transform.Find("carrySpot").localPosition = new Vector3(0, 1, 0.5f);
+        Host.Step(1);
+        var arrow = Make("arrows", typeof(BoxCollider)); arrow.tag = "projectile";
+        Place<bowMove>(arrow, b => b.sparks = Make("sparks"));
+        Touch(evil.transform, arrow);
+        Hud.Near(evil.transform.Find("carrySpot").position, arrow.transform.position);
+
+        dad.transform.position = new Vector3(12, 0, 0);
+        evil.SendMessage("OnTriggerStay", dad.GetComponent<Collider>());
+        var push = dad.GetComponent<CharacterMotor>().movement.velocity;
+        Assert.Equal(0f, push.z, 3);
+        Assert.Equal(20 * Vector3.Distance(dad.transform.position, evil.transform.position), push.magnitude, 3);
+    }
+
+    [Fact]
+    public void BigCatAndLionGoBackToRoamingOnceTheyReachTheDeerTheyFollow()
+    {
+        Make("DadWalk3", typeof(BoxCollider)).transform.position = new Vector3(0, 0, -50);
+        Make("BoyWalk3", typeof(CharacterController)).transform.position = new Vector3(0, 0, -50);
+        Make("dog_01", typeof(BoxCollider)).transform.position = new Vector3(0, 0, -50);
+        GameObject Hunter(string name, float x) { var g = Make(name, typeof(BoxCollider), typeof(CharacterController), typeof(Animation), typeof(Rigidbody)); g.transform.position = new Vector3(x, 0, 0); return g; }
+        Transform Deer(float x) { var d = Make("deer").transform; d.position = new Vector3(x, 0, 0.5f); return d; }
+        var c = Hunter("cat", 0);
+        var cat = Place<bigcatMove>(c, m => { m.anim = c.GetComponent<Animation>(); m.target = Deer(0); m.followDeer = true; m.roaming = false; });
+        var l = Hunter("lion", 20);
+        var lion = Place<lionMove>(l, m => { m.anim = l.GetComponent<Animation>(); m.target = Deer(20); m.followDeer = true; m.roaming = false; });
+        Host.Step(2);
+        Assert.True(cat.roaming && !cat.move && !cat.followDeer);      // bit the deer
+        Assert.True(lion.roaming && !lion.followDeer);
+        Host.Run(1f);
+        Assert.True(Vector3.Distance(new Vector3(20, 0, 0), l.transform.position) > 0.5f); // walks on
+        Host.Run(5f);                                                  // past the cat's next heading
+        Assert.True(cat.move && !cat.followDeer);
+        Assert.True(Vector3.Distance(Vector3.zero, c.transform.position) > 1);
+    }
+
+    [Fact]
+    public void FawnThatEatsBaitNoOneCarriesDoesNotFollowTheFather()
+    {
+        dad = Make("DadWalk3", typeof(BoxCollider));
+        dad.transform.position = new Vector3(0, 0, -40);
+        var f = Make("fawn", typeof(CharacterController), typeof(BoxCollider), typeof(Rigidbody), typeof(Animation));
+        var fawn = Place<fawnMove>(f, m => { m.anim = f.GetComponent<Animation>(); m.target = dad.transform; }); // left from following him earlier
+        var bait = Make("hay"); bait.transform.position = new Vector3(0, 0, 0.5f);
+        var trig = Make("haystackTrig", typeof(BoxCollider)); trig.transform.SetParent(bait.transform, false);
+        Host.Step(1);
+        Touch(f.transform, trig);
+        Host.Step(3);
+        Assert.True(fawn.eattarget && fawn.eating);
+        Assert.False(fawn.followDAd);
+    }
+
+    [Fact]
+    public void CagedPackEndsItsAttackWhenItsLastMemberDies()
+    {
+        var pred = Scene(new Vector3(0, 0, 10));
+        var pack = Place<GroupAttack>(Make("groupAttack"), g => { g.pred1 = pred.gameObject; g.cagedStop = true; });
+        var zone = Place<groupTrigger>(Make("zone", typeof(BoxCollider)));
+        Host.Step(1);
+        Touch(zone, dad);
+        Assert.True(pack.attacking);
+        pack.groupAttackCaged(pred.gameObject);
+        Assert.False(pack.attacking);
+        Assert.True(zone.hasgrouped);
+    }
+
+    [Fact]
+    public void ChargingAnimalsRunAtTheCharacterTheyPicked()
+    {
+        Random.InitState(8);
+        dad = DeathHud(new Vector3(-94, 0, 0));
+        var boy = Make("BoyWalk3", typeof(CharacterController), typeof(Animation), typeof(ThidPersonExampleController));
+        boy.GetComponent<ThidPersonExampleController>().enabled = false;
+        boy.transform.position = new Vector3(106, 0, 0);
+        StayingDog();
+        T Animal<T>(string name, float x, float z = 0) where T : Component
+        {
+            var g = Make(name, typeof(CharacterController), typeof(BoxCollider), typeof(Rigidbody), typeof(Animation));
+            g.transform.position = new Vector3(x, 0, z);
+            return g.AddComponent<T>();
+        }
+        var apeForBoy = Animal<silverbackMove>("silverback", 100);     // the father is far off
+        var apeForDad = Animal<silverbackMove>("silverback", -100);    // the boy is far off
+        var smokeForBoy = Animal<smokeMove>("smoke", 106, 10);
+        var smokeForDad = Animal<smokeMove>("smoke", -100, 10);
+        apeForBoy.turnSpeed = apeForDad.turnSpeed = smokeForBoy.turnSpeed = smokeForDad.turnSpeed = 50;
+        Host.Run(1f);
+        Assert.True(apeForBoy.followDAd && apeForDad.followDAd && smokeForBoy.followDAd && smokeForDad.followDAd);
+        Assert.True(apeForBoy.attack && apeForDad.attack && smokeForBoy.attack && smokeForDad.attack);
+        foreach (var (who, animal) in new (GameObject, Component)[] { (boy, apeForBoy), (dad, apeForDad), (boy, smokeForBoy), (dad, smokeForDad) })
+            Assert.InRange(Vector3.Distance(who.transform.position, animal.transform.position), 1f, 2f);
     }
 }

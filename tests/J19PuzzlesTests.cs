@@ -88,6 +88,42 @@ public class J19PuzzlesTests : GameTest
     }
 
     [Fact]
+    public void TurningSocketWaitsForItsChargerWhileTheFatherWalksThrough()
+    {
+        var gate = Cut();
+        var socket = Place<energyTrigger>(At("socket", new Vector3(0, 1, 0)), e => { e.movingObject = gate; e.rotate = true; e.movingy = 90; e.movingz = 0; e.time = 1; e.setCam = false; }).gameObject;
+        Host.Step(1);
+        Send(socket, "OnTriggerEnter", dad);
+        Host.Step(1);
+        Assert.NotNull(GameObject.Find("socket"));
+        Send(socket, "OnTriggerEnter", Make("diamondCharger", typeof(BoxCollider), typeof(Rigidbody)));
+        Host.Run(1.3f);
+        Assert.Equal(90f, gate.transform.eulerAngles.y, 2);
+        Assert.Null(GameObject.Find("socket"));
+    }
+
+    [Fact]
+    public void TurningDoorPlateForcedOffTurnsItsDoorShutInPlace()
+    {
+        Scene();
+        var door = At("door", new Vector3(5, 0, 5));
+        var plate = Place<StandonButtonRotEnd>(At("plate", new Vector3(0, 1, 0)), s =>
+        {
+            s.movingObject = door; s.intime = s.outTime = 1; s.triggerName = "";
+            s.objectUsedAsTrigger = dad; s.objectUsedAsTrigger2 = boy; s.objectUsedAsTrigger3 = crate;
+        });
+        Host.Step(1);
+        Send(plate.gameObject, "OnTriggerEnter", dad);
+        Assert.True(plate.isON);
+        Host.Run(1.3f);
+        plate.ForceOffButton();
+        Host.Run(1.3f);
+        Assert.False(plate.isON);
+        Assert.Equal(78f, door.transform.eulerAngles.y, 2);
+        Assert.Equal(new Vector3(5, 0, 5), door.transform.position);
+    }
+
+    [Fact]
     public void OneShotPlateSinksOnceAndMovesTheWall()
     {
         Scene();
